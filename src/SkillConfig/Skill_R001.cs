@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using CustomizeOrder;
+using DataSet;
+using CDebug;
+
+namespace SkillConfig
+{
+  /// <summary>
+  /// Ｒ群パッシブスキル「エリート」 戦闘終了時の取得経験値が２倍になる。
+  /// </summary>
+  [Serializable, SkillClassSetup]
+  public class Skill_R001 : SkillBase
+  {
+    /// <summary>
+    /// スキル情報定義呼び出し
+    /// </summary>
+    public override void setInfo()
+    {
+      //スキルのID
+      id = "R001";
+      //下部のON/OFF設定とは異なり、起動時に実行される（staticスキルは対象−自軍sが全員OFFがあった時のために）
+      type = SkillType.Passive0;
+      //パッシブスキルの中のパターン
+      mode = SkillMode.Skill;
+      //日本語名称
+      name = "エリート";
+      //性能値リセット
+      power = 0;
+      //階層（スキル定義文字列から解析されて取得、スキル名のみで読み込む場合は０）
+      hierarchy = Hierarchy;
+      //処理タイミング
+      timing = SkillTiming.報酬;
+      //注釈
+      comment = "戦闘終了時の取得経験値が２倍になる。";
+      //スキル発動するまでのカウント、エフェクトがあった場合は再生時間などを取得しておき、それが終了するまでスキルは発動しないカウント加算
+      count = SkillBase.MAXCOUNT;        //「自軍カウント」：スキルのエフェクト再生時間に調整したカウント等。
+      //対象が師団スキルなら -1、自軍なら 0、敵軍なら 1
+      dominion = -1;
+      //パッシブスキルを参照して処理を飛ばす場合は、-1以外で処理する値を設定する。
+      index = -1;
+    }
+    /// <summary>実行処理</summary>
+    /// <returns>なし</returns>
+    public override List<string> execCalac()
+    {
+      // Returns an empty list rather than null, unlike the other R skills, so callers get no
+      // display text.
+      List<string> retRes = new List<string>();
+      // The active branch is empty on purpose; the doubling is applied where rewards are
+      // calculated, which reads this skill from the holder's passives.
+      if (execActive)
+      {
+        //このスキルは経験値取得に数値要素が必要で、温存パッシブとして報酬処理の項目において参照される。
+      }
+      // Always an empty list, whether or not the skill is active.
+      return retRes;
+    }
+  }
+}

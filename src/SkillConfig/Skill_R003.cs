@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using CustomizeOrder;
+using DataSet;
+using CDebug;
+
+namespace SkillConfig
+{
+  /// <summary>
+  /// Ｒ群パッシブスキル「トレハン」 戦闘終了時の回収アイテムにボーナス補正がかかる。
+  /// </summary>
+  [Serializable, SkillClassSetup]
+  public class Skill_R003 : SkillBase
+  {
+    /// <summary>
+    /// スキル情報定義呼び出し
+    /// </summary>
+    public override void setInfo()
+    {
+      //スキルのID
+      id = "R003";
+      //下部のON/OFF設定とは異なり、起動時に実行される（staticスキルは対象−自軍sが全員OFFがあった時のために）
+      type = SkillType.Passive0;
+      //パッシブスキルの中のパターン
+      mode = SkillMode.Skill;
+      //日本語名称
+      name = "トレハン";
+      //性能値リセット
+      power = 0;
+      //階層（スキル定義文字列から解析されて取得、スキル名のみで読み込む場合は０）
+      hierarchy = Hierarchy;
+      //処理タイミング
+      timing = SkillTiming.報酬;
+      //注釈
+      comment = "敵を撃破した際の、獲得ドロップレートがスキル性能値分だけボーナスがかかる。";
+      //スキル発動するまでのカウント、エフェクトがあった場合は再生時間などを取得しておき、それが終了するまでスキルは発動しないカウント加算
+      count = SkillBase.MAXCOUNT;        //「自軍カウント」：スキルのエフェクト再生時間に調整したカウント等。
+      //対象が師団スキルなら -1、自軍なら 0、敵軍なら 1
+      dominion = -1;
+      //パッシブスキルを参照して処理を飛ばす場合は、-1以外で処理する値を設定する。
+      index = -1;
+    }
+    /// <summary>実行処理</summary>
+    /// <returns>なし</returns>
+    public override List<string> execCalac()
+    {
+      // Runs only when the skill is active.
+      if (execActive)
+      {
+        // A dead holder adds nothing, so its bonus is lost for this battle.
+        if (unitFrom.DEATH == false)//生存している場合のみ
+        {
+          // R003の場合はカウント補正を行わず、power値だけ増加（Unit.LotdDrops参照)
+          DataSetDef.SetList2Val(divFrom.work.CalcR003, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[] { power, value });
+        }
+      }
+      // Power is added without count adjustment, so several living holders stack their rates;
+      // returns null.
+      return null;
+    }
+  }
+}
