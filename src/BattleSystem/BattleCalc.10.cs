@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using CoreSystem;
-using static DataSetDef;
+using static DataSet.DataSetDef;
 using DataSet;
 using BattleSystem;
 

@@ -88,11 +88,11 @@ namespace BattleSystem
                 // Passive1 assist skills run after both per-unit passes (calc 0 and calc 1) and
                 // before the C/E damage calculations, so those calculations see the Passive1
                 // adjustments.
-                battleDivision[i].AssistSkillExecCalc(SkillConfig.SkillBase.SkillHierarchy.Passive1,
-                                                      SkillConfig.SkillBase.SkillTiming.
+                battleDivision[i].AssistSkillExecCalc(SkillBase.SkillHierarchy.Passive1,
+                                                      SkillBase.SkillTiming.
 継続);
-                battleDivision[i].AssistSkillExecCalc(SkillConfig.SkillBase.SkillHierarchy.Passive1,
-                                                      SkillConfig.SkillBase.SkillTiming.
+                battleDivision[i].AssistSkillExecCalc(SkillBase.SkillHierarchy.Passive1,
+                                                      SkillBase.SkillTiming.
 ラウンド継続);
 
             }
@@ -157,10 +157,10 @@ namespace BattleSystem
 
                 // Passive2 assist skills run only after the calc-2 and F009 totals are in place,
                 // one tier after the Passive1 block above.
-                battleDivision[i].AssistSkillExecCalc(SkillConfig.SkillBase.SkillHierarchy.Passive2,
-                                                      SkillConfig.SkillBase.SkillTiming.継続);
-                battleDivision[i].AssistSkillExecCalc(SkillConfig.SkillBase.SkillHierarchy.Passive2,
-                                                      SkillConfig.SkillBase.SkillTiming.ラウンド継続);
+                battleDivision[i].AssistSkillExecCalc(SkillBase.SkillHierarchy.Passive2,
+                                                      SkillBase.SkillTiming.継続);
+                battleDivision[i].AssistSkillExecCalc(SkillBase.SkillHierarchy.Passive2,
+                                                      SkillBase.SkillTiming.ラウンド継続);
             }
 
             /*** H103CHK ***/
@@ -617,14 +617,14 @@ namespace BattleSystem
                 if (!battleDivision[i].ENABLE)
                     continue;
 
-                battleDivision[i].AssistSkillExecCalc(SkillConfig.SkillBase.SkillHierarchy.Passive1,
-                                                      SkillConfig.SkillBase.SkillTiming.
+                battleDivision[i].AssistSkillExecCalc(SkillBase.SkillHierarchy.Passive1,
+                                                      SkillBase.SkillTiming.
 ラウンド);
-                battleDivision[i].AssistSkillExecCalc(SkillConfig.SkillBase.SkillHierarchy.Passive1,
-                                                      SkillConfig.SkillBase.SkillTiming.
+                battleDivision[i].AssistSkillExecCalc(SkillBase.SkillHierarchy.Passive1,
+                                                      SkillBase.SkillTiming.
 ラウンド継続);
-                battleDivision[i].AssistSkillExecCalc(SkillConfig.SkillBase.SkillHierarchy.Passive1,
-                                                      SkillConfig.SkillBase.SkillTiming.
+                battleDivision[i].AssistSkillExecCalc(SkillBase.SkillHierarchy.Passive1,
+                                                      SkillBase.SkillTiming.
 開幕ラウンド継続);
             }
 

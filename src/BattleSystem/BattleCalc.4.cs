@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using CoreSystem;
 using UnityEngine;
-using Effect = DataSetDef.ENUM_EFFECT_ID;
-using target = DataSetDef.ENUM_TARGETRANGE;
+using Effect = DataSet.DataSetDef.ENUM_EFFECT_ID;
+using target = DataSet.DataSetDef.ENUM_TARGETRANGE;
 
 namespace BattleSystem
 {
@@ -392,7 +392,7 @@ namespace BattleSystem
         /// <summary>
         /// 戦術特攻
         /// </summary>
-        public string TacticsSpecials(DataSet.DivisionData divFrom, DataSet.UnitData unitFrom, string id, string name, int power, string target, int index, SkillConfig.SkillBase.SkillTiming timing)
+        public string TacticsSpecials(DataSet.DivisionData divFrom, DataSet.UnitData unitFrom, string id, string name, int power, string target, int index, SkillBase.SkillTiming timing)
         {
             CDebug.Logx(CDEnum.BTL, $"戦術スキル： {name} 特攻付与({id})  pow = {power}");
             int type = ConvertSpecialID2number(id);

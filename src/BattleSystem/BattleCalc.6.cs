@@ -25,7 +25,7 @@ namespace BattleSystem
         /// <param name="str">対象外</param>
         public void SkillExecEndDawnTeam(DataSet.DivisionData divFrom,
                                          int                  index,
-                                         SkillConfig.SkillBase.SkillTiming timing,
+                                         SkillBase.SkillTiming timing,
                                          DataSet.UnitData     unitFrom,
                                          string               id,
                                          string               name,
@@ -177,7 +177,7 @@ namespace BattleSystem
 
                     int pow, coefficient, def, diff;
 
-                    if (timing == SkillConfig.SkillBase.SkillTiming.開幕)
+                    if (timing == SkillBase.SkillTiming.開幕)
                     {
                         pow = unitFrom.POW;
                         def = divSelAtk.unit[i].DEF;
@@ -240,7 +240,7 @@ namespace BattleSystem
 
                     if (!invalid)
                     {
-                        if (timing == SkillConfig.SkillBase.SkillTiming.開幕)
+                        if (timing == SkillBase.SkillTiming.開幕)
                         {
                             CDebug.Logx(CDEnum.SKILL, string.Format("　### 開幕軽減効果 ###"));
                             // Reflection is taken from the damage before any reduction, so this
@@ -434,7 +434,7 @@ namespace BattleSystem
         /// <param name="str">対象外</param>
         public void SkillExecEndDawnRadiation(DataSet.DivisionData divFrom
                                                 , int                  index
-                                                , SkillConfig.SkillBase.SkillTiming timing
+                                                , SkillBase.SkillTiming timing
                                                 , DataSet.UnitData     unitFrom
                                                 , string               id
                                                 , string               name

@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using static DataSetDef;
+using static DataSet.DataSetDef;
 using CoreSystem;
 using static MyStringExtensions;
 

@@ -805,20 +805,20 @@ namespace BattleSystem
 
                 battleDivision[i].AssistSkillExecCalc(
 
-                    SkillConfig.SkillBase.SkillHierarchy.Passive1,
-                                SkillConfig.SkillBase.SkillTiming.開幕);
+                    SkillBase.SkillHierarchy.Passive1,
+                                SkillBase.SkillTiming.開幕);
 
                 battleDivision[i].AssistSkillExecCalc(
-                    SkillConfig.SkillBase.SkillHierarchy.Passive1,
-                                SkillConfig.SkillBase.SkillTiming.開幕継続);
+                    SkillBase.SkillHierarchy.Passive1,
+                                SkillBase.SkillTiming.開幕継続);
 
                 battleDivision[i].AssistSkillExecCalc(
-                    SkillConfig.SkillBase.SkillHierarchy.Passive1,
-                                SkillConfig.SkillBase.SkillTiming.開幕ラウンド継続);
+                    SkillBase.SkillHierarchy.Passive1,
+                                SkillBase.SkillTiming.開幕ラウンド継続);
 
                 battleDivision[i].AssistSkillExecCalc(
-                    SkillConfig.SkillBase.SkillHierarchy.Passive1,
-                                SkillConfig.SkillBase.SkillTiming.計算);
+                    SkillBase.SkillHierarchy.Passive1,
+                                SkillBase.SkillTiming.計算);
             }
             #endregion
 
@@ -859,16 +859,16 @@ namespace BattleSystem
                     continue;
 
                 battleDivision[i].AssistSkillExecCalc(
-                       SkillConfig.SkillBase.SkillHierarchy.Passive2,
-                                    SkillConfig.SkillBase.SkillTiming.開幕);
+                       SkillBase.SkillHierarchy.Passive2,
+                                    SkillBase.SkillTiming.開幕);
 
                 battleDivision[i].AssistSkillExecCalc(
-                    SkillConfig.SkillBase.SkillHierarchy.Passive2,
-                                    SkillConfig.SkillBase.SkillTiming.開幕継続);
+                    SkillBase.SkillHierarchy.Passive2,
+                                    SkillBase.SkillTiming.開幕継続);
 
                 battleDivision[i].AssistSkillExecCalc(
-                    SkillConfig.SkillBase.SkillHierarchy.Passive2,
-                                    SkillConfig.SkillBase.SkillTiming.開幕ラウンド継続);
+                    SkillBase.SkillHierarchy.Passive2,
+                                    SkillBase.SkillTiming.開幕ラウンド継続);
             }
 
             #endregion

@@ -7,9 +7,8 @@ using DG.Tweening;
 using UnityEngine.Video;
 using DataSet;
 using TMPro;
-using UserDataSet;
+using static DataSet.UserDataSet;
 using BattleSystem;
-using EventSystem;
 using CoreSystem;
 using Environment = CoreSystem.Environment;
 
@@ -1332,7 +1331,7 @@ namespace BattleSystem
                 // F009：回帰治癒処理
                 //---------------------------------
 
-                List<SkillConfig.SkillBase> passiveCuringPow = unitTo[ i ].skills.skills.GetSkillIdActive( "F009" );
+                List<SkillBase> passiveCuringPow = unitTo[ i ].skills.skills.GetSkillIdActive( "F009" );
 
                 // When several F009 skills are active, only the highest power is used. They are
                 // not summed. Powers 20 and 30 cut the attack by 30%, so 1000 becomes 700.
@@ -1698,7 +1697,7 @@ namespace BattleSystem
             counter += explosionDef;
 
             // 回帰治癒処理
-            List<SkillConfig.SkillBase> passiveCuringPowP = unitFrom.skills.skills.GetSkillIdActive( "F009" );
+            List<SkillBase> passiveCuringPowP = unitFrom.skills.skills.GetSkillIdActive( "F009" );
 
             if ( passiveCuringPowP.Count > 0 )
             {

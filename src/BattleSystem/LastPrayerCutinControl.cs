@@ -101,7 +101,7 @@ namespace BattleSystem
         void PlaySound(int n)
         {
             //SE
-            SoundManager.SoundManager5.Instance.PlaySound("", "effectaudio/" + DataSetDef.STR_BATTLE_SOUNDS[n], 0f);
+            CoreSystem.SoundManager.SoundManager5.Instance.PlaySound("", "effectaudio/" + DataSetDef.STR_BATTLE_SOUNDS[n], 0f);
             return;
         }
 

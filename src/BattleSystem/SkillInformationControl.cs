@@ -5,7 +5,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using CoreSystem;
 using CoreSystem.CameraSystem;
-using CoreSystem.DataSet;
 using CoreSystem.SoundManager;
 using DG.Tweening;
 using DataSet;

@@ -71,7 +71,7 @@ namespace BattleSystem
 
             // Hidden when the game started from the root manager, so this panel only appears when
             // the battle scene runs on its own.
-            if (RootManager.RootManager.isStart)
+            if (CoreSystem.RootManager.RootManager.isStart)
             {
                 gameObject.SetActive(false);
             }

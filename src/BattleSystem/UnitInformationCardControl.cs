@@ -381,7 +381,7 @@ namespace BattleSystem
             int num = 0;
             for (int i = 0; i < this.ud.skills.skills.skill.Count; i++)
             {
-                SkillConfig.SkillBase base2 = this.ud.skills.skills.skill[i];
+                SkillBase base2 = this.ud.skills.skills.skill[i];
                 switch (base2.id)
                 {
                     case "H103":

@@ -1218,7 +1218,7 @@ namespace DataSet
                     break;
                 if (unitDatas.skillBase[i].id != DataSetDef.NULL)
                 {
-                    List<SkillConfig.SkillBase> ls = skills.skills.GetSkillIdActive(new string[] { unitDatas.skillBase[i].id });
+                    List<SkillBase> ls = skills.skills.GetSkillIdActive(new string[] { unitDatas.skillBase[i].id });
                     // Stops the whole loop, not just this slot, once a base skill id has no active
                     // skill.
                     if (ls == null || ls.Count <= 0)
@@ -1645,7 +1645,7 @@ namespace DataSet
         /// <param name="i027">連撃体躯の有無</param>
         /// <param name="i029">相手の無形体躯の効果値</param>
         /// <returns></returns>
-        public bool BTL_CheckBlock(int i027, int i029 = 0)
+        public bool BTL_CheckBlock(int i027 = 0, int i029 = 0)
         {
             int rlack = UnityEngine.Random.Range(0, 100);
             // A block can succeed only when i027 is 0; any nonzero value rules it out before the
@@ -1754,7 +1754,7 @@ namespace DataSet
             return UnityEngine.Random.Range(0, 100) < (work.CalcJ013[0] + corval - ch114_2 - ch115_4);
         }
 
-        public bool BTL_CheckFearEyes(UnitData att, int corval)
+        public bool BTL_CheckFearEyes(UnitData att, int corval = 0)
         {
             CDebug.Logx(CDEnum.SKILL, "【恐怖の瞳】所持チェック　" + att.unique + "[" + att.work.CalcJ040[0] + "] ⇒　" + unique + "[" + work.CalcJ040[0] + "]");
             //１．恐怖の瞳所持チェック
@@ -2317,17 +2317,17 @@ namespace DataSet
                         divsion = divisionD.enemy.Find(a => a.index == division);
                 }
                 //通常攻撃無しでは発動しないｗスキル用
-                attackSkill.setBase(divsion, new List<DivisionData> { divsion }, this, new List<UnitData> { this }, SkillConfig.SkillBase.MAXCOUNT);
+                attackSkill.setBase(divsion, new List<DivisionData> { divsion }, this, new List<UnitData> { this }, SkillBase.MAXCOUNT);
                 if (dominion > -1)
                     attackSkill.SetDominion(dominion);
-                attackSkill.SetMode(SkillConfig.SkillBase.SkillMode.Skill);
-                attackSkill.SetTiming(SkillConfig.SkillBase.SkillTiming.ラウンド);
+                attackSkill.SetMode(SkillBase.SkillMode.Skill);
+                attackSkill.SetTiming(SkillBase.SkillTiming.ラウンド);
             }
         }
 
-        public SkillConfig.SkillBase SetSkillData(SkillData sd, int dominion, int md, int tm)
+        public SkillBase SetSkillData(SkillData sd, int dominion, int md, int tm)
         {
-            SkillConfig.SkillBase skill = null;
+            SkillBase skill = null;
            
             if (sd.id != DataSetDef.NULL)
                 skill = skills.AddSkillsId(sd.id);
@@ -2343,13 +2343,13 @@ namespace DataSet
                     else
                         divsion = divisionD.enemy.Find(a => a.index == division);
                 }
-                skill.setBase(divsion, new List<DivisionData> { divsion }, this, new List<UnitData> { this }, SkillConfig.SkillBase.MAXCOUNT, sd.power);
+                skill.setBase(divsion, new List<DivisionData> { divsion }, this, new List<UnitData> { this }, SkillBase.MAXCOUNT, sd.power);
                 if (dominion > -1)
                     skill.SetDominion(dominion);
                 if (md > -1)
-                    skill.SetMode((SkillConfig.SkillBase.SkillMode)md);
+                    skill.SetMode((SkillBase.SkillMode)md);
                 if (tm > -1)
-                    skill.SetTiming((SkillConfig.SkillBase.SkillTiming)tm);
+                    skill.SetTiming((SkillBase.SkillTiming)tm);
             }
             return skill;
         }

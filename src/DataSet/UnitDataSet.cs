@@ -7,6 +7,9 @@ namespace DataSet
     [DataContract]
     public class UnitDataSet : DataSetBase
     {
+        /// <summary>Index in STR_UNITDATASET_CATEGORY: 武将兵 (0) are never hired on the employ screen.</summary>
+        public enum Category { Never }
+
         #region var
         [DataMember]
         public int index;

@@ -258,7 +258,7 @@ namespace MapScene
         }
 
 		public override void OnSelectTown() {
-			_mapSceneControl.OnSelectTown(mapData.id);
+			_mapSceneControl.OnSelectTown(mapData);
 		}	    
 	}
 }

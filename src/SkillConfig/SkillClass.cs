@@ -583,7 +583,7 @@ namespace SkillConfig
         }
 
         // 文字結合用区切り文字
-        char SEPARATOR_STR = ';';
+        const char SEPARATOR_STR = ';';
 
         public SkillSaveData()
         {
@@ -628,14 +628,14 @@ namespace SkillConfig
             {
                 fromIndex = sb.from.index + SEPARATOR_STR.ToString();
             }
-            // Written order is fromIndex, id, type, mode, timing, power, value, target, count,
+            // Written order is fromIndex, id, type, mode, timing, name, power, value, target, count,
             // dominion, index, execActive. Enums are written by name and the bool as True or
             // False.
             string str = fromIndex;
             str += sb.id + SEPARATOR_STR;
             str += sb.type + SEPARATOR_STR.ToString();
             str += sb.mode + SEPARATOR_STR.ToString();
-            str += sb.timing + SEPARATOR_STR.ToString();
+            str += sb.timing + SEPARATOR_STR.ToString() + sb.name + SEPARATOR_STR;
             str += sb.power + SEPARATOR_STR.ToString();
             str += sb.value + SEPARATOR_STR.ToString();
             str += sb.target + SEPARATOR_STR;

@@ -7,7 +7,7 @@ namespace SkillConfig
 	{
 		public override void setInfo()
 		{
-			id = "M063";
+			id = "M064";
 			type = SkillType.Passive0;
 			mode = SkillMode.Skill;
 			name = "日中赦免";

@@ -7,7 +7,7 @@ namespace SkillConfig
 	{
 		public override void setInfo()
 		{
-			id = "M063";
+			id = "M065";
 			type = SkillType.Passive0;
 			mode = SkillMode.Skill;
 			name = "夜戦赦免";

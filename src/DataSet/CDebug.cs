@@ -1,0 +1,11 @@
+// The game's debug logger as named inside namespace DataSet: the same logger
+// as CCSharp.CDebug, so `CDebug.Logx(...)` binds here before the top-level namespace CDebug (src/Namespaces.cs).
+namespace DataSet
+{
+    public sealed class CDebug : CCSharp.CDebug
+    {
+        private CDebug()
+        {
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using FunctionSets;
+using TMPro;
+using UnityEngine;
+
+namespace MapScene
+{
+    /// <summary>
+    /// One division block: the division's name and its six slots ("unit_0".."unit_5"), each the unit's
+    /// name and HP, the leader marked with ★; an enemy division is written in red.
+    /// </summary>
+    public class DivisionsHandler : MonoBehaviour
+    {
+        private static readonly Color EnemyColor = new Color(1f, 0.4f, 0.4f, 1f);
+
+        public void SetData(List<DivUnitData> units, bool enemy = false)
+        {
+            Color color = enemy ? EnemyColor : Color.white;
+            TextMeshProUGUI name = MapText.Label(transform, "name");
+            name.text = units.Count > 0 && units[0].IsDivision ? units[0].division.unique : "";
+            name.color = color;
+            for (int i = 0; i < units.Count; i++)
+            {
+                DivUnitData d = units[i];
+                TextMeshProUGUI row = MapText.Label(transform, "unit_" + i);
+                row.text = d.IsUnit ? (d.leader ? "★" : "") + d.unit.unique + " HP " + d.unit.hp.now + "/" + d.unit.hp.max : "-";
+                row.color = color;
+            }
+            MapText.HideFrom(transform, "unit_", units.Count);
+        }
+
+        public void ClearData()
+        {
+            MapText.Set(transform, "name", "");
+            MapText.HideFrom(transform, "unit_", 0);
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using TMPro;
+using UnityEngine;
+
+namespace MapScene
+{
+    /// <summary>The labels and rows of the map panels: text children found by name, made when missing.</summary>
+    internal static class MapText
+    {
+        public static TextMeshProUGUI Label(Transform root, string child)
+        {
+            Transform t = root.Find(child);
+            if (t == null)
+            {
+                var go = new GameObject(child);
+                go.transform.SetParent(root, false);
+                t = go.transform;
+            }
+            t.gameObject.SetActive(true);
+            TextMeshProUGUI label = t.GetComponent<TextMeshProUGUI>();
+            if (label == null)
+            {
+                label = t.gameObject.AddComponent<TextMeshProUGUI>();
+            }
+            return label;
+        }
+
+        public static void Set(Transform root, string child, string text)
+        {
+            Label(root, child).text = text;
+        }
+
+        /// <summary>Hides the rows named prefix+n with n from "from" on.</summary>
+        public static void HideFrom(Transform root, string prefix, int from)
+        {
+            foreach (Transform child in root)
+            {
+                int n;
+                if (child.gameObject.name.StartsWith(prefix) && int.TryParse(child.gameObject.name.Substring(prefix.Length), out n) && n >= from)
+                {
+                    child.gameObject.SetActive(false);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System.IO;
+using ParticleFX03;
+using Player;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The start: the player loads a scene of its table, runs frames and takes typed commands.</summary>
+    public class PlayerTests
+    {
+        [Fact]
+        public void EffectsSceneTurnsItsModelAndAnswersCommands()
+        {
+            Engine.Reset();
+            Engine.SceneBuilder = Scenes.Build;
+            Assert.True(Engine.LoadSceneNow("Effects"));
+            var output = new StringWriter();
+            var shell = new Shell(output);
+
+            shell.Run("frames 10");
+            Rotating model = Object.FindObjectOfType<Rotating>();
+            // Update turns it by rotationSpeed * deltaTime each frame: 90 deg/s over 10 frames
+            Assert.Equal(90f * 10 * Engine.Step, model.transform.localEulerAngles.y, 2);
+
+            shell.Run("call Rotating.ForcedRotation 1");
+            Assert.Equal(90f * 11 * Engine.Step + 90f, model.transform.localEulerAngles.y, 2);
+
+            shell.Run("tree");
+            Assert.Contains("Rotating rot=(", output.ToString());
+            Assert.Empty(Engine.Errors);
+        }
+    }
+}
