@@ -1,6 +1,4 @@
-using System.IO;
 using ParticleFX03;
-using Player;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -13,22 +11,17 @@ namespace Game.Tests
         [Fact]
         public void EffectsSceneTurnsItsModelAndAnswersCommands()
         {
-            Engine.Reset();
-            Engine.SceneBuilder = Scenes.Build;
-            Assert.True(Engine.LoadSceneNow("Effects"));
-            var output = new StringWriter();
-            var shell = new Shell(output);
+            Play play = Play.Start("Effects", 0);
 
-            shell.Run("frames 10");
+            play.Run("frames 10");
             Rotating model = Object.FindObjectOfType<Rotating>();
             // Update turns it by rotationSpeed * deltaTime each frame: 90 deg/s over 10 frames
             Assert.Equal(90f * 10 * Engine.Step, model.transform.localEulerAngles.y, 2);
 
-            shell.Run("call Rotating.ForcedRotation 1");
+            play.Run("call Rotating.ForcedRotation 1");
             Assert.Equal(90f * 11 * Engine.Step + 90f, model.transform.localEulerAngles.y, 2);
 
-            shell.Run("tree");
-            Assert.Contains("Rotating rot=(", output.ToString());
+            Assert.Contains("Rotating rot=(", play.Run("tree"));
             Assert.Empty(Engine.Errors);
         }
     }

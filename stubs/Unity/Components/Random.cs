@@ -5,8 +5,8 @@ namespace UnityEngine
     {
         static System.Random generator = new System.Random();
 
-        /// <summary>Restarts the sequence from a seed (the stand-in's own setter; the game calls no InitState).</summary>
-        internal static void Seed(int seed) => generator = new System.Random(seed);
+        /// <summary>Restarts the sequence from a seed (tests seed it; the game itself calls no InitState).</summary>
+        public static void InitState(int seed) => generator = new System.Random(seed);
 
         /// <summary>An int from min (included) to max (excluded); min when they are equal.</summary>
         public static int Range(int min, int max)
