@@ -56,7 +56,7 @@ namespace BattleSystem
 
         #region ---【2021.08.06 @九頭龍橋攻略戦】戦ロジステ：戦力比計算で使用---
         /// <summary>戦ロジステ編成用：戦力比計算内部名（ 英字_数字 ）＆値（ 英字 ）　例；FIR_1 = "火力"</summary>
-        [HideInInspector] public List<Dictionary<string, int>> tacticsEffectPanel;
+        [HideInInspector] public List<Dictionary<string, int>> tacticsEffectPanel = new List<Dictionary<string, int>> { new Dictionary<string, int>(), new Dictionary<string, int>() };
 
         #endregion
         #region ---敵の攻撃対象を保管するListとプロパティ---
@@ -98,7 +98,7 @@ namespace BattleSystem
         /// <summary>IDの師団＆編成のバックアップ</summary>
         [HideInInspector] public List<UnitBackUp> battleDivisionBackup;
         /// <summary>[スキル名称リスト] [0]:自陣　[1]:敵陣</summary>
-        [HideInInspector] public List<string>[] panelLists;
+        [HideInInspector] public List<string>[] panelLists = { new List<string>(), new List<string>() };
         /// <summary>[バックアップ] 師団リーダー</summary>
         public List<BackUpDivsLeader> backupDivLeader;
 

@@ -40,20 +40,17 @@ namespace BattleSystem
                     faces.Add(u != null ? u.GetComponent<Image>() : null);
                 }
             }
-            bool made = units == null || units.Count < 6;
             faces = PanelParts.Parts(this, faces, "Unit", 6);
             units = faces.ConvertAll(a => a.gameObject);
-            if (made)
+            // each panel (a copy of the prefab too) wires its own face buttons
+            for (int i = 0; i < units.Count; i++)
             {
-                for (int i = 0; i < units.Count; i++)
+                int slot = i;
+                if (!units[i].TryGetComponent(out Button button))
                 {
-                    int slot = i;
-                    if (!units[i].TryGetComponent(out Button button))
-                    {
-                        button = units[i].AddComponent<Button>();
-                    }
-                    button.onClick.AddListener(() => OnUnitButton(slot));
+                    button = units[i].AddComponent<Button>();
                 }
+                button.onClick.AddListener(() => OnUnitButton(slot));
             }
             hpGaugePersonal = PanelParts.Parts(this, hpGaugePersonal, "UnitHP", 6);
             leader = PanelParts.Parts(this, leader, "Leader", 6);

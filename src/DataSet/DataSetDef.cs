@@ -144,10 +144,12 @@ namespace DataSet
         public const int INIT_UNITDATA_LOYALTY = 25;
         public const int MIN_UNITDATA_VALOR = 0;
         public const int MAX_UNITDATA_VALOR = 99999;
-        public const int INIT_UNITDATA_VALOR = 0;
+        /// <summary>The neutral point of the valor bonus (valor - 25) / 2 / √cost, as SetUnitRankReset gives (valor = loyalty).</summary>
+        public const int INIT_UNITDATA_VALOR = INIT_UNITDATA_LOYALTY;
+        /// <summary>magnitude is a percent factor on the permanent status (SkillsControl.CalcStatusMagnitude: ×magnitude/100).</summary>
         public const int MIN_UNITDATA_MAGNITUDE = 0;
-        public const int MAX_UNITDATA_MAGNITUDE = 100;
-        public const int INIT_UNITDATA_MAGNITUDE = 0;
+        public const int MAX_UNITDATA_MAGNITUDE = 200;
+        public const int INIT_UNITDATA_MAGNITUDE = 100;
         public const int MIN_UNITDATA_ASSESS = 0;
         public const int MAX_UNITDATA_ASSESS = 99999;
         public const int MAX_UNITDATA_PARENT = MAXINDEX;
@@ -866,7 +868,8 @@ namespace DataSet
 
         /// <summary>
         /// Applies values to list[start .. start+count): slot start+k gets values[k % values.Length]
-        /// (one value fills every slot, a pow/val pair fills pairs). Slots outside the list are skipped.
+        /// (one value fills every slot, a pow/val pair fills pairs). A shorter list is first extended with 0
+        /// up to start+count (e.g. BattleSkillWork.InitTacticsData sizes the one-slot tactics status lists to 4).
         /// </summary>
         public static void SetList2Val(List<int> list, int count, int start, ENUM_SETPOWVAL mode, params int[] values)
         {
@@ -874,10 +877,14 @@ namespace DataSet
             {
                 return;
             }
+            while (list.Count < start + count)
+            {
+                list.Add(0);
+            }
             for (int k = 0; k < count; k++)
             {
                 int i = start + k;
-                if (i < 0 || i >= list.Count)
+                if (i < 0)
                 {
                     continue;
                 }

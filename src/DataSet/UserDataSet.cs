@@ -60,6 +60,16 @@ namespace DataSet
         [DataMember] public List<DivisionDataField> divisionField;
         [DataMember] public HeroineDataControl heroineData;
 
+        /// <summary>The units' skills read from the save get their owner back (SkillDataControl.SetOwner).</summary>
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context)
+        {
+            foreach (UnitData u in unitData.player)
+                u?.skills.SetOwner(u);
+            foreach (UnitData u in unitData.enemy)
+                u?.skills.SetOwner(u);
+        }
+
         public UserDataSet()
         {
             gameData = new GameData();

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using CoreSystem;
 using CoreSystem.Expander;
 using DataSet;
+using FunctionSets;
 using UnityEngine;
 
 namespace EquipScene
@@ -10,7 +11,8 @@ namespace EquipScene
     /// The item grid: lists the save's items for the menu mode (-1 none and 1 sell/2 use: owned
     /// items, 0 buy: items on sale, 3 to 5: owned items fitting that slot of the unit) and the
     /// filter (0 every type, else one equip type id), pages them onto its blocks, and shows the
-    /// unit's three slots and the mode buttons. itemInfo is the item info panel.
+    /// unit's three slots, the mode buttons and the step button (how many a buy, sale or use takes:
+    /// EquipFunction.parIndex). itemInfo is the item info panel.
     /// </summary>
     public class EquipListHandler : CoreMonoBehaviour
     {
@@ -27,6 +29,10 @@ namespace EquipScene
         // ユニットの装備枠（buttonIndex 3..5）
         [SerializeField, SetComponent("unit/slot{0}", 3)]
         private ButtonExpander[] _slots;
+
+        // 数量 x1 x4 x10
+        [SerializeField, SetComponent("mode/par")]
+        private ButtonExpander _par;
 
         [SerializeField, SetComponent("info")]
         private EquipInfoHandler _itemInfo;
@@ -127,6 +133,16 @@ namespace EquipScene
             }
         }
 
+        /// <summary>
+        /// The step button: the next step (x1, x4, x10, then x1 again).
+        /// </summary>
+        public void SetSwitchPar(ButtonEventData e)
+        {
+            EquipFunction equip = FunctionSet.Instance.equip;
+            equip.parIndex = (equip.parIndex + 1) % equip.parVal.Length;
+            Draw();
+        }
+
         public void OnPageAdd(ButtonEventData e)
         {
             _page++;
@@ -182,6 +198,9 @@ namespace EquipScene
             }
             _pageView.value1 = _page + 1;
             _pageView.max1 = pages;
+
+            EquipFunction equip = FunctionSet.Instance.equip;
+            _par.MLabelTarget.text = equip.parStr[equip.parIndex];
 
             for (int i = 0; i < _modes.Length; i++)
             {

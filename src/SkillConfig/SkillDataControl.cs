@@ -105,6 +105,19 @@ namespace SkillConfig
             return skills.GetLegionPassiveSkill().Count > 0;
         }
 
+        /// <summary>
+        /// 読み込んだスキルを持ち主のユニットに結び付ける（発動元・対象が無いままでは状態計算ができない）。
+        /// セーブ文字列は SetBaseSkill がユニット自身を発動元にして作った直後に控えるので、発動元は持ち主である。
+        /// </summary>
+        public void SetOwner(UnitData owner)
+        {
+            foreach (SkillBase sb in skills.skill)
+            {
+                if (sb.unitFrom == null)
+                    sb.setBase(null, null, owner, new List<UnitData> { owner });
+            }
+        }
+
         [OnDeserialized]
         private void OnDeserialized(StreamingContext context)
         {

@@ -1,5 +1,5 @@
 // The start (Unity player stand-in): loads the first scene from the player's table, runs frames and takes
-// the user's typed commands (stdin or --script FILE): tree, call, key, mouse, frames, scene, quit.
+// the user's typed commands (stdin or --script FILE): tree, call, key, mouse, wheel, frames, scene, quit.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -67,7 +67,17 @@ namespace Player
                         Engine.Frame();
                         break;
                     case "mouse":
-                        Input.Click(rest[0] == "right" ? 1 : 0);
+                        // mouse left|right: a click; mouse down|up [left|right]: press and hold / let go (a drag);
+                        // mouse at X Y: the pointer moves there (screen pixels)
+                        int button = rest.Last() == "right" ? 1 : 0;
+                        if (rest[0] == "at") Input.mousePosition = new Vector3(float.Parse(rest[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(rest[2], System.Globalization.CultureInfo.InvariantCulture), 0);
+                        else if (rest[0] == "down") Input.MouseDown(button);
+                        else if (rest[0] == "up") Input.MouseUp(button);
+                        else Input.Click(button);
+                        Engine.Frame();
+                        break;
+                    case "wheel":
+                        Input.SetAxis("Mouse ScrollWheel", float.Parse(rest[0], System.Globalization.CultureInfo.InvariantCulture));
                         Engine.Frame();
                         break;
                     case "scene":
@@ -79,7 +89,7 @@ namespace Player
                         Engine.Frame();
                         break;
                     default:
-                        output.WriteLine($"unknown command '{words[0]}' (tree, call, key, mouse, frames, scene, quit)");
+                        output.WriteLine($"unknown command '{words[0]}' (tree, call, key, mouse, wheel, frames, scene, quit)");
                         break;
                 }
             }
@@ -168,9 +178,14 @@ namespace Player
 
         void Call(string target, string[] args)
         {
+            // "path:Type.Method" takes the component on the object at that path (where a scene holds several)
+            int colon = target.IndexOf(':');
+            IEnumerable<GameObject> where = colon < 0 ? Engine.AllObjects()
+                : new[] { FindObject(target.Substring(0, colon)) ?? throw new ArgumentException($"no object '{target.Substring(0, colon)}'") };
+            target = target.Substring(colon + 1);
             int dot = target.LastIndexOf('.');
             string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
-            Component component = Engine.AllObjects().OrderBy(g => g.activeInHierarchy ? 0 : 1)
+            Component component = where.OrderBy(g => g.activeInHierarchy ? 0 : 1)
                 .SelectMany(g => g.GetComponents<Component>())
                 .FirstOrDefault(c => c.GetType().Name == typeName || c.GetType().FullName == typeName)
                 ?? throw new ArgumentException($"no component {typeName} in the scene");
@@ -188,7 +203,10 @@ namespace Player
                 else
                 {
                     // a class-type parameter (e.g. the button's event data) built from name=value args
-                    object obj = Activator.CreateInstance(pt, true);
+                    // (a constructor taking arguments, e.g. PointerEventData(EventSystem), gets their defaults)
+                    ConstructorInfo ctor = pt.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                        .OrderBy(c => c.GetParameters().Length).First();
+                    object obj = ctor.Invoke(ctor.GetParameters().Select(p => Default(p.ParameterType)).ToArray());
                     for (; next < args.Length && args[next].Contains('='); next++)
                     {
                         string[] kv = args[next].Split('=', 2);

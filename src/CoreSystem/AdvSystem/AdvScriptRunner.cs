@@ -81,7 +81,8 @@ namespace CoreSystem.AdvSystem
                 }
                 catch (TargetInvocationException e)
                 {
-                    Debug.LogError("ADV: " + text + " failed: " + e.InnerException);
+                    Debug.LogError("ADV: " + text + " failed");
+                    Debug.LogException(e.InnerException);
                     return CONTINUE;
                 }
                 if (result is int code)

@@ -80,7 +80,8 @@ namespace CoreSystem.AdvSystem
                 }
                 catch (TargetInvocationException e)
                 {
-                    Debug.LogError("ADV: " + t.Name + ".OnLoadEvent failed: " + e.InnerException);
+                    Debug.LogError("ADV: " + t.Name + ".OnLoadEvent failed");
+                    Debug.LogException(e.InnerException);
                 }
             }
         }
@@ -218,7 +219,8 @@ namespace CoreSystem.AdvSystem
             }
             catch (Exception e)
             {
-                Debug.LogError("ADV: the variable " + name + " = " + value + " was not taken: " + e.Message);
+                Debug.LogError("ADV: the variable " + name + " = " + value + " was not taken");
+                Debug.LogException(e);
             }
         }
 

@@ -6,26 +6,28 @@ using UnityEngine;
 namespace CoreSystem.Cue
 {
     /// <summary>
-    /// Plays tag cues. AddCue collects tags ("keyword opt=value ..."), ExecCue hands them over as one batch:
-    /// on the next UpdateCall every tag of the batch goes to OnExecCue (split on spaces) in order, and the
-    /// steps those calls give to StartCoroutineSynchronized then run one after another. When the last step
-    /// has ended, the batch's callback is called and the next batch starts. Nothing starts while isStandBy
-    /// is false (e.g. while a dialog is shown). The subclass calls UpdateCall from its Update.
+    /// Plays tag cues. AddCue collects tags ("keyword opt=value ..."), ExecCue hands them over as one batch.
+    /// UpdateCall plays a batch: its tags go to OnExecCue (split on spaces) in order, and the steps they give
+    /// to StartCoroutineSynchronized start at once and run side by side (each waits itself for what it needs:
+    /// the stage, a cut-in, the units' actions, its delay). The tag "waitunlock" holds the tags after it until
+    /// every step started so far has ended (a talk line is read before the window closes). When the tags are
+    /// done and every step has ended, the batch's callback is called and the next batch starts. Nothing starts
+    /// while isStandBy is false (e.g. while a dialog is shown). The subclass calls UpdateCall from its Update.
     /// </summary>
     public abstract class ViewCueBase : CoreMonoBehaviour
     {
         private class Batch
         {
             public List<string[]> tags;
+            public int next;
             public Action onEnd;
         }
 
         private readonly List<string[]> _cue = new List<string[]>();
         private readonly Queue<Batch> _batches = new Queue<Batch>();
-        private readonly Queue<IEnumerator> _steps = new Queue<IEnumerator>();
+        private readonly List<WaitForSecondsSkipFunc> _waits = new List<WaitForSecondsSkipFunc>();
         private Batch _current;
-        private bool _stepRunning;
-        private WaitForSecondsSkipFunc _stepWait;
+        private int _running;
 
         /// <summary>Whether the cue may go on this frame.</summary>
         public bool isStandBy { get; set; } = true;
@@ -52,56 +54,61 @@ namespace CoreSystem.Cue
             _cue.Clear();
         }
 
-        /// <summary>Runs the routine after the steps queued before it have ended.</summary>
+        /// <summary>Starts the routine as a step of the batch being played (it runs to its first wait now).</summary>
         public void StartCoroutineSynchronized(IEnumerator routine)
         {
-            _steps.Enqueue(routine);
+            _running++;
+            StartCoroutine(RunStep(routine));
         }
 
-        /// <summary>Ends the wait the running step is in (a click-to-advance wait).</summary>
+        /// <summary>Ends the waits the running steps are in (a click-to-advance wait).</summary>
         public void WaitReleaser()
         {
-            _stepWait?.Release();
+            foreach (WaitForSecondsSkipFunc wait in _waits.ToArray())
+            {
+                wait.Release();
+            }
         }
 
         /// <summary>Drives the cue; called by the subclass every frame.</summary>
         public void UpdateCall()
         {
-            while (isStandBy && !_stepRunning)
+            while (isStandBy && _current != null || isStandBy && _batches.Count > 0)
             {
-                if (_steps.Count > 0)
+                if (_current == null)
                 {
-                    _stepRunning = true;
-                    StartCoroutine(RunStep(_steps.Dequeue()));
+                    _current = _batches.Dequeue();
                 }
-                else if (_current != null)
+                else if (_current.next < _current.tags.Count)
+                {
+                    string[] tag = _current.tags[_current.next];
+                    if (tag.Length > 0 && tag[0] == "waitunlock" && _running > 0)
+                    {
+                        break;
+                    }
+                    _current.next++;
+                    if (tag.Length == 0 || tag[0] == "waitunlock")
+                    {
+                        continue;
+                    }
+                    try
+                    {
+                        OnExecCue(tag);
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
+                }
+                else if (_running > 0)
+                {
+                    break;
+                }
+                else
                 {
                     Batch done = _current;
                     _current = null;
                     done.onEnd?.Invoke();
-                }
-                else if (_batches.Count > 0)
-                {
-                    _current = _batches.Dequeue();
-                    foreach (string[] tag in _current.tags)
-                    {
-                        if (tag.Length == 0)
-                        {
-                            continue;
-                        }
-                        try
-                        {
-                            OnExecCue(tag);
-                        }
-                        catch (Exception e)
-                        {
-                            Debug.LogError(e);
-                        }
-                    }
-                }
-                else
-                {
-                    break;
                 }
             }
         }
@@ -120,7 +127,7 @@ namespace CoreSystem.Cue
                 }
                 catch (Exception e)
                 {
-                    Debug.LogError(e);
+                    Debug.LogException(e);
                     break;
                 }
                 if (!moved)
@@ -131,9 +138,9 @@ namespace CoreSystem.Cue
                 object current = top.Current;
                 if (current is WaitForSecondsSkipFunc wait)
                 {
-                    _stepWait = wait;
+                    _waits.Add(wait);
                     yield return wait;
-                    _stepWait = null;
+                    _waits.Remove(wait);
                 }
                 else if (current is IEnumerator nested && !(current is CustomYieldInstruction))
                 {
@@ -144,13 +151,13 @@ namespace CoreSystem.Cue
                     yield return current;
                 }
             }
-            _stepRunning = false;
+            _running--;
         }
 
         protected virtual void OnDisable()
         {
-            _stepRunning = false;
-            _stepWait = null;
+            _running = 0;
+            _waits.Clear();
         }
 
         /// <summary>Clears every cue and step, then initialises the view.</summary>
@@ -158,7 +165,6 @@ namespace CoreSystem.Cue
         {
             _cue.Clear();
             _batches.Clear();
-            _steps.Clear();
             _current = null;
             SetInitialize(null);
         }

@@ -8,7 +8,7 @@ namespace CoreSystem.Expander
     /// with expanderData [0] this object's data and [1] the dragged object's data.
     /// </summary>
     [AddComponentMenu("Core/Expander/DrugDrop/DropReciever")]
-    public class DropReciever : MonoBehaviour
+    public class DropReciever : MonoBehaviour, IDropHandler
     {
         [SerializeField]
         private ExpanderButtonEvent _OnDrop = new ExpanderButtonEvent();

@@ -10,7 +10,7 @@ namespace CoreSystem.Expander
     /// ButtonEventData events, and a DropReciever the drag ends on receives the data.
     /// </summary>
     [AddComponentMenu("Core/Expander/DrugDrop/DrugExpander")]
-    public class DrugExpander : MonoBehaviour
+    public class DrugExpander : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
         public bool enableDrag = true;
 
@@ -45,6 +45,11 @@ namespace CoreSystem.Expander
             ev.pointerDrag = gameObject;
             ev.dragging = true;
             _OnBeginDrug.Invoke(ButtonEventData.Create(gameObject, Data));
+        }
+
+        // Unity starts a drag only on an object that also takes the drag itself; nothing moves here
+        public void OnDrag(PointerEventData ev)
+        {
         }
 
         public void OnEndDrag(PointerEventData ev)

@@ -23,6 +23,9 @@ namespace UnityEngine
 
         public static void LogError(object message) => unityLogger.Write("Error", message);
 
+        /// <summary>An exception caught and logged by the game: it counts as an error the game threw (Engine.Errors).</summary>
+        public static void LogException(Exception exception) => StandIn.Engine.Report(exception);
+
         public static void LogFormat(string format, params object[] args) => unityLogger.Write(null, string.Format(format, args));
     }
 }

@@ -93,7 +93,9 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
 
-        public float progress => isDone ? 1f : 0f;
+        internal bool held;
+
+        public float progress => isDone ? 1f : held ? 0.9f : 0f;
 
         public bool allowSceneActivation { get; set; } = true;
 

@@ -26,6 +26,9 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), pending = new HashSet<KeyCode>();
         static readonly HashSet<int> mouse = new HashSet<int>(), pendingMouse = new HashSet<int>();
+        // a button held down over frames (a drag): down on its first frame, up on the frame it is let go
+        static readonly HashSet<int> held = new HashSet<int>(), pressed = new HashSet<int>(), released = new HashSet<int>(),
+            pendingPress = new HashSet<int>(), pendingRelease = new HashSet<int>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>(), pendingAxes = new Dictionary<string, float>();
 
         public static Vector3 mousePosition { get; set; }
@@ -34,7 +37,7 @@ namespace UnityEngine
 
         public static Touch GetTouch(int index) => throw new ArgumentOutOfRangeException(nameof(index), "no touches on this stand-in");
 
-        public static bool anyKeyDown => down.Count > 0 || mouse.Count > 0;
+        public static bool anyKeyDown => down.Count > 0 || mouse.Count > 0 || pressed.Count > 0;
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 
@@ -42,11 +45,11 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => down.Contains(key);
 
-        public static bool GetMouseButtonDown(int button) => mouse.Contains(button);
+        public static bool GetMouseButtonDown(int button) => mouse.Contains(button) || pressed.Contains(button);
 
-        public static bool GetMouseButtonUp(int button) => mouse.Contains(button);
+        public static bool GetMouseButtonUp(int button) => mouse.Contains(button) || released.Contains(button);
 
-        public static bool GetMouseButton(int button) => mouse.Contains(button);
+        public static bool GetMouseButton(int button) => mouse.Contains(button) || held.Contains(button);
 
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
 
@@ -55,6 +58,12 @@ namespace UnityEngine
 
         /// <summary>Host: the mouse button (0 left, 1 right) is clicked during the next frame.</summary>
         public static void Click(int button) => pendingMouse.Add(button);
+
+        /// <summary>Host: the mouse button is pressed from the next frame on and stays down until MouseUp (a drag).</summary>
+        public static void MouseDown(int button) => pendingPress.Add(button);
+
+        /// <summary>Host: the held mouse button is let go in the next frame.</summary>
+        public static void MouseUp(int button) => pendingRelease.Add(button);
 
         /// <summary>Host: the axis (e.g. "Mouse ScrollWheel") reads this value during the next frame.</summary>
         public static void SetAxis(string axisName, float value) => pendingAxes[axisName] = value;
@@ -65,6 +74,10 @@ namespace UnityEngine
             down.UnionWith(pending); mouse.UnionWith(pendingMouse);
             foreach (var kv in pendingAxes) axes[kv.Key] = kv.Value;
             pending.Clear(); pendingMouse.Clear(); pendingAxes.Clear();
+            pressed.Clear(); released.Clear();
+            pressed.UnionWith(pendingPress); held.UnionWith(pendingPress);
+            released.UnionWith(pendingRelease); held.ExceptWith(pendingRelease);
+            pendingPress.Clear(); pendingRelease.Clear();
         }
 
     }

@@ -127,11 +127,17 @@ namespace UnityEngine.StandIn
             try { OnFrame?.Invoke(); }
             catch (Exception e) { Report(e); }
             RunDestroys(false);
-            foreach (var (scene, additive, op) in pendingScenes.ToList())
+            foreach (var entry in pendingScenes.ToList())
             {
-                pendingScenes.RemoveAt(0);
-                LoadSceneNow(scene, additive);
-                op?.Complete();
+                // a scene loaded with allowSceneActivation off waits at progress 0.9 until it is allowed
+                if (entry.op != null && !entry.op.allowSceneActivation)
+                {
+                    entry.op.held = true;
+                    continue;
+                }
+                pendingScenes.Remove(entry);
+                LoadSceneNow(entry.name, entry.additive);
+                entry.op?.Complete();
             }
         }
 
@@ -240,6 +246,9 @@ namespace UnityEngine.StandIn
 
         /// <summary>Unloads the objects of the current scene (all but DontDestroyOnLoad ones) and builds the named one.</summary>
         public static bool LoadSceneNow(string name) => LoadSceneNow(name, false);
+
+        /// <summary>Scene builders: these serialized references of c stay empty, as the scene file leaves them unset.</summary>
+        public static void LeaveEmpty(Component c, params string[] fields) => Placeholders.LeaveEmpty(c, fields);
 
         internal static bool LoadSceneNow(string name, bool additive)
         {

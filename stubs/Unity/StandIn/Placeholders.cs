@@ -1,6 +1,6 @@
 // Unity engine stand-in: engine scenes are not written, so what a scene file would have held is a blank
-// placeholder made here. A loaded scene's null serialized references are filled (an object of the scene
-// of that type where there is one, else a new blank child named after the field); a scene object asked
+// placeholder made here. A loaded scene's null serialized references are filled (an ancestor or a root object
+// of the scene of that type where there is one, else a new blank child named after the field); a scene object asked
 // for a child or a component it lacks gets a blank one. Assets (Sprite, AudioClip, ...) are blank objects.
 using System;
 using System.Collections;
@@ -48,30 +48,48 @@ namespace UnityEngine.StandIn
             }
         }
 
+        // the references a scene file leaves unset (Engine.LeaveEmpty)
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, HashSet<string>> unset =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Component, HashSet<string>>();
+
+        internal static void LeaveEmpty(Component c, string[] fields) => unset.GetOrCreateValue(c).UnionWith(fields);
+
         /// <summary>Fills the null serialized references of a scene component as its scene file would have.</summary>
         internal static void FillFields(Component c)
         {
+            unset.TryGetValue(c, out HashSet<string> keep);
             foreach (FieldInfo f in SerializedFields(c.GetType()))
             {
+                if (keep != null && keep.Contains(f.Name)) continue;
                 object value = f.GetValue(c);
                 if (value is Object o ? o != null : value != null) continue;
-                object made = Make(f.FieldType, f.Name, c.transform);
+                object made = Make(f.FieldType, f.Name, c);
                 if (made != null) f.SetValue(c, made);
             }
         }
 
-        static object Make(Type type, string name, Transform owner)
+        static readonly HashSet<Type> making = new HashSet<Type>();
+
+        static object Make(Type type, string name, Component self)
         {
+            Transform owner = self.transform;
             if (type == typeof(string)) return "";
             if (type == typeof(GameObject)) return Child(owner, name).gameObject;
             if (typeof(Component).IsAssignableFrom(type))
             {
-                Component existing = Engine.AllObjects().SelectMany(g => g.components)
-                    .FirstOrDefault(x => !x.destroyed && x.GetType() == type);
-                if (existing == null)
-                    existing = Engine.AllObjects().SelectMany(g => g.components).FirstOrDefault(x => !x.destroyed && type.IsInstanceOfType(x) && !(x is Transform));
+                // a part's reference to what holds it (an ancestor), and the scene's root objects (its
+                // controllers, camera, ...), are what a scene file wires other objects to; anything else is a
+                // part of its owner and gets its own blank one
+                Component existing = null;
+                for (Transform t = owner; t != null && existing == null; t = t.parent)
+                    existing = t.gameObject.components.FirstOrDefault(x => x != self && !x.destroyed && type.IsInstanceOfType(x) && !(x is Transform));
+                var roots = Engine.Roots().SelectMany(g => g.components).Where(x => !x.destroyed && !(x is Transform)).ToList();
+                existing = existing ?? roots.FirstOrDefault(x => x.GetType() == type) ?? roots.FirstOrDefault(type.IsInstanceOfType);
                 if (existing != null || !CanMake(type)) return existing;
-                return AddComponent(Child(owner, name).gameObject, type);
+                // a blank part whose own parts ask for its type again (a chain no scene file holds) stays empty
+                if (!making.Add(type)) return null;
+                try { return AddComponent(Child(owner, name).gameObject, type); }
+                finally { making.Remove(type); }
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) return ScriptableObject.CreateInstance(type);
             if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract) return Activator.CreateInstance(type, true);
