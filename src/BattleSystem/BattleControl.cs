@@ -1135,8 +1135,8 @@ namespace BattleSystem
 		/// </summary>
 		private IEnumerator MainLoop()
 		{
-			var legionA = gamedata.battleData.player;
-			var legionB = gamedata.battleData.enemy;
+			var legionA = new List<int>(gamedata.battleData.player);
+			var legionB = new List<int>(gamedata.battleData.enemy);
 			// Slots of -1 mean no legion, so they are dropped before counting. legionScope[0] is
 			// the smaller side's legion count and legionScope[1] the larger. For example, player
 			// {0,-1,2} and enemy {5} give a scope of 1 and 2.
@@ -2291,7 +2291,7 @@ namespace BattleSystem
 			if (selector)
 			{
 				CDebug.Logx(CDEnum.BTL, "＋＋＋バトルセレクターに戻る");
-				SceneManager.LoadScene("BattleSelector");
+				SceneManager.LoadScene("BattleSelecter");
 			}
 			else
 			{

@@ -26,8 +26,11 @@ namespace CoreSystem
             }
             LoadMasterDatas();
             SystemDataSet.Save = new SystemDataSet();
+            OptionSaveSet.Save = new OptionDataSet();
             GameDataSaveSet.Instance = new GameDataSaveSet();
             UserDataSet.Save = CreateUserDatas();
+            // the enemy division table follows the new save's difficulty
+            UserDataSet.enemyDivisions = null;
             _callback = dataSet != null ? dataSet : GetComponent<IGameStarterCallback>();
             _callback?.AwakeCallBack();
         }

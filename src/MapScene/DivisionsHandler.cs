@@ -7,7 +7,7 @@ namespace MapScene
 {
     /// <summary>
     /// One division block: the division's name and its six slots ("unit_0".."unit_5"), each the unit's
-    /// name and HP, the leader marked with ★; an enemy division is written in red.
+    /// name and HP (holding the unit), the leader marked with ★; an enemy division is written in red.
     /// </summary>
     public class DivisionsHandler : MonoBehaviour
     {
@@ -22,9 +22,8 @@ namespace MapScene
             for (int i = 0; i < units.Count; i++)
             {
                 DivUnitData d = units[i];
-                TextMeshProUGUI row = MapText.Label(transform, "unit_" + i);
-                row.text = d.IsUnit ? (d.leader ? "★" : "") + d.unit.unique + " HP " + d.unit.hp.now + "/" + d.unit.hp.max : "-";
-                row.color = color;
+                MapText.Set(transform, "unit_" + i, d.IsUnit ? (d.leader ? "★" : "") + d.unit.unique + " HP " + d.unit.hp.now + "/" + d.unit.hp.max : "-", d.unit);
+                MapText.Label(transform, "unit_" + i).color = color;
             }
             MapText.HideFrom(transform, "unit_", units.Count);
         }

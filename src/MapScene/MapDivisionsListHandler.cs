@@ -75,12 +75,12 @@ namespace MapScene
             MapText.Set(root, "town", _town != null ? _town.name : "");
             for (int i = 0; i < _select.Count; i++)
             {
-                MapText.Set(root, "select_" + i, Row(i, _select[i]));
+                MapText.Set(root, "select_" + i, Row(i, _select[i]), _select[i]);
             }
             MapText.HideFrom(root, "select_", _select.Count);
             for (int i = 0; i < _pool.Count; i++)
             {
-                MapText.Set(root, "pool_" + i, Row(i, _pool[i]) + " (" + TownName(_pool[i]) + ")");
+                MapText.Set(root, "pool_" + i, Row(i, _pool[i]) + " (" + TownName(_pool[i]) + ")", _pool[i]);
             }
             MapText.HideFrom(root, "pool_", _pool.Count);
             for (int i = 0; i < _buttomModes.Length; i++)

@@ -1,3 +1,4 @@
+using CoreSystem.Expander;
 using TMPro;
 using UnityEngine;
 
@@ -27,6 +28,15 @@ namespace MapScene
         public static void Set(Transform root, string child, string text)
         {
             Label(root, child).text = text;
+        }
+
+        /// <summary>A row that stands for data (its buttons pass the data on): the label, holding data.</summary>
+        public static void Set(Transform root, string child, string text, object data)
+        {
+            TextMeshProUGUI label = Label(root, child);
+            label.text = text;
+            ExpanderData holder = label.GetComponent<ExpanderData>() ?? label.gameObject.AddComponent<ExpanderData>();
+            holder.Set(data);
         }
 
         /// <summary>Hides the rows named prefix+n with n from "from" on.</summary>

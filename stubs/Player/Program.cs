@@ -200,6 +200,12 @@ namespace Player
             {
                 Type pt = ps[i].ParameterType;
                 if (IsPlain(pt)) values[i] = next < args.Length ? Convert(args[next++], pt) : ps[i].HasDefaultValue ? ps[i].DefaultValue : Default(pt);
+                else if (next < args.Length && !args[next].Contains('=') && Held(args[next], pt) is object held)
+                {
+                    // the game's data a list row stands for (its ExpanderData), as the row's button passes it on
+                    values[i] = held;
+                    next++;
+                }
                 else
                 {
                     // a class-type parameter (e.g. the button's event data) built from name=value args
@@ -223,6 +229,13 @@ namespace Player
             object result = method.Invoke(component, values);
             if (result is System.Collections.IEnumerator routine && component is MonoBehaviour mb) mb.StartCoroutine(routine);
             else if (method.ReturnType != typeof(void)) output.WriteLine($"=> {result}");
+        }
+
+        /// <summary>The data of type t that the scene object at path holds (CoreSystem.Expander.ExpanderData); else null.</summary>
+        static object Held(string path, Type t)
+        {
+            object data = FindObject(path)?.GetComponents<CoreSystem.Expander.ExpanderData>().FirstOrDefault()?.Data;
+            return t.IsInstanceOfType(data) ? data : null;
         }
 
         static int Arity(MethodInfo m, string[] args) => args.Count(a => !a.Contains('=')) + (args.Any(a => a.Contains('=')) ? 1 : 0);

@@ -9,12 +9,15 @@ namespace Player
 {
     public static partial class Scenes
     {
-        // a scenario script played on its own: the game starter seeds the game, AdvScene plays "s0000"
+        // the scenario player: the game starter seeds a new game, AdvScene plays the prologue "s0000" and
+        // then the root flow opens the mission screen (a mission's node asks it for another script first)
         [Scene("AdvScene")]
         static void AdvScene()
         {
             Root<GameStarter>();
-            Root<AdvScene>().scenario = "s0000";
+            AdvScene adv = Root<AdvScene>();
+            adv.scenario = "s0000";
+            adv.nextScene = "MissionScene";
         }
 
         // the mission screen: the list (six rows), the info panel, the start button, the four counters

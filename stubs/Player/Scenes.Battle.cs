@@ -10,7 +10,6 @@ using BattleSystem;
 using CoreSystem;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Player
@@ -81,13 +80,13 @@ namespace Player
             BattleView view = Root<BattleView>();
             MainPanelControl main = Root<MainPanelControl>();
             Root<BattleUiHandler>();
-            Root<WaitButtonControl>();
+            WaitButtonControl waitButton = Root<WaitButtonControl>();
             UnitSpriteControl sprites = Root<UnitSpriteControl>();
             Root<ResultControl>();
-            Root<ScriptControl>();
+            ScriptControl talk = Root<ScriptControl>();
             Root<AssistCutinControl>();
             var assists = new List<AssistCutinControl2> { Root<AssistCutinControl2>(), Root<AssistCutinControl2>() };
-            Root<VersusPanelControl>();
+            VersusPanelControl versus = Root<VersusPanelControl>();
             Root<FieldPanelControl>();
             Root<EncountPanelControl>();
             Root<StanceInterfaceControl>();
@@ -115,7 +114,17 @@ namespace Player
             Set(view, "unitSpriteCtrl", sprites);
             // the field's unit objects (36 waiting, 12 acting) are scene objects, made as the control makes them
             Build(sprites);
-            Own(view, ("warfarePanleImages", 6), ("surprisePanlePrefab", 2), ("selfExplosion", 2), ("damageTextPanel", 3), ("tacticsEffectIconPanel", 6));
+            // the view's windows are the talk, the wait button and the versus panel; its prefabs: the speech boards,
+            // the surprise plates (0 enemy, 1 player) and the damage texts (2: the last prayer's heal)
+            Set(view, "battleScript", talk.gameObject);
+            Set(view, "waitCanvas", waitButton.gameObject);
+            Set(view, "VersusPanel", versus.gameObject);
+            Transform boards = Prefabs(view);
+            Set(view, "attackerBoardPrefab", Prefab<AttackScript>(boards, "AttackerBoard").gameObject);
+            Set(view, "counterBoardPrefab", Prefab<AttackScript>(boards, "CounterBoard").gameObject);
+            Set(view, "surprisePanlePrefab", new List<GameObject> { Prefab<Image>(boards, "SurpriseEnemy").gameObject, Prefab<Image>(boards, "SurprisePlayer").gameObject });
+            Set(view, "damageTextPanel", new[] { "Damage", "Critical", "Heal" }.Select(n => Prefab<TextMeshProUGUI>(boards, n).gameObject).ToList());
+            Own(view, ("warfarePanleImages", 6), ("selfExplosion", 2), ("tacticsEffectIconPanel", 6));
             view.Own("Scenery").AddComponent<StageData>();
 
             // status panels: 6 legion anchors, 2 side anchors, the division/unit panel prefabs
@@ -189,6 +198,9 @@ namespace Player
                 ("equipImage", 16), ("policyImage", 8), ("alignmentImage", 8), ("parentIcons", 16));
             card.close.AddComponent<Button>().onClick.AddListener(card.Hide);
 
+            // the debug panel's effect test panel is the effect test controller
+            tagTest.ETC = effectTest;
+            tagTest.effectTestPanel = effectTest.gameObject;
             Own(tagTest);
             Own(effectTest, ("rangeTarget", 5), ("displayType", 3));
             effectTest.effectSelecter.onValueChanged.AddListener(effectTest.OnValueChanged);

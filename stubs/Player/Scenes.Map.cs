@@ -1,5 +1,6 @@
 // Scenes of the strategic map: "MapScene" (the game's start: GameStarter seeding a test game, then the
-// map with its panels) and "MapField", the scenery scene the map JSON names (headData.scene).
+// map with its panels), "MapField", the scenery scene the map JSON names (headData.scene), and
+// "FinalResultView", where the map goes at each turn end and at its end.
 using CoreSystem;
 using CoreSystem.Expander;
 using MapScene;
@@ -23,10 +24,15 @@ namespace Player
             mo.AddComponent<LineDrawer>();
             mo.AddComponent<MapMotionCueControl>();
             mo.AddComponent<DivStatusFunction>();
-            MapTargetPrefab(mo.transform);
 
+            // the camera rig: the handler the player drags and zooms, the rig on the ground, its camera above
             MapMove2Handler move = Root<MapMove2Handler>();
-            MapChild(move.transform, "MainCamera").AddComponent<Camera>().gameObject.AddComponent<MapMove2CameraHandler>();
+            MapMove2CameraHandler rig = Root<MapMove2CameraHandler>();
+            Camera camera = MapChild(rig.transform, "Camera").AddComponent<Camera>();
+            MapSet(move, "_camera", rig);
+            MapSet(rig, "_camera", camera);
+            MapSet(drawer, "_maincamera", camera);
+            MapTargetPrefab(mo.transform, camera);
 
             MapCanvas<TopUnitHandler>("TopUnitCanvas");
             BottomMenuHandler bottom = MapCanvas<BottomMenuHandler>("BottomCanvas");
@@ -38,18 +44,25 @@ namespace Player
             // the town panel: the modal MapSceneControl opens by name, with its own function object
             DivStatusControl status = MapCanvas<DivStatusControl>("DivStatusCanvas");
             status.gameObject.AddComponent<DivStatusFunction>();
-            ListPanel(status.transform, "playerstatus");
-            ListPanel(status.transform, "enemystatus");
+            MapSet(status, "_playeDivs", ListPanel(status.transform, "playerstatus"));
+            MapSet(status, "_enemyDivs", ListPanel(status.transform, "enemystatus"));
             MapChild(status.transform, "Return").SetActive(false);
 
             GameObject statusCanvas = new GameObject("StatusCanvas");
-            MapChild(statusCanvas.transform, "divisionstatus").AddComponent<MapDivisions2Handler>();
+            MapSet(MapChild(statusCanvas.transform, "divisionstatus").AddComponent<MapDivisions2Handler>(), "_MapMove2CameraHandler", rig);
             MapCanvas<UnitInfoHandler>("UnitInfoCanvas");
             MapCanvas<MapBaseInfoHandler>("TownstatusCanvas");
             MapCanvas<MapBaseInfoHandler>("Townstatus2Canvas");
 
             // the event-battle variant of the town panel (mode 1 maps); closed
             MapCanvas<DivEventControl>("DivEventCanvas").gameObject.SetActive(false);
+        }
+
+        // where the map goes at each turn end and at its end: the turn's production, or the outcome
+        [Scene("FinalResultView")]
+        static void FinalResultView()
+        {
+            Root<FinalResultControl>();
         }
 
         // the scenery of a map: day and night looks under a MapDayniteHandler
@@ -64,11 +77,12 @@ namespace Player
 
         // the location prefab TargetDrawer copies per town: the town, three unit slots, the flag and the
         // two owner flags and two notice marks it switches
-        static void MapTargetPrefab(Transform parent)
+        static void MapTargetPrefab(Transform parent, Camera camera)
         {
             GameObject prefab = MapChild(parent, "MapTarget");
             prefab.SetActive(false);
             MapTargetHandler handler = prefab.AddComponent<MapTargetHandler>();
+            handler.maincamera = camera;
             MapChild(prefab.transform, "town").AddComponent<TargetTownHandler>();
             for (int i = 0; i < 3; i++)
             {
@@ -82,7 +96,7 @@ namespace Player
         }
 
         // a division list with its three command rows (0 station, 1 attack, 2 capture), each with an apply button
-        static void ListPanel(Transform parent, string name)
+        static RectTransform ListPanel(Transform parent, string name)
         {
             GameObject list = MapChild(parent, name);
             MapDivisionsListHandler handler = list.AddComponent<MapDivisionsListHandler>();
@@ -97,6 +111,7 @@ namespace Player
             MapSet(handler, "_panel", panel);
             MapSet(handler, "_buttomModes", modes);
             MapSet(handler, "_buttomModeApply", apply);
+            return (RectTransform)list.transform;
         }
 
         static T MapCanvas<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();

@@ -76,6 +76,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MissionStartedFromTheMissionScreenPlaysItsScenarioThenOpensTheMap()
+        {
+            Play play = Play.Start("MissionScene", 0);
+            GameDataSaveSet.Instance.userControlDataSet.Flg["lastMainScenario"] = "s0000";
+            play.Run("frames 3", "call MissionControl.OnSelectSet selectTarget=MissionControl/EventCanvas/eventlist/plate_list/List/row0",
+                "call MissionControl.OnDone", "frames 40");
+            Until(play, "現在の難易度はNORMALです。");
+            Assert.Equal("VERY HARD", Shown("Choices/choice_3/Text"));
+
+            play.Run("call AdvScene.Select 2", "call AdvScene.Next", "frames 40");
+            Assert.Equal(2, UserDataSet.Save.gameData.difficulty);
+            Assert.NotNull(Object.FindObjectOfType<MapScene.MapSceneControl>());
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
         public void CharShorthandBecomesASpriteWhoseSpeakerGetsItsFaceAndVoiceChannel()
         {
             ViewControlData cut = Cut("<Char リーンフォルテ L cx_a0 f01/><voice file=\"v_a0001\"/><window name=\"リーンフォルテ\">…</window>");

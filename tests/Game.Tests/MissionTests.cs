@@ -56,8 +56,11 @@ namespace Game.Tests
             Assert.Equal(("テスト任務", "動作確認用の任務。", "期限無し"), (Text("EventCanvas/infomission/platetop/nameback/name"),
                 Text("EventCanvas/infomission/platetop/back/comments"), Text("EventCanvas/infomission/plate/limit")));
 
-            play.Run("call MissionControl.OnDone", "frames 3");
+            play.Run("call MissionControl.OnDone", "frames 40");
             Assert.Equal("Test001", UserDataSet.Save.gameData.mission);
+            // its node: the mission's scenario plays first
+            Assert.Equal("AdvScene", Engine.ActiveScene);
+            Assert.Equal("システム起動。任務の準備を始めます。", GameObject.Find("AdvScene").transform.Find("Window/Text").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Empty(Engine.Errors);
         }
 

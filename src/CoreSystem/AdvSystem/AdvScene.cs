@@ -12,7 +12,8 @@ namespace CoreSystem.AdvSystem
     /// Plays a scenario script: the stage images (Images/bg_n, Images/sprite_n), the message window
     /// (Window/Name, Window/Text, Window/Face), the choices (Choices/choice_n) and the sounds of each cut.
     /// A click (OnClick, or Next) goes on; Select(n) picks a choice. It plays `scenario`, or the one asked
-    /// for by Request before the scene was loaded; at the end it goes to `nextScene` when there is one.
+    /// for by Request before the scene was loaded; at the end the root flow goes on to the node `nextScene`
+    /// when there is one (a mission, or a scene of that name).
     /// </summary>
     public class AdvScene : ControlBase
     {
@@ -138,7 +139,7 @@ namespace CoreSystem.AdvSystem
             ShowChoices(null);
             if (!string.IsNullOrEmpty(nextScene))
             {
-                CoreModalControl.Instance.RestorModalGoScene(nextScene);
+                CoreModalControl.Instance.RestorModalGoNode(nextScene);
             }
         }
 

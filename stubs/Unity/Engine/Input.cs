@@ -80,5 +80,11 @@ namespace UnityEngine
             pendingPress.Clear(); pendingRelease.Clear();
         }
 
+        internal static void Reset()
+        {
+            held.Clear(); pendingPress.Clear(); pendingRelease.Clear(); pending.Clear(); pendingMouse.Clear(); pendingAxes.Clear();
+            BeginFrame();
+            mousePosition = Vector3.zero;
+        }
     }
 }

@@ -299,6 +299,7 @@ namespace UnityEngine.StandIn
             LoadedScenes.Clear();
             ActiveScene = "";
             Time.Reset();
+            Input.Reset();
         }
     }
 }
