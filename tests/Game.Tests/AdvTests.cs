@@ -80,8 +80,8 @@ namespace Game.Tests
         {
             Play play = Play.Start("MissionScene", 0);
             GameDataSaveSet.Instance.userControlDataSet.Flg["lastMainScenario"] = "s0000";
-            play.Run("frames 3", "call MissionControl.OnSelectSet selectTarget=MissionControl/EventCanvas/eventlist/plate_list/List/row0",
-                "call MissionControl.OnDone", "frames 40");
+            play.Run("frames 20", "call MissionControl.OnSelectSet selectTarget=MissionControl/EventCanvas/eventlist/plate_list/List/row0",
+                "call MissionControl.OnDone", "frames 20");
             Until(play, "現在の難易度はNORMALです。");
             Assert.Equal("VERY HARD", Shown("Choices/choice_3/Text"));
 

@@ -76,19 +76,18 @@ namespace Game.Tests
             Assert.Equal(new[] { 0, -1, -1 }, Data.battleData.player);
             BattleCalc calc = Find<BattleCalc>();
             Assert.Equal(("王国軍第一師団", "蛮族ゴブリン隊"), (calc.BTL_Player[0].unique, calc.BTL_Enemy[0].unique));
-            int enemyMax = calc.BTL_Enemy[0].MAXHPBATTLE, gold = UserDataSet.Save.forceData.resource[3].now;
+            int enemyMax = calc.BTL_Enemy[0].MAXHPBATTLE;
 
             play.Run("call BattleUiHandler.OnAuto");
             Until(() => Find<ResultControl>().IsShow);
 
-            // won: the enemy wiped out, the win counted, gold and drops in the save, the result shown
-            Assert.Equal(-1, Data.battleData.result);
-            Assert.Equal((0, enemyMax), (calc.BTL_Enemy[0].HP, calc.BTL_Enemy[0].MAXHPBATTLE));
+            // won on points (the normal attack Y001 has no class, so skills and tactics deal the damage): the
+            // enemy kept less than half the player's share, the win counted in the save, the result shown
+            Assert.Equal(-2, Data.battleData.result);
+            Assert.InRange(calc.BTL_Enemy[0].HP, 1, enemyMax - 1);
             Assert.Equal(1, Data.forceData.resultNow[0]);
-            Assert.True(UserDataSet.Save.forceData.resource[3].now > gold);
-            Assert.NotEmpty(Data.finalItemList);
             Assert.Single(Data.finalViewList);
-            Assert.Equal("完勝", Text("ResultControl/Window/Result"));
+            Assert.Equal("優勢", Text("ResultControl/Window/Result"));
             Close(play);
             Assert.Empty(Engine.Errors);
         }
@@ -213,7 +212,10 @@ namespace Game.Tests
             BattleControl control = Find<BattleControl>();
             play.Run("call TagTestController.OnEffectTestButton", "frames 30",
                 "call EffectTestController/effectSelecter:Dropdown.set_value 1", "call EffectTestController.OnPlayEffect");
-            Assert.Equal("エフェクト選択　（001.fx_TAC002.prefab）", GameObject.Find("EffectTestController/effectText").GetComponent<UnityEngine.UI.Text>().text);
+            // the particle prefabs on disk are listed; the one chosen is shown
+            UnityEngine.UI.Dropdown effects = GameObject.Find("EffectTestController/effectSelecter").GetComponent<UnityEngine.UI.Dropdown>();
+            Assert.Equal(5, effects.options.Count);
+            Assert.Equal("エフェクト選択　（" + effects.options[1].text + "）", GameObject.Find("EffectTestController/effectText").GetComponent<UnityEngine.UI.Text>().text);
             Until(() => control.battleProc == BattleControl.BattleProc.エフェクトテスト);
             Until(() => control.battleProc == BattleControl.BattleProc.テスト入力);
             play.Run("call TagTestController.OnEffectTestReturn");

@@ -25,7 +25,7 @@ namespace Game.Tests
             Play play = Play.Start("MissionScene", 0);
             if (last != null) GameDataSaveSet.Instance.userControlDataSet.Flg["lastMainScenario"] = last;
             GameDataSaveSet.Instance.userControlDataSet.activeLogControl.AddRange(log);
-            play.Run("frames 3");
+            play.Run("frames 20");     // the screen opens behind its curtain (0.5 s)
             return play;
         }
 
@@ -49,6 +49,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SwitchShowsTheStoryLogOrTheJoinedHeroines()
+        {
+            Play play = Play.Start("MissionScene", 0);
+            UserDataSet.Save.gameData.storyLog = "s0000";
+            UserDataSet.Save.heroineData[2].joinedAdv = true;
+            play.Run("frames 20", "call MissionControl.OnLoverSwicth buttonIndex=0");
+            Assert.Equal("王国の姫騎士が旅立った。", Text("LoveCanvas/lovers/storyText"));
+            Assert.False(Screen.Find("LoveCanvas/lovers/List").gameObject.activeSelf);
+
+            play.Run("call MissionControl.OnLoverSwicth buttonIndex=1");
+            Assert.False(Screen.Find("LoveCanvas/lovers/storyPanel").gameObject.activeSelf);
+            Assert.Equal("グンヒルド", Text("LoveCanvas/lovers/List/block0/panel/name"));
+            Assert.False(Screen.Find("LoveCanvas/lovers/List/block1/panel").gameObject.activeSelf);
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
         public void PickedMissionShowsItsInfoAndStarts()
         {
             Play play = Open("s0000");
@@ -56,7 +73,7 @@ namespace Game.Tests
             Assert.Equal(("テスト任務", "動作確認用の任務。", "期限無し"), (Text("EventCanvas/infomission/platetop/nameback/name"),
                 Text("EventCanvas/infomission/platetop/back/comments"), Text("EventCanvas/infomission/plate/limit")));
 
-            play.Run("call MissionControl.OnDone", "frames 40");
+            play.Run("call MissionControl.OnDone", "frames 20");
             Assert.Equal("Test001", UserDataSet.Save.gameData.mission);
             // its node: the mission's scenario plays first
             Assert.Equal("AdvScene", Engine.ActiveScene);

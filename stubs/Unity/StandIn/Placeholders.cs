@@ -70,6 +70,10 @@ namespace UnityEngine.StandIn
 
         static readonly HashSet<Type> making = new HashSet<Type>();
 
+        static bool Element(Type t)
+            => t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+               || (t.IsSerializable && !t.IsArray && !t.IsGenericType);
+
         static object Make(Type type, string name, Component self)
         {
             Transform owner = self.transform;
@@ -93,8 +97,10 @@ namespace UnityEngine.StandIn
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) return ScriptableObject.CreateInstance(type);
             if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract) return Activator.CreateInstance(type, true);
-            if (type.IsArray && type.GetArrayRank() == 1) return Array.CreateInstance(type.GetElementType(), 0);
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            // a scene file holds arrays and lists of what it can hold itself (never of arrays, lists or dictionaries)
+            if (type.IsArray && type.GetArrayRank() == 1 && Element(type.GetElementType())) return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && Element(type.GetGenericArguments()[0]))
+                return Activator.CreateInstance(type);
             // a serialized field of a [Serializable] class (an event, a settings block) is never null in a scene
             if (type.IsClass && !type.IsAbstract && type.IsSerializable && type.GetConstructor(Type.EmptyTypes) != null)
                 return Activator.CreateInstance(type);
