@@ -12,8 +12,8 @@ namespace DataSet
     [DataContract]
     public class DataSetBase : DataSetDef
     {
-        /// <summary>1 in the trial edition (growth fixed to TRIAL_MAX_LEVELDATA_GROWTH); this build is the full edition.</summary>
-        public static int Trial => 0;
+        /// <summary>1 in the trial edition: units grow at TRIAL_MAX_LEVELDATA_GROWTH. The trial check stays in force.</summary>
+        public static int Trial => 1;
 
         [IgnoreDataMember] public LDUnitDataSet unitDS => UserDataSet.unitDataSet;
         [IgnoreDataMember] public LDItemDataSet itemDS => UserDataSet.itemDataSet;
