@@ -323,7 +323,7 @@ namespace CoreSystem
                 {
                     return hit.gameObject;
                 }
-                Transform child = FindPath(hit, parts[1]);
+                Transform child = CoreMonoBehaviour.FindChild(hit, parts[1]);
                 if (child != null)
                 {
                     return child.gameObject;
@@ -347,28 +347,6 @@ namespace CoreSystem
                 }
             }
             return null;
-        }
-
-        private static Transform FindPath(Transform t, string path)
-        {
-            foreach (string part in path.Split('/'))
-            {
-                Transform next = null;
-                foreach (Transform c in t)
-                {
-                    if (c.name == part)
-                    {
-                        next = c;
-                        break;
-                    }
-                }
-                if (next == null)
-                {
-                    return null;
-                }
-                t = next;
-            }
-            return t;
         }
     }
 }

@@ -140,7 +140,7 @@ namespace CoreSystem
         }
 
         /// <summary>An existing child at the path (no placeholder is made).</summary>
-        private static Transform FindChild(Transform from, string path)
+        internal static Transform FindChild(Transform from, string path)
         {
             Transform t = from;
             foreach (string part in path.Split('/'))
