@@ -37,12 +37,6 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
 
-        public string tag { get; set; } = "Untagged";
-
-        public int layer { get; set; }
-
-        public bool CompareTag(string t) => tag == t;
-
         public bool activeSelf => active;
 
         public bool activeInHierarchy => !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -126,11 +120,6 @@ namespace UnityEngine
                 return root?.transform.FindExisting(parts[1])?.gameObject;
             }
             return Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            foreach (Component c in components.ToList()) Lifecycle.Send(c, methodName);
         }
     }
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int fingerId { get; set; }
     }
 
     public static class Input
@@ -42,8 +41,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 
         public static bool GetKeyUp(KeyCode key) => down.Contains(key);
-
-        public static bool GetKey(KeyCode key) => down.Contains(key);
 
         public static bool GetMouseButtonDown(int button) => mouse.Contains(button) || pressed.Contains(button);
 

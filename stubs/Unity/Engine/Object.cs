@@ -16,8 +16,6 @@ namespace UnityEngine
 
         public string name { get; set; } = "";
 
-        public int GetInstanceID() => instanceId;
-
         public override string ToString() => name;
 
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
@@ -69,8 +67,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             Engine.ScheduleDestroy(obj, t);
         }
-
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {

@@ -47,7 +47,7 @@ namespace UnityEngine.StandIn
 
         static GameObject Copy(GameObject original, Dictionary<object, object> map, List<Component> added)
         {
-            var go = new GameObject(original.name) { isSceneObject = original.isSceneObject, tag = original.tag, layer = original.layer };
+            var go = new GameObject(original.name) { isSceneObject = original.isSceneObject };
             go.SetActiveSilently(original.activeSelf);
             map[original] = go;
             Transform t = go.transform, ot = original.transform;

@@ -1,6 +1,6 @@
 // The stand-in engine's loop (Unity engine stand-in): holds every live GameObject, sends the life cycle
 // messages (Awake, OnEnable, Start before the first Update, Update, LateUpdate, OnDisable, OnDestroy),
-// runs Invoke timers and coroutines, advances Time a fixed step per frame, destroys at the end of a frame
+// runs coroutines, advances Time a fixed step per frame, destroys at the end of a frame
 // and loads scenes through the table the host program (the player) sets in SceneBuilder.
 using System;
 using System.Collections.Generic;
@@ -13,7 +13,6 @@ namespace UnityEngine.StandIn
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
-        static readonly List<Invocation> invocations = new List<Invocation>();
         static List<Component> loadingComponents;
 
         /// <summary>Seconds of game time one frame advances.</summary>
@@ -25,7 +24,7 @@ namespace UnityEngine.StandIn
         /// <summary>Set by the host: builds the named scene's root objects; false when the scene is unknown.</summary>
         public static Func<string, bool> SceneBuilder;
 
-        /// <summary>Every exception a message, coroutine or invoke threw (also printed, as Unity logs them).</summary>
+        /// <summary>Every exception a message or coroutine threw (also printed, as Unity logs them).</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
 
         public static string ActiveScene { get; internal set; } = "";
@@ -33,8 +32,6 @@ namespace UnityEngine.StandIn
         internal static string BuildingScene { get; private set; } = "";
 
         internal static readonly List<string> LoadedScenes = new List<string>();
-
-        public static bool IsLoading => loadingComponents != null;
 
         internal static void Register(GameObject go)
         {
@@ -120,7 +117,6 @@ namespace UnityEngine.StandIn
             }
             foreach (MonoBehaviour mb in LiveBehaviours())
                 if (mb.started && mb.isActiveAndEnabled) Lifecycle.Send(mb, "Update");
-            RunInvocations();
             Coroutines.StepAll();
             foreach (MonoBehaviour mb in LiveBehaviours())
                 if (mb.started && mb.isActiveAndEnabled) Lifecycle.Send(mb, "LateUpdate");
@@ -199,43 +195,9 @@ namespace UnityEngine.StandIn
             {
                 if (mb.gameObject.activeInHierarchy) Deactivate(mb);
                 Coroutines.StopAll(mb);
-                CancelInvoke(mb, null);
                 if (mb.awoken) Lifecycle.Send(mb, "OnDestroy");
             }
             c.destroyed = true;
-        }
-
-        // ---- invoke ----
-
-        class Invocation
-        {
-            public MonoBehaviour target;
-            public string method;
-            public float at;
-            public float repeat;
-        }
-
-        internal static void Invoke(MonoBehaviour mb, string method, float delay, float repeat)
-        {
-            invocations.Add(new Invocation { target = mb, method = method, at = Time.time + delay, repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour mb, string method)
-        {
-            invocations.RemoveAll(i => i.target == (object)mb && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-            => invocations.Any(i => i.target == (object)mb && i.method == method);
-
-        static void RunInvocations()
-        {
-            foreach (Invocation inv in invocations.Where(i => i.at <= Time.time).ToList())
-            {
-                if (inv.repeat > 0) inv.at += inv.repeat;
-                else invocations.Remove(inv);
-                if (inv.target && inv.target.isActiveAndEnabled) Lifecycle.Send(inv.target, inv.method);
-            }
         }
 
         // ---- scenes ----
@@ -292,7 +254,6 @@ namespace UnityEngine.StandIn
             objects.Clear();
             behaviours.Clear();
             destroyQueue.Clear();
-            invocations.Clear();
             Coroutines.Clear();
             Errors.Clear();
             pendingScenes.Clear();
