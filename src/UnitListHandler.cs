@@ -168,12 +168,7 @@ public class UnitListHandler : CoreMonoBehaviour
     /// </summary>
     public void UpdateData(bool resetPage = true)
     {
-        if (resetPage)
-        {
-            _page = 0;
-        }
-        Build();
-        Draw();
+        SetData(resetPage ? 0 : _page);
     }
 
     public void OnMenuMode(ButtonEventData e)

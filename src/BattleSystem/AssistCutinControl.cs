@@ -10,18 +10,16 @@ namespace BattleSystem
 {
     /// <summary>
     /// The assist cut-in of the assist units gathered from the "assist" tags: their pictures and assist
-    /// names show together for a while (a click ends it early), the first voice plays.
+    /// names show together for a while (a click ends it early), the first voice plays. BattleView waits on
+    /// the main cut-in, not on this one, so SetPlay holds nothing.
     /// </summary>
     public class AssistCutinControl : MonoBehaviour
     {
         [SerializeField]
         private BattleView view;
 
-        private bool isPlay;
-
         public void SetPlay()
         {
-            isPlay = true;
         }
 
         public void CutinUnit(List<CutinCode> codes)
@@ -35,7 +33,7 @@ namespace BattleSystem
                 voices.Add(c.voice);
                 texts.Add(c.text);
             }
-            StartCoroutine(AssistCutinPanel.Play(this, images, voices, texts, view, () => isPlay = false));
+            StartCoroutine(AssistCutinPanel.Play(this, images, voices, texts, view, null));
         }
     }
 
@@ -95,7 +93,7 @@ namespace BattleSystem
                 }
             }
             window.gameObject.SetActive(false);
-            onEnd();
+            onEnd?.Invoke();
         }
     }
 }

@@ -17,7 +17,6 @@ namespace BattleSystem
         public void Init(Camera cam, GameObject parent, Transform beacon, Vector2 offset, BattleView bv)
         {
             view = bv;
-            SetCamera(cam, parent);
             OnConvert(beacon, offset);
         }
 

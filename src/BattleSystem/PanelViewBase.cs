@@ -4,31 +4,25 @@ using UnityEngine;
 namespace BattleSystem
 {
     /// <summary>
-    /// A battle plate (damage numbers, skill plates) shown at a unit's beacon: Init ties it to the unit and
-    /// the view, SetCamera to the camera and the parent it is placed under, OnConvert puts it at the
-    /// beacon plus an offset.
+    /// A battle plate (damage numbers, skill plates) shown at a unit's beacon: Init ties it to the view and
+    /// the unit's motion, OnConvert puts it at the beacon plus an offset. The beacon's position is used as
+    /// it is, so the camera and canvas of SetCamera are not needed.
     /// </summary>
     public class PanelViewBase : MonoBehaviour
     {
-        protected int unit;
         protected BattleView view;
         protected UnitMotionControl unitMotion;
-        protected Camera viewCamera;
-        protected GameObject parent;
         private Transform _target;
         private Vector2 _offset;
 
         public void Init(int unit, BattleView bv, UnitMotionControl umc)
         {
-            this.unit = unit;
             view = bv;
             unitMotion = umc;
         }
 
         public void SetCamera(Camera cam, GameObject parent)
         {
-            viewCamera = cam;
-            this.parent = parent;
         }
 
         /// <summary>Places the plate at the target's position, moved by offset.</summary>

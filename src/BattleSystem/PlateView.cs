@@ -23,7 +23,6 @@ namespace BattleSystem
         public void Init(int unit, Camera cam, GameObject parent, Transform target, Vector2 offset, BattleView bv, UnitMotionControl umc)
         {
             Init(unit, bv, umc);
-            SetCamera(cam, parent);
             OnConvert(target, offset);
         }
 

@@ -58,19 +58,17 @@ namespace BattleSystem
             {
                 shederMaterialList.Add(new Material { name = "UnitMaterial" + i });
             }
-            Transform prefabs = null;
             if (commonPrefab == null)
             {
                 commonPrefab = new List<GameObject>();
             }
             for (int i = commonPrefab.Count; i < CommonNames.Length; i++)
             {
-                prefabs = prefabs ?? Prefabs();
-                commonPrefab.Add(PanelParts.Child(prefabs, CommonNames[i]).gameObject);
+                commonPrefab.Add(PanelParts.Child(Prefabs(), CommonNames[i]).gameObject);
             }
             _standbyArea = PanelParts.Child(transform, "StandbyArea");
-            standby = Units(standby, StandbyCount, _standbyArea, "Standby", true, ref prefabs);
-            battles = Units(battles, BattleCount, PanelParts.Child(transform, "BattleArea"), "Battle", false, ref prefabs);
+            standby = Units(standby, StandbyCount, _standbyArea, "Standby", true);
+            battles = Units(battles, BattleCount, PanelParts.Child(transform, "BattleArea"), "Battle", false);
         }
 
         /// <summary>Slides the waiting units out of ("out") or back into ("in") the field; isStandbyAreaMove is true meanwhile.</summary>
@@ -101,6 +99,7 @@ namespace BattleSystem
             return list;
         }
 
+        /// <summary>The hidden holder of the prefabs the units copy (found or made).</summary>
         private Transform Prefabs()
         {
             Transform prefabs = PanelParts.Child(transform, "Prefabs");
@@ -109,7 +108,7 @@ namespace BattleSystem
         }
 
         /// <summary>Fills the list up to count with units made as the unit prefab is: sprite, beacons and their plates.</summary>
-        private List<GameObject> Units(List<GameObject> list, int count, Transform parent, string name, bool active, ref Transform prefabs)
+        private List<GameObject> Units(List<GameObject> list, int count, Transform parent, string name, bool active)
         {
             if (list == null)
             {
@@ -119,7 +118,7 @@ namespace BattleSystem
             {
                 return list;
             }
-            prefabs = prefabs ?? Prefabs();
+            Transform prefabs = Prefabs();
             var view = FindObjectOfType<BattleView>();
             var calc = FindObjectOfType<BattleCalc>();
             var damage = new List<GameObject>();

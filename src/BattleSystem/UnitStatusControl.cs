@@ -16,7 +16,7 @@ namespace BattleSystem
     /// </summary>
     public class UnitStatusControl : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler, IPointerExitHandler
     {
-        private static readonly string[] StatusNames = { "攻", "防", "速", "知" };
+        internal static readonly string[] StatusNames = { "攻", "防", "速", "知" };
 
         public List<Image> target;
         public Image cursor;
@@ -100,11 +100,7 @@ namespace BattleSystem
             {
                 return;
             }
-            if (_hpScroll != null)
-            {
-                StopCoroutine(_hpScroll);
-                _hpScroll = null;
-            }
+            StopScroll();
             _hp[0] = hp[0];
             _hp[1] = hp[1];
             ShowHp(hp[0]);
@@ -142,10 +138,7 @@ namespace BattleSystem
                 UpdataHpText(code.hp);
                 return;
             }
-            if (_hpScroll != null)
-            {
-                StopCoroutine(_hpScroll);
-            }
+            StopScroll();
             int from = _hp[0];
             _hp[0] = code.hp[0];
             _hp[1] = code.hp[1];
@@ -179,12 +172,17 @@ namespace BattleSystem
         /// <summary>Ends the running HP scroll at its final value.</summary>
         public void SkipCompleted()
         {
+            StopScroll();
+            ShowHp(_hp[0]);
+        }
+
+        private void StopScroll()
+        {
             if (_hpScroll != null)
             {
                 StopCoroutine(_hpScroll);
                 _hpScroll = null;
             }
-            ShowHp(_hp[0]);
         }
 
         private IEnumerator ScrollHp(int from, int to, float time)

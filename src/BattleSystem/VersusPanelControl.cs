@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 using DataSet;
 using TMPro;
 using UnityEngine;
@@ -41,11 +40,10 @@ namespace BattleSystem
         {
             string job = System.Enum.IsDefined(typeof(DataSetDef.ENUM_JOB), unit.job) ? ((DataSetDef.ENUM_JOB)unit.job).ToString() : "";
             string hp = unit.hp.Count >= 2 ? $" HP {unit.hp[0]}/{unit.hp[1]}" : "";
-            var names = new List<string> { "攻", "防", "速", "知" };
             string status = "";
-            for (int i = 0; i < unit.status.Count && i < names.Count; i++)
+            for (int i = 0; i < unit.status.Count && i < UnitStatusControl.StatusNames.Length; i++)
             {
-                status += " " + names[i] + unit.status[i];
+                status += " " + UnitStatusControl.StatusNames[i] + unit.status[i];
             }
             return $"{job} {unit.unique}{hp}{status}".Trim();
         }

@@ -11,11 +11,9 @@ namespace MapScene
     /// </summary>
     public class DivisionsHandler : MonoBehaviour
     {
-        private static readonly Color EnemyColor = new Color(1f, 0.4f, 0.4f, 1f);
-
         public void SetData(List<DivUnitData> units, bool enemy = false)
         {
-            Color color = enemy ? EnemyColor : Color.white;
+            Color color = enemy ? LineDrawer.EnemyColor : Color.white;
             TextMeshProUGUI name = MapText.Label(transform, "name");
             name.text = units.Count > 0 && units[0].IsDivision ? units[0].division.unique : "";
             name.color = color;

@@ -17,13 +17,8 @@ namespace MapScene
     {
         private static readonly string[] ResourceNames = { "食料", "魔力", "資材", "資金" };
 
-        private bool _end;
-
         /// <summary>True when the map is over (shown as its outcome).</summary>
-        public bool IsEnd
-        {
-            get { return _end; }
-        }
+        private bool _end;
 
         void Start()
         {

@@ -10,10 +10,11 @@ namespace MapScene
     /// </summary>
     public class LineDrawer : MonoBehaviour
     {
-        private static readonly Color PlayerColor = new Color(0.4f, 0.6f, 1f, 1f);
-        private static readonly Color EnemyColor = new Color(1f, 0.4f, 0.4f, 1f);
+        /// <summary>The sides' colours on the map (roads, towns, division names).</summary>
+        internal static readonly Color PlayerColor = new Color(0.4f, 0.6f, 1f, 1f);
+        internal static readonly Color EnemyColor = new Color(1f, 0.4f, 0.4f, 1f);
+        internal static readonly Color NeutralColor = new Color(0.7f, 0.7f, 0.7f, 1f);
         private static readonly Color FrontColor = new Color(1f, 0.9f, 0.3f, 1f);
-        private static readonly Color NeutralColor = new Color(0.7f, 0.7f, 0.7f, 1f);
         private static readonly Color MoveColor = new Color(0.3f, 1f, 0.4f, 1f);
 
         private class Line

@@ -1,4 +1,3 @@
-using System.Collections;
 using DataSet;
 using UnityEngine;
 
@@ -9,27 +8,8 @@ namespace MapScene
     {
         [SerializeField] private GameObject _panel;
 
-        /// <summary>Shows the town m, after delay seconds when delay is above 0.</summary>
+        /// <summary>Shows the town m at once (the callers give no delay but 0).</summary>
         public void OnShow(MapData m, float delay = 0f)
-        {
-            StopAllCoroutines();
-            if (delay > 0f)
-            {
-                StartCoroutine(ShowAfter(m, delay));
-            }
-            else
-            {
-                Show(m);
-            }
-        }
-
-        private IEnumerator ShowAfter(MapData m, float delay)
-        {
-            yield return new WaitForSeconds(delay);
-            Show(m);
-        }
-
-        private void Show(MapData m)
         {
             if (m == null)
             {
@@ -54,7 +34,6 @@ namespace MapScene
 
         public void OnHide()
         {
-            StopAllCoroutines();
             _panel.SetActive(false);
         }
     }

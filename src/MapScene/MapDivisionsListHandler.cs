@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using CoreSystem.Expander;
 using DataSet;
@@ -30,28 +29,10 @@ namespace MapScene
             _town = m;
         }
 
+        /// <summary>Shows the lists at once (the callers give no delay but 0).</summary>
         public void OnShow(List<DivisionData> select, List<DivisionData> pool, List<DivStatusFunction.TempMapHeadData> heads, float delay = 0f)
         {
             SetData(select, pool, heads);
-            StopAllCoroutines();
-            if (delay > 0f)
-            {
-                StartCoroutine(ShowAfter(delay));
-            }
-            else
-            {
-                Show();
-            }
-        }
-
-        private IEnumerator ShowAfter(float delay)
-        {
-            yield return new WaitForSeconds(delay);
-            Show();
-        }
-
-        private void Show()
-        {
             _panel.SetActive(true);
             DataUpdate();
         }
@@ -117,7 +98,6 @@ namespace MapScene
 
         public void OnHide()
         {
-            StopAllCoroutines();
             _panel.SetActive(false);
         }
     }

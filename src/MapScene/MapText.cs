@@ -9,19 +9,8 @@ namespace MapScene
     {
         public static TextMeshProUGUI Label(Transform root, string child)
         {
-            Transform t = root.Find(child);
-            if (t == null)
-            {
-                var go = new GameObject(child);
-                go.transform.SetParent(root, false);
-                t = go.transform;
-            }
-            t.gameObject.SetActive(true);
-            TextMeshProUGUI label = t.GetComponent<TextMeshProUGUI>();
-            if (label == null)
-            {
-                label = t.gameObject.AddComponent<TextMeshProUGUI>();
-            }
+            TextMeshProUGUI label = ExpanderParts.Part<TextMeshProUGUI>(root, child);
+            label.gameObject.SetActive(true);
             return label;
         }
 
@@ -35,8 +24,7 @@ namespace MapScene
         {
             TextMeshProUGUI label = Label(root, child);
             label.text = text;
-            ExpanderData holder = label.GetComponent<ExpanderData>() ?? label.gameObject.AddComponent<ExpanderData>();
-            holder.Set(data);
+            ExpanderParts.Own<ExpanderData>(label).Set(data);
         }
 
         /// <summary>Hides the rows named prefix+n with n from "from" on.</summary>

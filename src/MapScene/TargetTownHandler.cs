@@ -9,10 +9,6 @@ namespace MapScene
     /// </summary>
     public class TargetTownHandler : MonoBehaviour
     {
-        private static readonly Color PlayerColor = new Color(0.4f, 0.6f, 1f, 1f);
-        private static readonly Color EnemyColor = new Color(1f, 0.4f, 0.4f, 1f);
-        private static readonly Color NeutralColor = new Color(0.7f, 0.7f, 0.7f, 1f);
-
         private GameObject _town;
 
         /// <summary>The model shown for the town's structure.</summary>
@@ -42,7 +38,7 @@ namespace MapScene
             SpriteRenderer sprite = _town.GetComponent<SpriteRenderer>();
             if (sprite != null)
             {
-                sprite.color = dominion < 0 ? NeutralColor : dominion == DataSetDef.PLYER_DOMINION ? PlayerColor : EnemyColor;
+                sprite.color = dominion < 0 ? LineDrawer.NeutralColor : dominion == DataSetDef.PLYER_DOMINION ? LineDrawer.PlayerColor : LineDrawer.EnemyColor;
             }
         }
 

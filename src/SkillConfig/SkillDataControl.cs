@@ -64,10 +64,7 @@ namespace SkillConfig
         /// </summary>
         public void DelSkill(string id, params int[] args)
         {
-            int idx = skills.skill.FindIndex(a => a.id == id
-                && (args.Length < 1 || a.index == args[0])
-                && (args.Length < 2 || (int)a.mode == args[1])
-                && (args.Length < 3 || a.power == args[2]));
+            int idx = skills.skill.FindIndex(a => a.id == id && a.index == args[0] && (int)a.mode == args[1] && a.power == args[2]);
             if (idx > DataSetDef.NONINDEX)
                 skills.Del(idx);
         }

@@ -189,9 +189,11 @@ namespace Player
                 .SelectMany(g => g.GetComponents<Component>())
                 .FirstOrDefault(c => c.GetType().Name == typeName || c.GetType().FullName == typeName)
                 ?? throw new ArgumentException($"no component {typeName} in the scene");
+            // the overload whose parameter count is nearest the args': each plain arg, and the name=value args together
+            int arity = args.Count(a => !a.Contains('=')) + (args.Any(a => a.Contains('=')) ? 1 : 0);
             MethodInfo method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
                 .Where(m => m.Name == methodName)
-                .OrderBy(m => Math.Abs(m.GetParameters().Length - Arity(m, args)))
+                .OrderBy(m => Math.Abs(m.GetParameters().Length - arity))
                 .FirstOrDefault() ?? throw new ArgumentException($"{typeName} has no public method {methodName}");
             ParameterInfo[] ps = method.GetParameters();
             var values = new object[ps.Length];
@@ -238,9 +240,7 @@ namespace Player
             return t.IsInstanceOfType(data) ? data : null;
         }
 
-        static int Arity(MethodInfo m, string[] args) => args.Count(a => !a.Contains('=')) + (args.Any(a => a.Contains('=')) ? 1 : 0);
-
-        static bool IsPlain(Type t) => t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsValueType;
+        static bool IsPlain(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t);
 
         static object Default(Type t) => t.IsValueType ? Activator.CreateInstance(t) : null;
 

@@ -27,38 +27,30 @@ namespace Player
         {
             Root<GameStarter>();
             MissionControl mission = Root<MissionControl>();
-            Transform ev = AdvChild(mission.transform, "EventCanvas").transform;
-            AdvChild(AdvChild(AdvChild(ev, "info").transform, "platetop").transform, "Button").AddComponent<ButtonExpander>();
-            AdvChild(ev, "infomission").AddComponent<MissionInfoHandler>();
-            GameObject list = AdvChild(AdvChild(AdvChild(ev, "eventlist").transform, "plate_list").transform, "List");
+            Transform ev = Child(mission.transform, "EventCanvas").transform;
+            Child(ev, "info/platetop/Button").AddComponent<ButtonExpander>();
+            Child(ev, "infomission").AddComponent<MissionInfoHandler>();
+            GameObject list = Child(ev, "eventlist/plate_list/List");
             list.AddComponent<SimpleListBaseExpander>();
             for (int i = 0; i < 6; i++)
             {
-                GameObject row = AdvChild(list.transform, "row" + i);
+                GameObject row = Child(list.transform, "row" + i);
                 row.AddComponent<ButtonExpander>();
                 row.AddComponent<ListButtonHandler>();
             }
-            GameObject status = AdvChild(ev, "status");
+            GameObject status = Child(ev, "status");
             var values = new ValueControl[4];
             string[] names = { "chaos", "law", "moved", "progress" };
-            for (int i = 0; i < 4; i++) values[i] = AdvChild(status.transform, names[i]).AddComponent<ValueControl>();
-            typeof(MissionControl).GetField("_addvalue", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(mission, values);
+            for (int i = 0; i < 4; i++) values[i] = Child(status.transform, names[i]).AddComponent<ValueControl>();
+            Set(mission, "_addvalue", values);
 
             GameObject bottom = new GameObject("BottomCanvas");
-            GameObject menu = AdvChild(bottom.transform, "menu");
-            for (int i = 0; i < 4; i++) AdvChild(menu.transform, "resource" + i).AddComponent<ValueControl>();
-            AdvChild(menu.transform, "moved").AddComponent<ValueControl>();
-            AdvChild(menu.transform, "Win").AddComponent<ButtonExpander>();
-            AdvChild(menu.transform, "Turn").AddComponent<ButtonExpander>();
+            GameObject menu = Child(bottom.transform, "menu");
+            for (int i = 0; i < 4; i++) Child(menu.transform, "resource" + i).AddComponent<ValueControl>();
+            Child(menu.transform, "moved").AddComponent<ValueControl>();
+            Child(menu.transform, "Win").AddComponent<ButtonExpander>();
+            Child(menu.transform, "Turn").AddComponent<ButtonExpander>();
             bottom.AddComponent<BottomMenuHandler>();
-        }
-
-        static GameObject AdvChild(Transform parent, string name)
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            return go;
         }
     }
 }

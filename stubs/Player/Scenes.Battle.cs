@@ -23,9 +23,7 @@ namespace Player
         {
             // the setup's starter seeds a test game as the map's does (its dummy data asset marks the game as started,
             // so the battle scene it loads keeps this save)
-            var seed = ScriptableObject.CreateInstance<global::MapScene.DummyDataScriptableObject>();
-            Set(seed, "_loadMode", global::MapScene.DummyDataScriptableObject.LoadMode.maps);
-            Root<GameStarter>().dataSet = seed;
+            Set(SeededGameStarter().dataSet, "_loadMode", global::MapScene.DummyDataScriptableObject.LoadMode.maps);
             BattleSelecter sel = Root<BattleSelecter>();
             Own(sel, ("playerData", 3), ("enemyData", 3));
             Slider(sel.difficulty, 0, 5, sel.OnChangeDifficulty);
@@ -125,7 +123,7 @@ namespace Player
             Set(view, "surprisePanlePrefab", new List<GameObject> { Prefab<Image>(boards, "SurpriseEnemy").gameObject, Prefab<Image>(boards, "SurprisePlayer").gameObject });
             Set(view, "damageTextPanel", new[] { "Damage", "Critical", "Heal" }.Select(n => Prefab<TextMeshProUGUI>(boards, n).gameObject).ToList());
             Own(view, ("warfarePanleImages", 6), ("selfExplosion", 2), ("tacticsEffectIconPanel", 6));
-            view.Own("Scenery").AddComponent<StageData>();
+            Child(view.transform, "Scenery").AddComponent<StageData>();
 
             // status panels: 6 legion anchors, 2 side anchors, the division/unit panel prefabs
             Own(main, ("unitStatusParent", 6), ("divisionStatusParent", 2), ("targetCursor", 6), ("fieldDivisionIconPanel", 6), ("divisionStatusTarget", 6));
@@ -208,22 +206,10 @@ namespace Player
 
         // ---------------------------------------------------------------- what a scene file sets
 
-        /// <summary>A child of the owner's object (made when missing).</summary>
-        static GameObject Child(Transform parent, string name)
-        {
-            Transform t = parent.Find(name);
-            if (t != null && t.parent == parent) return t.gameObject;
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            return go;
-        }
-
-        static GameObject Own(this Component c, string name) => Child(c.transform, name);
-
         /// <summary>The inactive holder of an owner's prefabs.</summary>
         static Transform Prefabs(Component owner)
         {
-            GameObject holder = owner.Own("Prefabs");
+            GameObject holder = Child(owner.transform, "Prefabs");
             holder.SetActive(false);
             return holder.transform;
         }
@@ -238,20 +224,6 @@ namespace Player
         {
             typeof(T).GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(c, null);
             return c;
-        }
-
-        static void Set(object target, string field, object value)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    f.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new ArgumentException($"{target.GetType().Name} has no field {field}");
         }
 
         static void Slider(Slider slider, float min, float max, Action changed)
@@ -280,7 +252,7 @@ namespace Player
                     Type ft = f.FieldType;
                     if (IsPart(ft) && f.GetValue(owner) is var v && (v == null || v is UnityEngine.Object o && o == null))
                     {
-                        GameObject go = owner.Own(f.Name);
+                        GameObject go = Child(owner.transform, f.Name);
                         f.SetValue(owner, ft == typeof(GameObject) ? go : go.GetComponent(ft) ?? go.AddComponent(ft));
                         continue;
                     }
@@ -296,7 +268,7 @@ namespace Player
                         }
                         else if (IsPart(et))
                         {
-                            GameObject go = owner.Own(f.Name + i);
+                            GameObject go = Child(owner.transform, f.Name + i);
                             list.Add(et == typeof(GameObject) ? go : go.GetComponent(et) ?? go.AddComponent(et));
                         }
                     }

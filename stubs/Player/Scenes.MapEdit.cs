@@ -15,29 +15,28 @@ namespace Player
         {
             MapEditControl edit = Root<MapEditControl>();
 
-            GameObject prefab = new GameObject("MapTarget");
-            prefab.transform.SetParent(edit.transform, false);
+            GameObject prefab = Child(edit.transform, "MapTarget");
             prefab.SetActive(false);
             MapTarget2EditHandler target = prefab.AddComponent<MapTarget2EditHandler>();
-            EquipChild<TargetTown2EditHandler>(target, "town");
-            target.numberSprite = EquipChild<NumberSprite>(target, "number");
+            Child<TargetTown2EditHandler>(target, "town");
+            target.numberSprite = Child<NumberSprite>(target, "number");
             // the map's own parts (drawer, camera mover, map control) are not in the editor
             UnityEngine.StandIn.Engine.LeaveEmpty(target, "_targetDrawer", "_mapMoveHandler", "_mapSceneControl", "maincamera");
-            EquipSet(edit, "_prefab", target);
+            Set(edit, "_prefab", target);
 
             MapMove2CameraHandler rig = Root<MapMove2CameraHandler>();
-            EquipSet(rig, "_camera", EquipChild<Camera>(rig, "MainCamera"));
+            Set(rig, "_camera", Child<Camera>(rig, "MainCamera"));
 
             // the input panel covers the screen (reference resolution = screen size)
             Canvas canvas = Root<Canvas>();
             canvas.gameObject.AddComponent<CanvasScaler>().referenceResolution = new Vector2(Screen.width, Screen.height);
             canvas.gameObject.AddComponent<GraphicRaycaster>();
-            MapMove2EditHandler move = EquipChild<MapMove2EditHandler>(canvas, "MapMove");
+            MapMove2EditHandler move = Child<MapMove2EditHandler>(canvas, "MapMove");
             ((RectTransform)move.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
-            EquipSet(move, "_camera", rig);
-            EquipSet(move, "_slider", EquipChild<Slider>(move, "zoom"));
-            EquipSet(move, "_zoomEnable", true);
-            EquipSet(edit, "_move", move);
+            Set(move, "_camera", rig);
+            Set(move, "_slider", Child<Slider>(move, "zoom"));
+            Set(move, "_zoomEnable", true);
+            Set(edit, "_move", move);
         }
     }
 }

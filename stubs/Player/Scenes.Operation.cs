@@ -15,12 +15,12 @@ namespace Player
     {
         static ButtonExpander OperationButton(Component owner, string path, int index, UnityAction<ButtonEventData> click, UnityAction<ButtonEventData> enter = null)
         {
-            ButtonExpander b = EquipChild<ButtonExpander>(owner, path);
+            ButtonExpander b = Child<ButtonExpander>(owner, path);
             b.buttonIndex = index;
-            EquipGet<ExpanderButtonEvent>(b, "_OnClick").AddListener(click);
+            Event<ExpanderButtonEvent>(b, "_OnClick").AddListener(click);
             if (enter != null)
             {
-                EquipGet<ExpanderButtonEvent>(b, "_OnEnter").AddListener(enter);
+                Event<ExpanderButtonEvent>(b, "_OnEnter").AddListener(enter);
             }
             return b;
         }
@@ -28,7 +28,7 @@ namespace Player
         [Scene("OperationScene")]
         static void OperationScene()
         {
-            EquipGameStarter();
+            SeededGameStarter();
             OperationTacSkillControl ctrl = Root<OperationTacSkillControl>();
 
             for (int i = 0; i < 2; i++)
@@ -47,8 +47,8 @@ namespace Player
             for (int i = 0; i < 6; i++)
             {
                 string slot = "panel/SkillSelecter/UnitList" + i;
-                OperationTacSkillBlockHandler block = EquipChild<OperationTacSkillBlockHandler>(ctrl, slot);
-                EquipChild<ExpanderData>(ctrl, slot);
+                OperationTacSkillBlockHandler block = Child<OperationTacSkillBlockHandler>(ctrl, slot);
+                Child<ExpanderData>(ctrl, slot);
                 for (int n = 0; n < 5; n++)
                 {
                     OperationButton(block, "panel/skill" + n, n, block.OnSetSkill, block.OnComment);
@@ -56,14 +56,14 @@ namespace Player
                 assists[i] = OperationButton(ctrl, slot + "/assist", i, ctrl.OnAssiste, ctrl.OnAssistComment);
                 leaders[i] = OperationButton(ctrl, slot + "/leader", i, ctrl.OnLeaderSet, ctrl.OnLeaderComment);
             }
-            EquipSet(ctrl, "_Assistss", assists);
-            EquipSet(ctrl, "_Leaderss", leaders);
+            Set(ctrl, "_Assistss", assists);
+            Set(ctrl, "_Leaderss", leaders);
 
             // the summary of the leader, the assist and the chosen tactic, with its policy and alignment icons
-            OperationTacSkillBlockViewHandler view = EquipChild<OperationTacSkillBlockViewHandler>(ctrl, "panel/UnitListX");
-            EquipSet(view, "_regs", new[] { EquipChild<UnityEngine.UI.Image>(view, "reg0"), EquipChild<UnityEngine.UI.Image>(view, "reg1") });
-            EquipSet(ctrl, "_UnitListX", view);
-            EquipSet(ctrl, "_UnitListXd", EquipChild<ExpanderData>(view, "data"));
+            OperationTacSkillBlockViewHandler view = Child<OperationTacSkillBlockViewHandler>(ctrl, "panel/UnitListX");
+            Set(view, "_regs", new[] { Child<UnityEngine.UI.Image>(view, "reg0"), Child<UnityEngine.UI.Image>(view, "reg1") });
+            Set(ctrl, "_UnitListX", view);
+            Set(ctrl, "_UnitListXd", Child<ExpanderData>(view, "data"));
 
             OperationButton(ctrl, "panel/Menu/Apply", 0, ctrl.OnApply);
             OperationButton(ctrl, "panel/Menu/Cancel", 0, ctrl.OnCancel);

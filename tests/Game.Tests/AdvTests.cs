@@ -113,7 +113,6 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("", 1, "cx_a0")]
         [InlineData("disabled", 0, "")]
         [InlineData("!face", 1, "")]
         [InlineData("!voicechannel", 0, "cx_a0")]

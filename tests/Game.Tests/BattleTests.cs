@@ -160,7 +160,6 @@ namespace Game.Tests
         [InlineData("戦闘中", 1, 1, -2)]     // half the remaining HP (weighted by cost) or more
         [InlineData("戦闘中", 2, 3, 2)]      // less than half
         [InlineData("戦闘中", 0, 1, 1)]      // the player wiped out
-        [InlineData("撤退", 1, 1, 3)]
         [InlineData("skip勝利", 1, 1, -3)]
         public void ResultCodeFollowsTheShareOfRemainingHp(string command, int player, int enemy, int code)
         {

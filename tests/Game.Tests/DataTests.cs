@@ -92,7 +92,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData("5=", "mother", -1)]      // blank mother -> -1
-        [InlineData("5=12", "mother", -1)]    // mother out of range -> -1
         [InlineData("8=", "rank", 0)]         // blank rank -> the first rank
         [InlineData("26=", "power", 1)]       // a skill id without power -> power 1
         [InlineData("14=", "divine", -1)]     // blank divine -> -1

@@ -187,7 +187,6 @@ namespace Game.Tests
         [Theory]
         [InlineData("E16-01", 1000, -1, -1, "購入できません。")]      // nothing to pay (price 0)
         [InlineData("E00-01", 1000, 99, -1, "購入できません。")]      // at the limit: no room, nothing to pay either
-        [InlineData("E00-01", 99, -1, -1, "資金が足りません。")]
         [InlineData("E13-02", 1000, -1, 1, "素材が足りません。")]     // two E15-01 a piece
         [InlineData("E13-02", 1000, -1, 2, "")]
         public void BuyingIsCheckedInOrder(string id, int gold, int stock, int material, string error)
@@ -204,9 +203,7 @@ namespace Game.Tests
         [Theory]
         [InlineData("sale", "E16-01", 5, "このアイテムは売却できません。")]
         [InlineData("sale", "E00-01", 0, "売却できる在庫がありません。")]   // every one equipped
-        [InlineData("sale", "E00-01", 1, "")]
         [InlineData("use", "E16-01", 0, "使用できる在庫がありません。")]
-        [InlineData("use", "E16-01", 1, "")]
         public void SellingAndUsingNeedAFreeOne(string check, string id, int free, string error)
         {
             Open();

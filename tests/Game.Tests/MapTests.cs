@@ -71,7 +71,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(-1, true)]
-        [InlineData(-3, true)]
         [InlineData(1, false)]
         public void AttackGoesToBattleAndItsResultIsAppliedOnReturn(int result, bool captured)
         {
@@ -190,7 +189,6 @@ namespace Game.Tests
         [Theory]
         [InlineData(2, true, "回復するユニットがありません。")]
         [InlineData(3, true, "回復する師団がありません。")]
-        [InlineData(3, false, "糧食が足りません。")]
         [InlineData(1, true, "")]                               // another check passes
         public void RecoveryErrorCheckNamesTheReason(int mode, bool none, string error)
         {

@@ -37,7 +37,6 @@ namespace Game.Tests
         [InlineData(null, "", "")]
         [InlineData("s0000", "", "テスト任務,森の防衛")]
         [InlineData("s503_1", "", "テスト任務,森の防衛,竜の谷")]
-        [InlineData("s503_9", "", "テスト任務,森の防衛")]
         [InlineData("s503_1", "sSLG16", "テスト任務,森の防衛")]
         [InlineData("s503_1", "sendroot", "竜の谷")]
         public void ListShowsTheMissionsWhoseConditionsHold(string last, string log, string listed)

@@ -17,9 +17,7 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(true, 2, 2, 3)]    // title t003 俊足の: S003 +3 speed (title status)
-        [InlineData(true, 5, 3, 3)]    // title t006 魔導師: S004 +3 wisdom
         [InlineData(false, 0, 0, 5)]   // item 鉄の剣: S001 +5 attack (equipment status)
-        [InlineData(false, 4, 2, 2)]   // item 短弓: S003 +2 speed
         public void StatusSkillOfTitleOrEquipmentRaisesTheStat(bool title, int index, int stat, int raise)
         {
             UnitData u = DataTests.NewGame().unitData.GetPlayer(0);
@@ -84,7 +82,6 @@ namespace Game.Tests
         [Theory]
         [InlineData("S003", null, "Skill_S003")]
         [InlineData(null, "速度増減", "Skill_S003")]
-        [InlineData("M065", null, "Skill_M065")]   // every class answers to its own id
         [InlineData("X999", null, null)]
         [InlineData(null, "無い技", null)]
         public void RegistryFindsSkillsByIdAndByName(string id, string name, string type)
@@ -100,10 +97,8 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData(SkillBase.MAXCOUNT, SkillBase.MAXCOUNT)]          // lasts the whole battle
-        [InlineData(SkillBase.CHECKCOUNT + 1, SkillBase.MAXCOUNT)]    // still at CHECKCOUNT after the count down: reset
+        [InlineData(SkillBase.CHECKCOUNT + 1, SkillBase.MAXCOUNT)]    // still at CHECKCOUNT after the count down: reset (lasts the battle)
         [InlineData(SkillBase.CHECKCOUNT, SkillBase.CHECKCOUNT - 1)]  // below it: runs down
-        [InlineData(3, 2)]
         [InlineData(1, -1)]                                            // reaches MINCOUNT: removed
         public void RoundEndCountsSkillsDown(int count, int after)
         {

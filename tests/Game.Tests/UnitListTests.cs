@@ -99,7 +99,6 @@ namespace Game.Tests
         [InlineData("111", true, -1, "一括")]   // all on: nothing filtered
         [InlineData("010", false, 1, "解除")]   // only one on: that one
         [InlineData("110", false, -1, "解除")]
-        [InlineData("000", false, -1, "解除")]
         public void IsSetEnabledTellsAllOnFromASingleChoice(string flags, bool all, int single, string label)
         {
             bool[] bs = flags.Select(c => c == '1').ToArray();

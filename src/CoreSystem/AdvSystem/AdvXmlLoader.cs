@@ -16,8 +16,9 @@ namespace CoreSystem.AdvSystem
     /// the stage left by the cuts before it, and goes through the [XmlPostDecoderEventPriority] and then the
     /// [XmlPostDecoderEvent] processors.
     ///
-    /// Tags of a cut: BgSprite_n, Sprite_n, SpriteM_n, SpriteClear_n, SpriteClearALL, Trans, PreWait (the
-    /// stage); window (name, face, add0; the text inside); voice, voiceback, sound, atoms, systemsound, bgm
+    /// Tags of a cut: BgSprite_n, Sprite_n, SpriteM_n, SpriteClear_n, SpriteClearALL, Trans (the stage;
+    /// PreWait is passed over, as a click ends the moves at once, and so are the attributes abs, loop and a
+    /// move's rot); window (name, face, add0; the text inside); voice, voiceback, sound, atoms, systemsound, bgm
     /// (file); set (name, value), if (name, value, jump), call (jump; "Method(args)" inside); select (jump,
     /// call; the text inside). Attributes of a cut: label, next (the label that follows), end, option (the
     /// option list given to the [XmlPostDecoderEvent] processors).
@@ -223,7 +224,6 @@ namespace CoreSystem.AdvSystem
                     cut.trans = Float(Attr(c, "time"));
                     break;
                 case "PreWait":
-                    cut.prewait = Float(Attr(c, "time"));
                     break;
                 case "window":
                     cut.window_enable = true;
@@ -299,7 +299,6 @@ namespace CoreSystem.AdvSystem
             if (c.Attribute("rot") != null) image.transform.rotation = Vector(Attr(c, "rot"));
             if (c.Attribute("scale") != null) image.transform.scale = Vector(Attr(c, "scale"));
             if (c.Attribute("color") != null) image.color = ColorOf(Attr(c, "color"));
-            if (c.Attribute("abs") != null) image.abs = (int)Float(Attr(c, "abs"));
             if (c.Attribute("enable") != null) image.enable = Attr(c, "enable") == "true";
         }
 
@@ -311,10 +310,8 @@ namespace CoreSystem.AdvSystem
                 ease = Attr(c, "int"),
                 time = Float(Attr(c, "time")),
                 delay = Float(Attr(c, "delay")),
-                loop = (int)Float(Attr(c, "loop")),
             };
             if (c.Attribute("pos") != null) m.position = Vector(Attr(c, "pos"));
-            if (c.Attribute("rot") != null) m.rotation = Vector(Attr(c, "rot"));
             if (c.Attribute("scale") != null) m.scale = Vector(Attr(c, "scale"));
             if (c.Attribute("color") != null)
             {

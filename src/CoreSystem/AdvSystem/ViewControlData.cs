@@ -28,7 +28,6 @@ namespace CoreSystem.AdvSystem
         public string[] addimage = new string[] { "", "" };
         public ViewTransformData transform = new ViewTransformData();
         public Color color = Color.white;
-        public int abs;
         public bool enable = true;
 
         public ViewImageData Clone()
@@ -41,7 +40,6 @@ namespace CoreSystem.AdvSystem
                 addimage = (string[])addimage.Clone(),
                 transform = transform.Clone(),
                 color = color,
-                abs = abs,
                 enable = enable,
             };
         }
@@ -53,13 +51,11 @@ namespace CoreSystem.AdvSystem
         public int id;
         public string ease = "";
         public Vector3 position = Vector3.zero;
-        public Vector3 rotation = Vector3.zero;
         public Vector3 scale = Vector3.one;
         public Color color = Color.white;
         public bool color_enable;
         public float time;
         public float delay;
-        public int loop;
     }
 
     public class ViewSoundData
@@ -105,7 +101,6 @@ namespace CoreSystem.AdvSystem
         public ViewWindowData window = new ViewWindowData();
         public bool window_enable;
         public float trans;
-        public float prewait;
     }
 
     /// <summary>A choice of a cut: picking it runs its call, then goes to its label (or the next cut).</summary>

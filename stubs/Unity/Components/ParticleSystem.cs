@@ -1,28 +1,20 @@
-// Stand-in for UnityEngine.ParticleSystem (Unity engine): Play/Stop flip isPlaying, and a non-looping system stops by itself after its main duration of game time; no particles are made.
+// Stand-in for UnityEngine.ParticleSystem (Unity engine): Play/Stop flip isPlaying, and a system does not loop: it stops by itself after its main duration (Unity's default 5 s) of game time; no particles are made.
 using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
     public sealed class ParticleSystem : Component
     {
-        float mainDuration = 5f;
-        bool mainLoop;
+        const float Duration = 5f;
         float elapsed;
         bool playing;
 
         public struct MainModule
         {
-            readonly ParticleSystem system;
-
-            internal MainModule(ParticleSystem system)
-            {
-                this.system = system;
-            }
-
-            public float duration => system.mainDuration;
+            public float duration => Duration;
         }
 
-        public MainModule main => new MainModule(this);
+        public MainModule main => new MainModule();
 
         public bool isPlaying => playing;
 
@@ -45,7 +37,7 @@ namespace UnityEngine
         {
             if (this == null) { Stop(); return; }
             elapsed += Time.deltaTime;
-            if (!mainLoop && elapsed >= mainDuration) Stop();
+            if (elapsed >= Duration) Stop();
         }
     }
 }

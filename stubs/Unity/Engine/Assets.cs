@@ -3,7 +3,6 @@
 // game's Resources folder (src/Resources, copied next to the built program).
 using System;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -23,23 +22,9 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset() : this("") { }
-
-        public TextAsset(string text)
-        {
-            this.text = text;
-            bytes = Encoding.UTF8.GetBytes(text);
-        }
-
-        internal TextAsset(byte[] data)
-        {
-            bytes = data;
-            text = Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
-        }
+        internal TextAsset(string text) => this.text = text;
 
         public string text { get; }
-
-        public byte[] bytes { get; }
     }
 
     public class Texture : Object
@@ -61,14 +46,13 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; } = new Rect(0, 0, 1, 1);
         public Vector2 pivot { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => Create(texture, rect, pivot, 100f);
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-            => new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), name = texture?.name ?? "" };
+            => new Sprite { rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), name = texture?.name ?? "" };
     }
 
     public class AudioClip : Object
@@ -79,15 +63,6 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly System.Collections.Generic.Dictionary<string, float> floats = new System.Collections.Generic.Dictionary<string, float>();
-
-        public Material() { }
-
-        public Material(Material source)
-        {
-            if (source != null) foreach (var kv in source.floats) floats[kv.Key] = kv.Value;
-        }
-
-        public Color color { get; set; } = Color.white;
 
         public void SetFloat(string property, float value) => floats[property] = value;
 
@@ -105,7 +80,7 @@ namespace UnityEngine
         {
             string file = FindFile(path);
             if (type == typeof(TextAsset) || type == typeof(Object))
-                return file == null ? null : new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };
+                return file == null ? null : new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) };
             if (typeof(ScriptableObject).IsAssignableFrom(type)) return ScriptableObject.CreateInstance(type);
             // no art is shipped: an asset of another kind is a blank one of that type
             var blank = (Object)Activator.CreateInstance(type, true);

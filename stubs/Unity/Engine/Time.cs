@@ -1,29 +1,26 @@
-// Stand-in for UnityEngine.Time (Unity engine): the stand-in engine advances it a fixed step per frame.
+// Stand-in for UnityEngine.Time (Unity engine): the stand-in engine advances it a fixed step per frame; there is
+// no time scale, so scaled and unscaled time are the same.
 namespace UnityEngine
 {
     public static class Time
     {
-        public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
+        public static float unscaledDeltaTime => deltaTime;
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
+        public static float unscaledTime => time;
+        public static float realtimeSinceStartup => time;
         public static int frameCount { get; private set; }
 
         internal static void Advance(float step)
         {
             frameCount++;
-            unscaledDeltaTime = step;
-            deltaTime = step * timeScale;
-            unscaledTime += step;
-            time += deltaTime;
+            deltaTime = step;
+            time += step;
         }
 
         internal static void Reset()
         {
-            timeScale = 1f;
-            deltaTime = unscaledDeltaTime = time = unscaledTime = 0f;
+            deltaTime = time = 0f;
             frameCount = 0;
         }
     }

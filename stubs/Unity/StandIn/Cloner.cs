@@ -21,7 +21,7 @@ namespace UnityEngine.StandIn
                 case GameObject go:
                     return CloneTree(go, parent);
                 case Component c:
-                    GameObject copy = CloneTree(c.gameObject, parent, out var map);
+                    CloneTree(c.gameObject, parent, out var map);
                     return (Object)map[c];
                 default:
                     var asset = (Object)memberwise.Invoke(original, null);
@@ -57,8 +57,6 @@ namespace UnityEngine.StandIn
             if (ot is RectTransform ort && t is RectTransform rt)
             {
                 rt.sizeDelta = ort.sizeDelta;
-                rt.anchorMin = ort.anchorMin;
-                rt.anchorMax = ort.anchorMax;
                 rt.pivot = ort.pivot;
             }
             map[ot] = t;
@@ -85,7 +83,6 @@ namespace UnityEngine.StandIn
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.Name == "owner") continue;
                     object v = f.GetValue(c);
                     if (v == null || f.FieldType.IsValueType || v is string) continue;
                     if (map.TryGetValue(v, out object mapped)) f.SetValue(c, mapped);

@@ -28,11 +28,6 @@ namespace UnityEngine.StandIn
             running.Remove(co);
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in running.Where(c => c.owner == (object)owner && c.root == routine).ToList()) Stop(owner, co);
-        }
-
         internal static void Stop(MonoBehaviour owner, string methodName)
         {
             foreach (Coroutine co in running.Where(c => c.owner == (object)owner && c.method == methodName).ToList()) Stop(owner, co);

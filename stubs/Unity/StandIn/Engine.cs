@@ -39,8 +39,6 @@ namespace UnityEngine.StandIn
             if (loadingComponents != null) go.isSceneObject = true;
         }
 
-        internal static void Reparented(GameObject go) { }
-
         public static IEnumerable<GameObject> AllObjects() => objects.Where(o => !o.destroyed).ToList();
 
         public static IEnumerable<GameObject> Roots() => AllObjects().Where(o => o.transform.parent == null);
@@ -122,7 +120,7 @@ namespace UnityEngine.StandIn
                 if (mb.started && mb.isActiveAndEnabled) Lifecycle.Send(mb, "LateUpdate");
             try { OnFrame?.Invoke(); }
             catch (Exception e) { Report(e); }
-            RunDestroys(false);
+            RunDestroys();
             foreach (var entry in pendingScenes.ToList())
             {
                 // a scene loaded with allowSceneActivation off waits at progress 0.9 until it is allowed
@@ -133,7 +131,7 @@ namespace UnityEngine.StandIn
                 }
                 pendingScenes.Remove(entry);
                 LoadSceneNow(entry.name, entry.additive);
-                entry.op?.Complete();
+                if (entry.op != null) entry.op.isDone = true;
             }
         }
 
@@ -157,9 +155,9 @@ namespace UnityEngine.StandIn
             destroyQueue.Add((obj, delay > 0 ? Time.time + delay : -1f));
         }
 
-        static void RunDestroys(bool all)
+        static void RunDestroys()
         {
-            var due = destroyQueue.Where(d => all || d.at <= Time.time).ToList();
+            var due = destroyQueue.Where(d => d.at <= Time.time).ToList();
             foreach (var d in due) destroyQueue.Remove(d);
             foreach (var d in due) DestroyNow(d.obj);
         }
