@@ -18,6 +18,17 @@ namespace UnityEngine
 
         public Transform transform => owner?.transform;
 
+        /// <summary>A component's name is its object's name.</summary>
+        public override string name
+        {
+            get => owner != null ? owner.name : base.name;
+            set
+            {
+                if (owner != null) owner.name = value;
+                else base.name = value;
+            }
+        }
+
         public T GetComponent<T>() => owner.GetComponent<T>();
 
         public Component GetComponent(Type type) => owner.GetComponent(type);

@@ -23,7 +23,7 @@ namespace UnityEngine
         {
             this.name = name;
             // every object carries a RectTransform, so UI code that casts its transform finds one
-            Attach(new RectTransform { name = name });
+            Attach(new RectTransform());
             Engine.Register(this);
         }
 
@@ -57,7 +57,6 @@ namespace UnityEngine
         {
             if (typeof(Transform).IsAssignableFrom(type)) return transform;
             Component c = (Component)Activator.CreateInstance(type, true);
-            c.name = name;
             Attach(c);
             Engine.Added(c);
             return c;

@@ -14,7 +14,7 @@ namespace UnityEngine
         internal void NewId() => instanceId = nextId++;
         internal bool destroyed;
 
-        public string name { get; set; } = "";
+        public virtual string name { get; set; } = "";
 
         public override string ToString() => name;
 

@@ -28,7 +28,6 @@ namespace UnityEngine.StandIn
         internal static Component AddComponent(GameObject go, Type type)
         {
             var c = (Component)Activator.CreateInstance(type, true);
-            c.name = go.name;
             go.Attach(c);
             Lifecycle.Send(c, "OnValidate");
             FillFields(c);
