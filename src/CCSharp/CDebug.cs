@@ -8,7 +8,7 @@ namespace CCSharp
     /// <summary>
     /// The logger behind every <c>CDebug.X(...)</c> call. The callers' namespaces each hold a class named
     /// CDebug that derives from this one, because the first-commit files also import a namespace named
-    /// CDebug (see src/CDebug/CDebug.cs); the static members below are reached through those classes.
+    /// CDebug (see src/Namespaces.cs); the static members below are reached through those classes.
     /// </summary>
     public class CDebug
     {

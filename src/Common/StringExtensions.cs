@@ -8,10 +8,10 @@ public static class StringExtensions
         return string.Format(format, args);
     }
 
-    /// <summary>True for null, "" and DataSetDef.NULL, the marker of a blank data field.</summary>
+    /// <summary>True for null and for DataSetDef.NULL (""), the marker of a blank data field.</summary>
     public static bool IsEmpty(this string str)
     {
-        return string.IsNullOrEmpty(str) || str == DataSet.DataSetDef.NULL;
+        return string.IsNullOrEmpty(str);
     }
 
     /// <summary>A "name = value" line for a log: "_udat.targetTown".Field(mp).</summary>

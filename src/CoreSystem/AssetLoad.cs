@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,9 +21,14 @@ namespace CoreSystem
         /// <summary>An asset of a bundle; null for an empty path, a missing text, or a component type.</summary>
         public static T Load<T>(string path) where T : UnityEngine.Object
         {
-            if (string.IsNullOrEmpty(path) || typeof(Component).IsAssignableFrom(typeof(T)))
+            return (T)Load(path, typeof(T));
+        }
+
+        internal static UnityEngine.Object Load(string path, Type type)
+        {
+            if (string.IsNullOrEmpty(path) || typeof(Component).IsAssignableFrom(type))
                 return null;
-            return Resources.Load<T>(ToPath(path));
+            return Resources.Load(ToPath(path), type);
         }
 
         /// <summary>An asset built into the player ("sheet:name").</summary>
@@ -76,18 +80,8 @@ namespace CoreSystem
                 Debug.LogError("<color=red>データセットがありません: " + path + "</color>");
                 return list;
             }
-            Loader.CsvDecoder.Decode(list, RowType(typeof(T)), text.text, typeof(T).Name);
+            Loader.CsvDecoder.Decode(list, Loader.CsvDecoder.ElementType(typeof(T)), text.text, typeof(T).Name);
             return list;
-        }
-
-        private static Type RowType(Type listType)
-        {
-            for (Type t = listType; t != null; t = t.BaseType)
-            {
-                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-                    return t.GetGenericArguments()[0];
-            }
-            throw new ArgumentException(listType.Name + " is not a list of rows");
         }
     }
 }

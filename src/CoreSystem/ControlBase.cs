@@ -116,18 +116,6 @@ namespace CoreSystem
         public virtual void OnRightClick()
         {
         }
-
-        /// <summary>Prepares the view instances.</summary>
-        public virtual void SetControlComponents()
-        {
-        }
-
-        /// <summary>Binds the view again ([SetComponent] fields), then prepares it.</summary>
-        public virtual void ResetControlComponents()
-        {
-            SetComponents(true);
-            SetControlComponents();
-        }
     }
 
     /// <summary>A screen whose OnOpen waits one frame, until every object of its scene has started.</summary>

@@ -221,11 +221,7 @@ namespace CoreSystem
         private void CloseAll()
         {
             Purge();
-            for (int i = _modals.Count - 1; i >= 0; i--)
-            {
-                Enqueue(Close(_modals[i]));
-            }
-            _modals.Clear();
+            Restore(0, false);
         }
 
         private void Enqueue(IEnumerator step)

@@ -19,7 +19,7 @@ namespace CoreSystem
         /// <summary>The current save.</summary>
         protected UserDataSet UserSave => UserDataSet.Save;
 
-        /// <summary>The current save; null until the game data exist.</summary>
+        /// <summary>The current save.</summary>
         protected UserDataSet _userData => UserDataSet.Save;
 
         protected virtual void OnValidate()
@@ -27,8 +27,20 @@ namespace CoreSystem
             SetComponents(false);
         }
 
+        /// <summary>Prepares the view instances.</summary>
+        public virtual void SetControlComponents()
+        {
+        }
+
+        /// <summary>Binds the view again ([SetComponent] fields), then prepares it.</summary>
+        public virtual void ResetControlComponents()
+        {
+            SetComponents(true);
+            SetControlComponents();
+        }
+
         /// <summary>Binds the attributed fields; once unless forced (the Reset of the controls).</summary>
-        internal void SetComponents(bool force)
+        private void SetComponents(bool force)
         {
             if (_componentsSet && !force)
             {
@@ -177,14 +189,7 @@ namespace CoreSystem
 
         private static object LoadAsset(Type type, string name)
         {
-            if (!typeof(UnityEngine.Object).IsAssignableFrom(type))
-            {
-                return null;
-            }
-            MethodInfo load = typeof(AssetLoad).GetMethods(BindingFlags.Public | BindingFlags.Static)
-                .First(m => m.Name == "Load" && m.IsGenericMethodDefinition && m.GetParameters().Length == 1);
-            object asset = load.MakeGenericMethod(type).Invoke(null, new object[] { name });
-            return asset is UnityEngine.Object o && o != null ? asset : null;
+            return typeof(UnityEngine.Object).IsAssignableFrom(type) ? AssetLoad.Load(name, type) : null;
         }
     }
 }

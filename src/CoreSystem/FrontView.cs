@@ -39,16 +39,11 @@ namespace CoreSystem
 
         public IEnumerator CloseMotion(float time = 0.5f, int type = 0)
         {
-            yield return Close(type, time, 0f);
+            return CloseMotionAdd(type, time, 0f);
         }
 
         /// <summary>Closes over what is shown (from transparent), after delay seconds.</summary>
         public IEnumerator CloseMotionAdd(int type, float time, float delay)
-        {
-            yield return Close(type, time, delay);
-        }
-
-        private IEnumerator Close(int type, float time, float delay)
         {
             Image image = Curtain;
             Color c = Colors[Mathf.Clamp(type, 0, Colors.Length - 1)];

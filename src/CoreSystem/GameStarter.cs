@@ -46,7 +46,6 @@ namespace CoreSystem
         private static void LoadMasterDatas()
         {
             LDUnitDataSet.ReadDataSet();
-            LDUnitLocalizationSet.ReadDataSet();
             LDItemDataSet.ReadDataSet();
             LDHeroineDataSet.ReadDataSet();
             LDTitleDataSet.ReadDataSet();

@@ -78,7 +78,7 @@ namespace DataSet
         /// Growth labels of the CSV growth column. LevelData looks a growth label up in
         /// STR_UNITDATASET_RANK, so both lists hold the same labels.
         /// </summary>
-        public static readonly List<string> STR_UNITDATASET_GROWTHLEVEL = new List<string> { "E", "D", "C", "B", "A", "S", "SS", "SSS", "EX" };
+        public static readonly List<string> STR_UNITDATASET_GROWTHLEVEL = new List<string>(STR_UNITDATASET_RANK);
         /// <summary>Level cap for each growth label (same order).</summary>
         public static readonly List<int> LIST_UNITDATASET_GROWTHLEVEL = new List<int> { 20, 30, 40, 50, 60, 70, 80, 90, 99 };
         /// <summary>Unit types; UnitListFilterHandler labels its 13 type buttons from them.</summary>
@@ -103,11 +103,7 @@ namespace DataSet
             "死", "蟲", "炎", "雷", "氷", "毒", "飛", "騎", "夜", "超",
         };
         /// <summary>Specials: the tribes plus 全 at index 21, which applies to every tribe.</summary>
-        public static readonly List<string> STR_SPECIAL = new List<string>
-        {
-            "男", "女", "人", "魔", "神", "獣", "星", "樹", "海", "器", "竜",
-            "死", "蟲", "炎", "雷", "氷", "毒", "飛", "騎", "夜", "超", "全",
-        };
+        public static readonly List<string> STR_SPECIAL = new List<string>(STR_TRIBE) { "全" };
         /// <summary>The status names in ENUM_STATUS order.</summary>
         public static readonly List<string> STR_STATUS = new List<string> { "攻撃", "防御", "速度", "知力" };
         /// <summary>The six divinities; 0/1, 2/3 and 4/5 are pairs (BattleCalc.GetAilmentDivine).</summary>

@@ -204,6 +204,8 @@ namespace DataSet
             return ret;
         }
 
+        private List<MapData> GetLinkTowns(MapData m) => GetLinks(m).ConvertAll(a => (MapData)a[0]);
+
         /// <summary>The neighbours of m held by the player (player) or by an enemy force (!player).</summary>
         public List<MapData> GetEnablePlayerEnemyLinks(MapData m, bool player)
         {
@@ -248,7 +250,7 @@ namespace DataSet
         /// </summary>
         public bool GetEnablePlayerEnemyLinksSide2(MapData m, bool mirror)
         {
-            List<MapData> others = GetLinks(m).ConvertAll(a => (MapData)a[0])
+            List<MapData> others = GetLinkTowns(m)
                 .FindAll(t => t.dominion != NONINDEX && t.dominion != m.dominion);
             if (others.Count == 0)
                 return mirror;
@@ -262,7 +264,7 @@ namespace DataSet
         public List<MapData> GetEnablePlayerMove(MapData m, UIMapData ud, bool attack)
         {
             int n = ud.GetDivisions().Count;
-            return GetLinks(m).ConvertAll(a => (MapData)a[0]).FindAll(t =>
+            return GetLinkTowns(m).FindAll(t =>
                 t.dominion == PLYER_DOMINION
                     ? t.corps.Count(c => c.IsEmpty()) >= n
                     : attack);
@@ -276,7 +278,7 @@ namespace DataSet
             fl.upper = sides[1].Count >= sides[0].Count;
             foreach (MapData e in sides[1])
             {
-                List<MapData> targets = GetLinks(e).ConvertAll(a => (MapData)a[0]).FindAll(t => t.dominion <= PLYER_DOMINION);
+                List<MapData> targets = GetLinkTowns(e).FindAll(t => t.dominion <= PLYER_DOMINION);
                 if (targets.Count > 0)
                     fl.Add(e, targets);
             }

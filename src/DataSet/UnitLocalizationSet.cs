@@ -1,12 +1,7 @@
-using System.Runtime.Serialization;
-
 namespace DataSet
 {
-    /// <summary>A unit's name in each language, keyed by the unit id.</summary>
-    [DataContract]
-    public class UnitLocalizationSet : DataSetBase
+    /// <summary>The row type LDUnitLocalizationSet names; nothing reads that table, so it holds nothing and no CSV is shipped.</summary>
+    public class UnitLocalizationSet
     {
-        [DataMember] public string id = DataSetDef.NULL;
-        [DataMember] public LocalizeData name = new LocalizeData();
     }
 }

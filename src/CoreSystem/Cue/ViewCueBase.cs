@@ -73,7 +73,7 @@ namespace CoreSystem.Cue
         /// <summary>Drives the cue; called by the subclass every frame.</summary>
         public void UpdateCall()
         {
-            while (isStandBy && _current != null || isStandBy && _batches.Count > 0)
+            while (isStandBy && (_current != null || _batches.Count > 0))
             {
                 if (_current == null)
                 {
@@ -178,18 +178,6 @@ namespace CoreSystem.Cue
 
         public virtual void DrawUpdate()
         {
-        }
-
-        /// <summary>Prepares the view instances.</summary>
-        public virtual void SetControlComponents()
-        {
-        }
-
-        /// <summary>Binds the view again ([SetComponent] fields), then prepares it.</summary>
-        public virtual void ResetControlComponents()
-        {
-            SetComponents(true);
-            SetControlComponents();
         }
     }
 }

@@ -199,11 +199,11 @@ namespace CoreSystem.Expander
             {
                 return;
             }
-            _OnClick.Invoke(ButtonEventData.Create(gameObject, ButtonEventData.DataOf(gameObject)));
+            _OnClick.Invoke(EventData());
             if (Time.unscaledTime - _lastClick <= DoubleClickTime)
             {
                 _lastClick = float.MinValue;
-                _OnDoubleClick.Invoke(ButtonEventData.Create(gameObject, ButtonEventData.DataOf(gameObject)));
+                _OnDoubleClick.Invoke(EventData());
             }
             else
             {
@@ -213,12 +213,17 @@ namespace CoreSystem.Expander
 
         public void OnPointerEnter(PointerEventData eventData)
         {
-            _OnEnter.Invoke(ButtonEventData.Create(gameObject, ButtonEventData.DataOf(gameObject)));
+            _OnEnter.Invoke(EventData());
         }
 
         public void OnPointerExit(PointerEventData eventData)
         {
-            _OnExit.Invoke(ButtonEventData.Create(gameObject, ButtonEventData.DataOf(gameObject)));
+            _OnExit.Invoke(EventData());
+        }
+
+        private ButtonEventData EventData()
+        {
+            return ButtonEventData.Create(gameObject, ButtonEventData.DataOf(gameObject));
         }
     }
 }

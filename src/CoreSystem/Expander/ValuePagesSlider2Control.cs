@@ -32,7 +32,6 @@ namespace CoreSystem.Expander
         public void SetMax(int max)
         {
             _max = Mathf.Max(0, max);
-            _page = Mathf.Clamp(_page, 0, _max);
             Slider slider = ExpanderParts.Own<Slider>(this);
             slider.minValue = 0;
             slider.maxValue = _max;

@@ -195,7 +195,7 @@ namespace CoreSystem.Loader
                 ((PropertyInfo)m).SetValue(obj, value);
         }
 
-        private static Type ElementType(Type listType)
+        internal static Type ElementType(Type listType)
         {
             for (Type t = listType; t != null; t = t.BaseType)
             {

@@ -25,10 +25,7 @@ namespace CoreSystem.RootManager
         /// <summary>Goes to the node: the mission whose ident it is, else the scene of that name.</summary>
         public static void GoNode(string node)
         {
-            if (UserDataSet.Save != null)
-            {
-                isStart = true;
-            }
+            isStart = true;
             MissionDataSet m = LDMissionDataSet.Instance.Find(a => a.ident == node);
             if (m == null)
             {
