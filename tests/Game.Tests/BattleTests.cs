@@ -76,18 +76,21 @@ namespace Game.Tests
             Assert.Equal(new[] { 0, -1, -1 }, Data.battleData.player);
             BattleCalc calc = Find<BattleCalc>();
             Assert.Equal(("王国軍第一師団", "蛮族ゴブリン隊"), (calc.BTL_Player[0].unique, calc.BTL_Enemy[0].unique));
-            int enemyMax = calc.BTL_Enemy[0].MAXHPBATTLE;
+            int playerMax = calc.BTL_Player[0].MAXHPBATTLE;
 
             play.Run("call BattleUiHandler.OnAuto");
             Until(() => Find<ResultControl>().IsShow);
 
-            // won on points (the normal attack Y001 has no class, so skills and tactics deal the damage): the
-            // enemy kept less than half the player's share, the win counted in the save, the result shown
-            Assert.Equal(-2, Data.battleData.result);
-            Assert.InRange(calc.BTL_Enemy[0].HP, 1, enemyMax - 1);
+            // the units' normal attacks (Y001) wear both sides down until the enemy is wiped out: the win counted in
+            // the save, the result panel showing what the divisions kept
+            Assert.Equal(-1, Data.battleData.result);
+            Assert.Equal(0, calc.BTL_Enemy[0].HP);
+            int playerHp = calc.BTL_Player[0].HP;
+            Assert.InRange(playerHp, 1, playerMax - 1);
             Assert.Equal(1, Data.forceData.resultNow[0]);
             Assert.Single(Data.finalViewList);
-            Assert.Equal("優勢", Text("ResultControl/Window/Result"));
+            Assert.Equal("完勝", Text("ResultControl/Window/Result"));
+            Assert.StartsWith($"自軍1 HP {playerHp}/{playerMax} ", Text("ResultControl/Window/Divisions"));
             Close(play);
             Assert.Empty(Engine.Errors);
         }

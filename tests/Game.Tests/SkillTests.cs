@@ -45,7 +45,7 @@ namespace Game.Tests
             UnitDataSet row = u.unitDatas;
             string Of(List<SkillData> list, string mode) => string.Concat(list.Where(s => s.id != "").Select(s => $"{s.id}/{mode}/{s.power} "));
             // the normal attack (SetAttackSkill) comes first
-            Assert.Equal("" + Of(row.skillBase, "Skill") + Of(row.assist, "Assist") + Of(row.leader, "Skill")
+            Assert.Equal("Y001/Skill/0 " + Of(row.skillBase, "Skill") + Of(row.assist, "Assist") + Of(row.leader, "Skill")
                 + "S001/Normal/2 S002/Normal/0 S003/Normal/0 S004/Normal/0 R006/Title/5"
                 + " S001/Item/9 S003/Item/1 M200/ItemSkill/5 S002/Normal/4", Skills(u));
             Assert.Equal("S002", byName.id);
