@@ -494,14 +494,14 @@ namespace BattleSystem {
 			gamedata.battleData.battleField = fieldNumber;
 
 			CDebug.Logx(CDEnum.BTL, ("gamedata.battleData.player=" + gamedata.battleData.player.Count.ToString("0")));
-			// Writes slot numbers 0..count-1 over existing entries, so gamedata.battleData.player
-			// and enemy must already hold at least that many elements.
-			for ( int i = 0; i < playerNumber.Count; i++ ) {
-				gamedata.battleData.player[i] = i;
+			// Writes slot numbers 0..count-1, and -1 into the slots past the count, so a battle with
+			// fewer divisions than the last keeps none of its slots.
+			for ( int i = 0; i < gamedata.battleData.player.Count; i++ ) {
+				gamedata.battleData.player[i] = i < playerNumber.Count ? i : -1;
 			}
 
-			for ( int i = 0; i < enemyNumber.Count; i++ ) {
-				gamedata.battleData.enemy[i] = i;
+			for ( int i = 0; i < gamedata.battleData.enemy.Count; i++ ) {
+				gamedata.battleData.enemy[i] = i < enemyNumber.Count ? i : -1;
 			}
 
 			gamedata.battleData.baseName = UserDataSet.geographDataSet[gamedata.battleData.battleField].name;

@@ -176,6 +176,12 @@ namespace BattleSystem
             ShowHp(_hp[0]);
         }
 
+        /// <summary>Switched off mid-scroll (the panels switch off and on at each update): the scroll ends at its final value.</summary>
+        private void OnDisable()
+        {
+            if (_hpScroll != null) SkipCompleted();
+        }
+
         private void StopScroll()
         {
             if (_hpScroll != null)

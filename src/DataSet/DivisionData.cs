@@ -945,7 +945,7 @@ namespace DataSet
 			var list = GetUnitData();
 			for (int i = 0; i < list.Count; i++)
 			{
-				if (list[i].HP <= 0)
+				if (list[i].HP > 0)
 				{
 					list[i].hp.SetNow0();
 				}

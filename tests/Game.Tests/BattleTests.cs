@@ -46,9 +46,10 @@ namespace Game.Tests
         }
 
         /// <summary>The selecter's setup (typed commands), the first division of each side, then start.</summary>
-        static Play Battle(params string[] setup)
+        static Play Battle(params string[] setup) => Battle(Play.Start("BattleSelecter", 60), setup);
+
+        static Play Battle(Play play, params string[] setup)
         {
-            Play play = Play.Start("BattleSelecter", 60);
             play.Run(setup);
             play.Run("call BattleSelecter/player:Dropdown.set_value 1", "call BattleSelecter/enemy:Dropdown.set_value 1",
                 "call BattleSelecter/StartButton:Button.OnPointerClick");
@@ -105,6 +106,20 @@ namespace Game.Tests
             Close(play);
             Assert.Equal(3, Data.battleData.result);
             Assert.Equal(1, Data.forceData.resultNow[1]);
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void NextSelecterBattleWithFewerDivisionsKeepsNoSlotOfTheLast()
+        {
+            Play play = Battle("call BattleSelecter/player:Dropdown.set_value 2");
+            Assert.Equal(new[] { 0, 1, -1 }, Data.battleData.player);
+            play.Run("call BattleUiHandler.OnRetreat", "frames 5", "call DialogControl.OnYes");
+            Close(play);
+
+            Battle(play, "frames 60");
+            Assert.Equal(new[] { 0, -1, -1 }, Data.battleData.player);
+            Assert.Single(Find<BattleCalc>().BTL_Player, d => d.ENABLE);
             Assert.Empty(Engine.Errors);
         }
 
@@ -173,6 +188,8 @@ namespace Game.Tests
             e.hp.now = enemy * p.cost;
             Assert.Equal(code, calc.CheckResult(Enum.Parse<DataSetDef.ENUM_RESULT>(command)));
             Assert.Equal(code, Data.battleData.result);
+            // only a skip win (-3) drives the enemy's remaining units to defeat
+            Assert.Equal(enemy == 0 || code == -3, calc.BTL_Enemy.All(d => d.HP == 0));
         }
 
         [Theory]

@@ -82,6 +82,7 @@ namespace UnityEngine.StandIn
                     co.Finish();
                     return;
                 }
+                if (co.done) return;   // it stopped itself inside its step
                 if (!moved)
                 {
                     co.stack.Pop();
