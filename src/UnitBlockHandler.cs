@@ -185,6 +185,7 @@ public class UnitBlockHandler : CoreSystem.CoreMonoBehaviour
         {
             _exData.Data = dv;
             ISetData();
+            GetComponentInChildren<FavSetHandler>(true)?.UpdateData();
             _panel.SetActive(true);
         }
         else

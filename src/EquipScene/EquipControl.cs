@@ -161,6 +161,7 @@ namespace EquipScene
                 EquipMode = e.buttonIndex;
             }
 
+            _EquipCanvas.SetFilter(0);
             // Use mode forces filter 16, the same type id that case 2 of OnSetEquip requires.
             if (EquipMode == 2)
             {

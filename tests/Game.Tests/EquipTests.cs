@@ -105,6 +105,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AfterUsingAnItemBuyModeListsTheItemsOnSaleAgain()
+        {
+            Play play = Open();
+            Mode(play, 0);
+            string pages = play.Run($"tree {Canvas}list/page");
+
+            Mode(play, 2);
+            Act(play, "E16-01");
+            Mode(play, 0);
+            Assert.Equal(pages, play.Run($"tree {Canvas}list/page"));
+            Assert.Contains(Object.FindObjectsOfType<EquipListBlockHandler>(), b => b._data?.id == "E00-01");
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
         public void EquipIntoAFittingSlotRefreshesTheUnitAndTakesItOff()
         {
             Play play = Open();

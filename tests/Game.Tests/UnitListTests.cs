@@ -83,7 +83,7 @@ namespace Game.Tests
         {
             Play play = Open();
             UnitData first = Shown()[0];
-            GameObject tick = Object.FindObjectsOfType<FavSetHandler>().First(f => f.transform.parent.name == "unitblock0").transform.Find("_Check").gameObject;
+            GameObject tick = Object.FindObjectsOfType<FavSetHandler>().First(f => f.transform.parent.parent.name == "unitblock0").transform.Find("_Check").gameObject;
 
             play.Run("call FavSetHandler.OnPointerClick", "call UnitListHandler.OnMenuMode buttonIndex=0");
             Assert.True(first.favorite && tick.activeSelf);
@@ -92,6 +92,25 @@ namespace Game.Tests
             play.Run("call FavSetHandler.OnPointerClick", "call UnitListHandler.OnMenuMode buttonIndex=0");
             Assert.False(first.favorite || tick.activeSelf);
             Assert.Empty(Shown());
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void FavouriteMarksFollowTheUnitsDrawnIntoTheTiles()
+        {
+            Play play = Open();
+            IEnumerable<string> Marked() => Object.FindObjectsOfType<FavSetHandler>()
+                .Where(f => f.transform.Find("_Check").gameObject.activeInHierarchy).Select(f => ((DivUnitData)f.ExData).unit.id);
+            Assert.Empty(Marked());                                     // no favourites in the test game
+
+            int tile = Shown().FindIndex(u => u.id == "U008");
+            play.Run($"call EmpolyControl/UnitListCanvas/unitlist/list/unitblock{tile}/panel/fav:FavSetHandler.OnPointerClick",
+                "call UnitListFilterHandler.OnSetSortSet buttonIndex=3");
+            Assert.NotEqual(tile, Shown().FindIndex(u => u.id == "U008"));  // the sort moved it to another tile
+            Assert.Equal(new[] { "U008" }, Marked());
+
+            play.Run("call UnitListHandler.OnMenuMode buttonIndex=0");
+            Assert.Equal(new[] { "U008" }, Marked());
             Assert.Empty(Engine.Errors);
         }
 
