@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using Constants;
 using CoreSystem.AdvSystem;
 using DataSet;
 
@@ -48,6 +49,9 @@ namespace CoreSystem
         {
             userControlDataSet = new UserControlDataSet();
             advDataControlUser = new AdvDataControlUser();
+            // a new game holds the flags that scripts (<set>, UnitUnchanging) only update where they exist
+            userControlDataSet.Flg[DataConstants.FlgKey.OPEN_INDIV_SCENARIO] = false;
+            userControlDataSet.Flg[DataConstants.FlgKey.UNIT_UNCHANGING] = false;
         }
     }
 }

@@ -35,7 +35,8 @@ namespace DataSet
         [DataMember] public bool lockMode;
         [DataMember] public int lockModeInt;
         [DataMember] public bool gotTitleLow;
-        [DataMember] public bool scenarioSelectable;
+        /// <summary>Her own scenarios can be picked once she has joined the story.</summary>
+        [IgnoreDataMember] public bool scenarioSelectable => joinedAdv;
         [DataMember] public string lastScenario = DataSetDef.NULL;
         [DataMember] public HeroineSpawnData spawns = new HeroineSpawnData();
 

@@ -76,6 +76,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EndedScenarioLeavesItsStoryOnTheMissionScreenAndTheFlagItSets()
+        {
+            Play play = Play.Start("AdvScene", 0);
+            play.Run("call AdvScene.Play sSLG16", "call AdvScene.Next", "call AdvScene.Next", "call AdvScene.Next", "frames 20",
+                "call MissionControl.OnLoverSwicth buttonIndex=0");
+
+            Assert.Equal("覚醒した姫たちが集う。", GameObject.Find("MissionControl/LoveCanvas/lovers/storyText").GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+            Assert.Equal(true, GameDataSaveSet.Instance.userControlDataSet.Flg["openIndeviScenario"]);
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
         public void MissionStartedFromTheMissionScreenPlaysItsScenarioThenOpensTheMap()
         {
             Play play = Play.Start("MissionScene", 0);

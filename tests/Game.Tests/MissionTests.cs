@@ -47,6 +47,21 @@ namespace Game.Tests
             Assert.Empty(Engine.Errors);
         }
 
+        [Theory]
+        [InlineData(false, "テスト任務,森の防衛")]
+        [InlineData(true, "テスト任務,森の防衛,グンヒルドの巡回")]
+        public void HeroineMissionIsListedOnceHerScenariosAreOpenAndSheHasJoined(bool joined, string listed)
+        {
+            Play play = Play.Start("MissionScene", 0);
+            GameDataSaveSet.Instance.userControlDataSet.Flg["lastMainScenario"] = "s0000";
+            GameDataSaveSet.Instance.userControlDataSet.Flg["openIndeviScenario"] = true;
+            UserDataSet.Save.heroineData[2].joinedAdv = joined;
+            play.Run("frames 20");
+
+            Assert.Equal(listed, string.Join(",", Listed()));
+            Assert.Empty(Engine.Errors);
+        }
+
         [Fact]
         public void SwitchShowsTheStoryLogOrTheJoinedHeroines()
         {

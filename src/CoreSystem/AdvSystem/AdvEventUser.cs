@@ -1867,8 +1867,7 @@ namespace CoreSystem.AdvSystem
 		/// <param name="mode">true:ユニット編成処理を停止 false:ユニット編成処理を実行</param>
 		public void UnitUnchanging(bool mode)
 		{
-			// Only updates a key that already exists. If "unitUnchanging" has never been set, this
-			// call does nothing, and the freeze checks elsewhere treat it as off.
+			// Only updates a key that already exists; a new game's save holds it, seeded as false.
 			if (this._Flg.ContainsKey("unitUnchanging")) this._Flg["unitUnchanging"] = mode;
 		}
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using DataSet;
+using MissionScene;
 using UnityEngine;
 
 namespace CoreSystem.AdvSystem
@@ -225,9 +226,9 @@ namespace CoreSystem.AdvSystem
         }
 
         /// <summary>
-        /// Logs the scene as played (unless replayed from the gallery): its id goes to the scene log, a main
-        /// scenario ("s...") becomes the last main scenario, and a heroine's scenario ("u" + her advId ...)
-        /// her last scenario.
+        /// Logs the scene as played (unless replayed from the gallery): its id goes to the scene log, and to the
+        /// story log when the storyboard table has a row for it; a main scenario ("s...") becomes the last main
+        /// scenario, and a heroine's scenario ("u" + her advId ...) her last scenario.
         /// </summary>
         private void OnEnd()
         {
@@ -240,6 +241,10 @@ namespace CoreSystem.AdvSystem
             if (!log.Contains(id))
             {
                 log.Add(id);
+            }
+            if (StoryboardDataSets.Instance.GetData(id) != null)
+            {
+                UserDataSet.Save.gameData.storyLog = id;
             }
             if (id.StartsWith("s"))
             {
