@@ -23,7 +23,7 @@ namespace MapScene
             int all = 0;
             foreach (DivisionData dd in save.divisions.player)
             {
-                if (dd.IsLeader && dd.enable)
+                if (dd.IsLeader)
                 {
                     all++;
                     if (dd.IsPosition)

@@ -12,7 +12,7 @@ namespace Player
     {
         // the map: GameStarter with the test-data asset (map-data mode, "als001c"), the map control with
         // its drawers, the camera rig, the top/bottom bars and the town panel (DivStatusCanvas) with the
-        // lists and info panels it names
+        // lists, info panels and tactics modal it names
         [Scene("MapScene")]
         static void MapScene()
         {
@@ -43,16 +43,17 @@ namespace Player
 
             // the town panel: the modal MapSceneControl opens by name, with its own function object
             DivStatusControl status = Root<DivStatusControl>("DivStatusCanvas");
-            status.gameObject.AddComponent<DivStatusFunction>();
+            DivStatusFunction func = status.gameObject.AddComponent<DivStatusFunction>();
             Set(status, "_playeDivs", ListPanel(status.transform, "playerstatus"));
             Set(status, "_enemyDivs", ListPanel(status.transform, "enemystatus"));
             Child(status.transform, "Return").SetActive(false);
+            Set(status, "_TacticsSelectCanvas", TacticsModal());
 
             GameObject statusCanvas = new GameObject("StatusCanvas");
             Set(Child(statusCanvas.transform, "divisionstatus").AddComponent<MapDivisions2Handler>(), "_MapMove2CameraHandler", rig);
             Root<UnitInfoHandler>("UnitInfoCanvas");
             Root<MapBaseInfoHandler>("TownstatusCanvas");
-            Root<MapBaseInfoHandler>("Townstatus2Canvas");
+            Set(func, "_townInfo2", Root<MapBaseInfoHandler>("Townstatus2Canvas"));
 
             // the event-battle variant of the town panel (mode 1 maps); closed
             Root<DivEventControl>("DivEventCanvas").gameObject.SetActive(false);

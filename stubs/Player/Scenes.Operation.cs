@@ -1,6 +1,7 @@
 // The tactics screen's scene: the game starter seeding a test game, and the OperationTacSkillControl modal
-// with its buttons wired as the scene file wires them; the division buttons stand for the town panel of the
-// map (DivStatusControl.OnSetSkill), which opens the modal on a division of the player.
+// with its buttons and hover icons wired as the scene file wires them (the map's town panel holds the same
+// modal); the division buttons stand for the town panel of the map (DivStatusControl.OnSetSkill), which opens
+// the modal on a division of the player.
 using System.Collections.Generic;
 using CoreSystem;
 using CoreSystem.Expander;
@@ -25,10 +26,33 @@ namespace Player
             return b;
         }
 
+        // a hover-info icon: its InfoEventHandler's pointer enter (with the icon's id) goes to the handler
+        static void Hover(Component owner, string path, UnityAction<string> enter)
+        {
+            Event<InfoEventHandler.TargetEvent>(Child<InfoEventHandler>(owner, path), "_OnPointerEnter").AddListener(enter);
+        }
+
         [Scene("OperationScene")]
         static void OperationScene()
         {
             SeededGameStarter();
+            OperationTacSkillControl ctrl = TacticsModal();
+
+            // the town panel's tactics buttons, one per player division
+            GameObject divisions = new GameObject("DivStatusCanvas");
+            for (int i = 0; i < 6; i++)
+            {
+                OperationButton(divisions.transform, "skill" + i, i, e =>
+                {
+                    ctrl.SetData(UserDataSet.Save.divisions.player, e.buttonIndex);
+                    CoreModalControl.Instance.ActiveModal(ctrl.gameObject);
+                });
+            }
+        }
+
+        // the tactics modal (closed until opened on a division), also the map's town panel's _TacticsSelectCanvas
+        static OperationTacSkillControl TacticsModal()
+        {
             OperationTacSkillControl ctrl = Root<OperationTacSkillControl>();
 
             for (int i = 0; i < 2; i++)
@@ -53,15 +77,26 @@ namespace Player
                 {
                     OperationButton(block, "panel/skill" + n, n, block.OnSetSkill, block.OnComment);
                 }
+                Hover(block, "panel/reg0", block.OnReg0Comment);
+                Hover(block, "panel/reg1", block.OnReg1Comment);
                 assists[i] = OperationButton(ctrl, slot + "/assist", i, ctrl.OnAssiste, ctrl.OnAssistComment);
                 leaders[i] = OperationButton(ctrl, slot + "/leader", i, ctrl.OnLeaderSet, ctrl.OnLeaderComment);
             }
             Set(ctrl, "_Assistss", assists);
             Set(ctrl, "_Leaderss", leaders);
 
-            // the summary of the leader, the assist and the chosen tactic, with its policy and alignment icons
+            // the summary of the leader, the assist and the chosen tactic, with its policy and alignment icons;
+            // hovering each shows its comment
             OperationTacSkillBlockViewHandler view = Child<OperationTacSkillBlockViewHandler>(ctrl, "panel/UnitListX");
             Set(view, "_regs", new[] { Child<UnityEngine.UI.Image>(view, "reg0"), Child<UnityEngine.UI.Image>(view, "reg1") });
+            Set(view, "_image", Child<UnityEngine.UI.Image>(view, "face"));
+            Set(view, "_assists", Child<TMPro.TextMeshProUGUI>(view, "assist"));
+            Set(view, "_tacticss", Child<TMPro.TextMeshProUGUI>(view, "skill"));
+            Hover(view, "reg0", view.OnReg0Comment);
+            Hover(view, "reg1", view.OnReg1Comment);
+            Hover(view, "face", view.OnCommentLeader);
+            Hover(view, "assist", view.OnCommentAssiste);
+            Hover(view, "skill", view.OnCommentSkill);
             Set(ctrl, "_UnitListX", view);
             Set(ctrl, "_UnitListXd", Child<ExpanderData>(view, "data"));
 
@@ -69,17 +104,7 @@ namespace Player
             OperationButton(ctrl, "panel/Menu/Cancel", 0, ctrl.OnCancel);
             OperationButton(ctrl, "panel/Menu/PageAdd", 0, ctrl.OnPageAdd);
             OperationButton(ctrl, "panel/Menu/PageSub", 0, ctrl.OnPageSub);
-
-            // the town panel's tactics buttons, one per player division
-            GameObject divisions = new GameObject("DivStatusCanvas");
-            for (int i = 0; i < 6; i++)
-            {
-                OperationButton(divisions.transform, "skill" + i, i, e =>
-                {
-                    ctrl.SetData(UserDataSet.Save.divisions.player, e.buttonIndex);
-                    CoreModalControl.Instance.ActiveModal(ctrl.gameObject);
-                });
-            }
+            return ctrl;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The game's start and the strategic map: the test game the starter seeds, stationing and capturing,
-    /// attacks and the return from battle, the turn end, healing and the map's voices.
+    /// attacks (with a tactic set on the tactics screen) and the return from battle, the turn end, healing and the map's voices.
     /// </summary>
     public class MapTests
     {
@@ -56,9 +56,14 @@ namespace Game.Tests
         {
             Play play = Open();
             Pick(play, 1, 0);                           // 王都アルス + the first unstationed division
-            play.Run("call DivStatusControl.ApplyDivision buttonIndex=0", "frames 30", "call DivStatusControl.CancelDivision", "frames 30");
+            play.Run("call DivStatusControl.ApplyDivision buttonIndex=0", "frames 30");
+            // the pointer passing over 東の村 shows it in the hover panel; the open town's panel keeps 王都アルス
+            play.Run("call MapSceneControl/town_3:MapTargetHandler.OnShowTown", "call MapSceneControl/town_3:MapTargetHandler.OnHideTown");
+            Assert.Contains("text=\"王都アルス\"", play.Run("tree Townstatus2Canvas"));
+            play.Run("call DivStatusControl.CancelDivision", "frames 30");
             Assert.Equal(new[] { "p0000", "p0001", "p0003" }, Town(1).corps);
             Assert.Equal(1, Save.divisions.player[3].position);
+            Assert.Contains("text=\"4/6\"", play.Run("tree TopUnitCanvas/divisions"));   // on the map, acted or not, of all
 
             Pick(play, 3, 0);                           // the empty 東の村, taken by the first division of 王都アルス
             play.Run("call DivStatusControl.ApplyDivisionHeld buttonIndex=0", "frames 60");
@@ -75,6 +80,12 @@ namespace Game.Tests
         public void AttackGoesToBattleAndItsResultIsAppliedOnReturn(int result, bool captured)
         {
             Play play = Open();
+            Pick(play, 2);                              // 西の砦: 王国軍第三師団's tactic, set on the tactics screen
+            play.Run("call DivStatusControl.OnSetSkill buttonIndex=2", "frames 2",
+                "call OperationTacSkillControl/panel/SkillSelecter/UnitList0/panel/skill0:ButtonExpander.OnPointerClick button=Left",
+                "call OperationTacSkillControl/panel/Menu/Apply:ButtonExpander.OnPointerClick button=Left", "frames 2",
+                "call DivStatusControl.CancelDivision", "frames 30");
+            Assert.Equal("TAC004", Save.divisions.player[2].tactics.id);    // 男殺し
             Pick(play, 4, 0);                           // 森の砦 (蛮族ゴブリン隊), attacked from 西の砦
             play.Run("call DivStatusControl.ApplyDivisionBattle buttonIndex=0");
             BattleData bd = Save.gameData.battleData;
@@ -84,6 +95,8 @@ namespace Game.Tests
             Assert.Equal("森の砦", bd.baseName);
             for (int i = 0; i < 200 && Engine.ActiveScene != "BattleScene"; i++) play.Run("frames 1");
             Assert.Equal("BattleScene", Engine.ActiveScene);
+            play.Run("frames 300");
+            Assert.Contains("text=\"[3]男殺し\"", play.Run("tree MainPanelControl/unitStatusParent0/DP0/skillname"));
 
             bd.result = result;                         // as the battle ends
             play.Run("scene MapScene", "frames 90");

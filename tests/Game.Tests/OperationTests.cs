@@ -5,18 +5,20 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The tactics screen of a division: its tactic, when it fires, the leader and the assist.</summary>
+    /// <summary>The tactics screen of a division, opened from the map's town panel: its tactic, when it fires, the leader and the assist.</summary>
     public class OperationTests
     {
         const string Panel = "OperationTacSkillControl/panel/";
 
-        /// <summary>The test game with the tactics screen of the division open (as the town panel opens it).</summary>
+        /// <summary>The map of the test game with the tactics screen of the division open from the town panel of 王都アルス.</summary>
         static Play Open(int division)
         {
-            Play play = Play.Start("OperationScene", 2);
-            play.Run($"call DivStatusCanvas/skill{division}:ButtonExpander.OnPointerClick button=Left", "frames 2");
+            Play play = Play.Start("MapScene", 90);
+            play.Run("call MapSceneControl/town_1:MapTargetHandler.OnSelectTown", "frames 3", Reopen(division), "frames 2");
             return play;
         }
+
+        static string Reopen(int division) => $"call DivStatusControl.OnSetSkill buttonIndex={division}";
 
         static string Press(string path) => $"call {Panel}{path}:ButtonExpander.OnPointerClick button=Left";
 
@@ -56,7 +58,7 @@ namespace Game.Tests
         {
             Play play = Open(0);
             play.Run(Press("SkillSelecter/UnitList0/panel/skill1"), Press("Menu/frame/Timing2"), Press("Menu/Apply"), "frames 2");
-            play.Run($"call DivStatusCanvas/skill0:ButtonExpander.OnPointerClick button=Left", "frames 2");
+            play.Run(Reopen(0), "frames 2");
 
             play.Run(Press("SkillSelecter/UnitList0/panel/skill1"), Press("Menu/Permanency1"), Press("Menu/frame/Timing0"), Press("Menu/Cancel"), "frames 2");
 
@@ -68,12 +70,12 @@ namespace Game.Tests
         [Fact]
         public void AnotherLeaderAndAssistAreApplied()
         {
-            Play play = Open(0);
+            Play play = Open(4);                                                // not on the map: a placed division keeps its leader
             play.Run(Press("SkillSelecter/UnitList2/leader"));                  // an empty slot cannot lead
             play.Run(Press("SkillSelecter/UnitList3/leader"), Press("SkillSelecter/UnitList3/assist"), Press("Menu/Apply"), "frames 2");
 
-            DivisionData d = Division(0);
-            Assert.Equal((3, 3, "U004"), (d.leader, d.assistUnitPosition[0], d.LEADER.id));
+            DivisionData d = Division(4);
+            Assert.Equal((3, 3, "U015"), (d.leader, d.assistUnitPosition[0], d.LEADER.id));
             Assert.Empty(Engine.Errors);
         }
 
