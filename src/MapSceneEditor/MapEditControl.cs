@@ -46,8 +46,8 @@ namespace MapSceneEditor
 		/// <summary>Reads the map file and places its towns.</summary>
 		public void Load(string name)
 		{
-			_mapdata = name;
 			_source = BinaryLoad.JsonToObject<MapHeadData>(AssetLoad.Load<TextAsset>("mapdatas@" + name).text);
+			_mapdata = name;
 			if (head != null)
 			{
 				foreach (MapDataEdit old in head.edits)

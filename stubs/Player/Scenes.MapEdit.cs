@@ -1,5 +1,6 @@
 // The map editor's scene: MapEditControl with its town target prefab (MapTarget2EditHandler and its town),
-// the camera rig and the full-screen input panel that pans and zooms it (MapMove2EditHandler on a canvas).
+// the camera rig and the full-screen input panel that pans and zooms it (MapMove2EditHandler on a canvas, with
+// its zoom slider).
 using CoreSystem;
 using MapScene;
 using MapSceneEditor;
@@ -34,7 +35,11 @@ namespace Player
             MapMove2EditHandler move = Child<MapMove2EditHandler>(canvas, "MapMove");
             ((RectTransform)move.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
             Set(move, "_camera", rig);
-            Set(move, "_slider", Child<Slider>(move, "zoom"));
+            // the zoom slider follows the camera's height, and setting it sets the height
+            Slider zoom = Child<Slider>(move, "zoom");
+            Set(move, "_slider", zoom);
+            zoom.onValueChanged.AddListener(move.ScrollPosY);
+            move.zoomStart = true;
             Set(move, "_zoomEnable", true);
             Set(edit, "_move", move);
         }
