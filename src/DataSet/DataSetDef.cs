@@ -595,8 +595,8 @@ namespace DataSet
         public static readonly List<string> STR_CHECKTARGET_DEF = new List<string> { "標的後逸", "前進防御", "防御布陣", "不動", "孤高" };
         /// <summary>Skill ids of the cover flags; the extra slot 5 counts as slot 2.</summary>
         public static readonly List<string> STR_CHECKTARGET_DEF2 = new List<string> { "J301", "J302", "J303", "J304", "J305", "J306" };
-        /// <summary>Names of the guard skills G001..G005 (poison, curse, paralysis, dispel, freeze).</summary>
-        public static readonly List<string> STR_G001_005 = new List<string> { "毒防御", "呪防御", "麻痺防御", "解除防御", "凍結防御" };
+        /// <summary>Names of the guard skills G001..G005 (poison, curse, paralysis, dispel, freeze): the classes' names, which SkillsControl.GetSkillG001005 matches.</summary>
+        public static readonly List<string> STR_G001_005 = new List<string> { "解毒治療", "解呪治療", "麻痺治療", "削減治療", "凍結治療" };
         /// <summary>Names of the skills J001..J007.</summary>
         public static readonly List<string> STR_J001_007 = new List<string> { "堅守", "迎撃", "反撃", "護衛", "警戒", "看破", "金剛" };
         /// <summary>
