@@ -1792,8 +1792,8 @@ namespace DataSet
             var kbti_3 = Math.Min(MAX_BATTLESKILLWORK_I018, Math.Max(MIN_BATTLESKILLWORK_I018, kbti_2));
             var jgkti_3 = Math.Min(MAX_BATTLESKILLWORK_I016, Math.Max(MIN_BATTLESKILLWORK_I016, jgkti_2));
             CDebug.Logx(CDEnum.SKILL, $"数値制限 カブト割[有: {kbti_3} <- 無: {kbti_2}]  次元斬撃[有: {jgkti_3} <- 無: {jgkti_2}]");
-            // The second assignment replaces the first, since both start from the same DEF. Only
-            // the I016 reduction ends up in status.def; the I018 value affects only the panel.
+            // DEF reads status.def, so the second line cuts the value the first one left: the I018
+            // and I016 reductions both apply, one after the other.
             status.def = DEF * (100 - kbti_3) / 100;
             status.def = DEF * (100 - jgkti_3) / 100;
 

@@ -14,7 +14,8 @@ namespace SkillConfig
         public override void setInfo()
         {
             id = "Y001";
-            type = SkillType.Passive0;
+            // ラウンドのスキルは階層順に実行される：攻撃が参照する作業領域を埋めるスキル（I018 等）の後に攻撃する
+            type = SkillType.Passive9;
             mode = SkillMode.Skill;
             name = "通常攻撃";
             power = 0;

@@ -224,5 +224,102 @@ namespace Game.Tests
             UntilCommand(play);
             Assert.Empty(Engine.Errors);
         }
+
+        [Fact]
+        public void FifthDivisionWithItsAssistDarkElfPlaysToItsResult()
+        {
+            Play play = Play.Start("BattleSelecter", 60);
+            play.Run("call BattleSelecter/player:Dropdown.set_value 5", "call BattleSelecter/player/assistSelect0:Dropdown.set_value 4",
+                "call BattleSelecter/enemy:Dropdown.set_value 1", "call BattleSelecter/StartButton:Button.OnPointerClick");
+            UntilCommand(play);
+            // the assist ダークエルフ (Z067) grants 乾坤一擲 (I030) to every unit of 第五師団 at the battle's start
+            DivisionData fifth = Find<BattleCalc>().BTL_Player[0];
+            Assert.Equal("王国軍第五師団", fifth.unique);
+            Assert.All(fifth.GetAliveUnitData(), u => Assert.Equal(1, u.skills.skills.GetSkillIdActiveCount("I030")));
+
+            play.Run("call BattleUiHandler.OnAuto");
+            Until(() => Find<ResultControl>().IsShow);
+            Assert.Empty(Engine.Errors);
+        }
+
+        /// <summary>The next action of the first player unit (holding the skill granted, none for ""): its action code and the
+        /// defender's.</summary>
+        static (ActionCode att, ActionCode def) FirstPlayerAction(string id, int power)
+        {
+            BattleCalc calc = Started();
+            calc.GetInitiative();
+            BattleCalc.InitiativeData first = calc.initiativeList.First(a => a.side == 0);
+            calc.currentInitiative = calc.initiativeList.IndexOf(first);
+            if (id != "") first.unit.skills.AddSkillsId(id, power, 0, first.unit.index, -1, SkillBase.MAXCOUNT);
+            UnityEngine.Random.InitState(3);
+            List<ActionCode> actions = calc.SkillBattleUnit().Where(t => t.StartsWith("action "))
+                .Select(t => { var a = new ActionCode(); a.Decode(t.Split(' ')); return a; }).ToList();
+            Assert.Empty(Engine.Errors);
+            return (actions.First(a => a.type == 0), actions.First(a => a.type == 1));
+        }
+
+        [Theory]
+        [InlineData("I030", 50, "I030", true, true)]    // 乾坤一擲 (the assist ダークエルフ's grant): damage +50%
+        [InlineData("I018", 50, "I018", true, true)]    // カブト割: a round skill, run before the attack (Y001): defence -50%
+        [InlineData("I020", 50, "I020", true, true)]    // 全力攻撃: the same, damage +50%
+        [InlineData("I014", 90, "I014", true, true)]    // 必殺増加 (calc timing): a critical
+        [InlineData("I016", 50, null, true, false)]     // 次元斬撃: defence -50%, no counter
+        [InlineData("I011", 10, null, false, false)]    // 遠隔攻撃: no counter
+        public void GrantedSkillChangesTheUnitsAttack(string id, int power, string panel, bool raised, bool countered)
+        {
+            (ActionCode _, ActionCode plain) = FirstPlayerAction("", 0);
+            (ActionCode att, ActionCode def) = FirstPlayerAction(id, power);
+            Assert.Equal(raised, int.Parse(def.value) > int.Parse(plain.value));
+            Assert.Equal(countered, !string.IsNullOrEmpty(att.mode));
+            if (panel != null) Assert.Contains(panel, att.panels.att);
+        }
+
+        [Fact]
+        public void ProbableExtraAttackAddsAnActionUnlessAllOrNothing()
+        {
+            BattleCalc calc = Started();
+            UnitData u = calc.BTL_Player[0].GetAliveUnitData()[0];
+            int Actions() { calc.GetInitiative(); return calc.initiativeList.Count(a => a.unit == u); }
+            int once = Actions();
+            // 確率追撃 100: a sure extra action (one per 100); with 乾坤一擲 none
+            u.skills.AddSkillsId("I013", 100, 0, u.index, -1, SkillBase.MAXCOUNT);
+            Assert.Equal(once + 1, Actions());
+            u.skills.AddSkillsId("I030", 10, 0, u.index, -1, SkillBase.MAXCOUNT);
+            Assert.Equal(once, Actions());
+        }
+
+        [Theory]
+        [InlineData("CalcH003", "H103", 30)]    // 毒化攻撃: poison at the attacker's power (the round's poison damage reads it)
+        [InlineData("CalcH007", "H107", 1)]     // 封印攻撃 passes no power: the seal is on at 1
+        public void AttackGivesItsAilmentWhichFillsItsSlot(string attack, string ailment, int slot)
+        {
+            BattleCalc calc = Started();
+            calc.GetInitiative();
+            BattleCalc.InitiativeData first = calc.initiativeList.First(a => a.side == 0);
+            calc.currentInitiative = calc.initiativeList.IndexOf(first) + 1;
+            DivisionData to = calc.BTL_Enemy[0];
+            UnitData def = to.GetAliveUnitData()[0];
+            typeof(BattleSkillWork).GetProperty(attack).SetValue(first.unit.work, new List<int> { 30, 30 });
+
+            Find<BattleExec>().SkillExecAttack(first.div, to, first.unit, new List<UnitData> { def }, false);
+            calc.AllBattleCalcTimingSkillExecCalc(to);
+            Assert.Equal(1, def.skills.skills.GetSkillIdActiveCount(ailment));
+            Assert.Equal(slot, ((List<int>)typeof(BattleSkillWork).GetProperty("Calc" + ailment).GetValue(def.work))[0]);
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void GuardSkillsCountInTheDivisionsGuardsWhenRecounted()
+        {
+            DivisionData div = Started().BTL_Enemy[0];
+            UnitData holder = div.GetAliveUnitData()[0];
+            holder.skills.AddSkillsId("G001");
+            holder.skills.AddSkillsId("G005");
+            // recounted when an ailment lands (SetAilmentAfter) or a holder falls (DelG001005): each guard skill counts
+            // by its class's name (解毒治療 .. 凍結治療)
+            div.SetG001005();
+            Assert.Equal(new[] { 1, 0, 0, 0, 1 },
+                new[] { div.work.CalcG001[0], div.work.CalcG002[0], div.work.CalcG003[0], div.work.CalcG004[0], div.work.CalcG005[0] });
+        }
     }
 }
