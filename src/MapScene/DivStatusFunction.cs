@@ -410,6 +410,8 @@ namespace MapScene
 
 		public void UpdateDivisionStatus()
 		{
+			playeDivsDataUpdate();
+			_divisionInfo.DataUpdate();
 		}
 
 		// 敵

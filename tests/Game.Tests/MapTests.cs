@@ -191,7 +191,15 @@ namespace Game.Tests
             play.Run("call DivStatusControl.OnUnitRecovery StatusCanvas/divisionstatus/paneldiv/divmapblock00/unit_0");
             Assert.Equal(unit.hp.max, unit.hp.now);
             Assert.True(Save.forceData.resource[0].now < food);
+            Assert.Contains($"HP {unit.hp.max}/{unit.hp.max}\"", play.Run("tree StatusCanvas/divisionstatus/paneldiv/divmapblock00/unit_0"));
+            Assert.Contains($"HP {div.HP}/{div.MAXHP}", play.Run("tree DivStatusCanvas/playerstatus/panel/select_0"));
 
+            play.Run("call DivStatusControl.OnDivisionRecovery DivStatusCanvas/playerstatus/panel/select_0");
+            Assert.Equal(div.MAXHP, div.HP);
+            Assert.Contains($"HP {div.MAXHP}/{div.MAXHP}", play.Run("tree DivStatusCanvas/playerstatus/panel/select_0"));
+            Assert.Contains($"HP {div.unit[1].hp.max}/{div.unit[1].hp.max}\"", play.Run("tree StatusCanvas/divisionstatus/paneldiv/divmapblock00/unit_1"));
+
+            div.unit[1].hp.now = 1;
             Save.forceData.resource[0].now = 0;
             play.Run("call DivStatusControl.OnDivisionRecovery DivStatusCanvas/playerstatus/panel/select_0");
             Assert.True(div.HP < div.MAXHP);
