@@ -58,6 +58,20 @@ namespace BattleSystem
         {
             type = dat.type;
             num = dat.num;
+            locate = dat.locate;
+            division = dat.division;
+            image = dat.image;
+            attack = dat.attack;
+            protect = dat.protect;
+            particle = dat.particle;
+            sound = dat.sound;
+            typeExplosion = dat.typeExplosion;
+            life = dat.life;
+            friendlyFire = dat.friendlyFire;
+            dawn = dat.dawn;
+            selfExp = dat.selfExp;
+            delay = dat.delay;
+            RangeCounter = dat.RangeCounter;
             value = dat.value;
             range = dat.range;
             // List fields are copied so edits to this instance do not reach the source.
@@ -648,7 +662,7 @@ namespace BattleSystem
                         var buff = opt[1].Split('/');
                         foreach (var b in buff)
                         {
-                            status.Add(int.Parse(b));
+                            if (!b.IsEmpty()) status.Add(int.Parse(b));
                         }
                     }
                     else if (opt[0].Contains("ailment"))
@@ -691,8 +705,8 @@ namespace BattleSystem
             hp = DataSetDef.SetInitialize(6, new HP());
             locate = new List<int>();
             recovery = new List<HP>();
-            // Pre-filled with six zeros, so Encode always writes lastPrayer, and Decode appends
-            // after those zeros instead of replacing them.
+            // Pre-filled with six zeros, so Encode always writes lastPrayer; Decode replaces
+            // those zeros with the decoded values.
             lastPrayer = DataSetDef.SetInitialize<int>(6, 0);
             status = DataSetDef.SetInitialize<int>(4, 0);
             def = new List<int>();
@@ -791,6 +805,7 @@ namespace BattleSystem
                     else if (opt[0].Contains("lastPrayer"))
                     {
                         var buff = opt[1].Split('/');
+                        lastPrayer.Clear();
                         foreach (var b in buff)
                         {
                             lastPrayer.Add(int.Parse(b));
