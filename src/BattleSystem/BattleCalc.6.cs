@@ -133,6 +133,7 @@ namespace BattleSystem
             // is the division that takes the damage.
             var xSelAtk = selectDivAtk[0];
             List<DataSet.UnitData> listSelAtk = xSelAtk.GetTargetUnitData(players, enemies, out DataSet.DivisionData divSelAtk);
+            if (listSelAtk.Count == 0) { return; }
 
             // The reflection target is picked with the roles reversed (enemies first). Its base is
             // the first unit hit in divSelAtk, so reflection is measured from where the attack
@@ -253,7 +254,7 @@ namespace BattleSystem
 
                             //吸収値は吸収量（%）× 当該ダメージ
                             divSelAtk.unit[i].work.Absorption += (int)(damage * (divSelAtk.unit[i].work.CalcE008_2[0] / 100d));
-                            divSelAtk.work.Absorption         += divSelAtk.unit[i].work.Absorption;
+                            divSelAtk.work.Absorption         += (int)(damage * (divSelAtk.unit[i].work.CalcE008_2[0] / 100d));
 
                             CDebug.Logx(CDEnum.SKILL, string.Format("　・吸収効果　(累計吸収量：{0})吸収量：{1} 吸収値:{2}"
                                                 , divSelAtk.work.Absorption
@@ -290,7 +291,7 @@ namespace BattleSystem
 
                             //吸収値は吸収量（%）× 当該ダメージ
                             divSelAtk.unit[i].work.Absorption += (int)(damage * (divSelAtk.unit[i].work.CalcE004_2[0] / 100d));
-                            divSelAtk.work.Absorption         += divSelAtk.unit[i].work.Absorption;
+                            divSelAtk.work.Absorption         += (int)(damage * (divSelAtk.unit[i].work.CalcE004_2[0] / 100d));
 
                             CDebug.Logx(CDEnum.SKILL, string.Format("　・吸収効果　(累計吸収量：{0}) 吸収量：{1} 吸収値：{2}"
                                                 , divSelAtk.work.Absorption
@@ -505,6 +506,7 @@ namespace BattleSystem
 
             var xSelAtk = selectDivAtk[0];
             List<DataSet.UnitData> listSelAtk = xSelAtk.GetTargetUnitData(players, enemies, out DataSet.DivisionData divSelAtk);
+            if (listSelAtk.Count == 0) { return; }
 
             var selectDivDef = divFrom.SetSelectTarget(enemies
                                                      , players
@@ -746,9 +748,9 @@ namespace BattleSystem
             // The heal fires only when the target's HP percentage is below the power threshold.
             if (unitTo.hp.PER < power)
             {
-                // Here the lookup result is used without a null check, unlike in SkillHeeling.
+                // As in SkillHeeling, a name with no match only skips the marking.
                 var p = UserDataSet.passiveDataSet.Find(a => a.name == name);
-                if (unitFrom.work.PanelDef.FindIndex(a => a == p.id) == -1)
+                if (p != null && unitFrom.work.PanelDef.FindIndex(a => a == p.id) == -1)
                 {
                     unitFrom.work.PanelDef.Add(p.id);
                 }

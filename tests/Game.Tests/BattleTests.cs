@@ -326,6 +326,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RegressionHealingHealsUnderASkillNameWithNoPassiveRow()
+        {
+            UnitData u = Started().BTL_Player[0].GetAliveUnitData()[0];
+            u.hp.now = u.MAXHPBATTLE / 10;
+            int damages = u.work.BattleDamages;
+            // 夜間再生 (F009) passes its own name, which LDPassiveDataSet has no row for
+            Find<BattleCalc>().RegressionHealing(u, u, 50, "夜間再生");
+            Assert.Equal(damages - (int)(u.MAXHPBATTLE * 50 / 100d - u.HP), u.work.BattleDamages);
+        }
+
+        [Fact]
         public void GuardSkillsCountInTheDivisionsGuardsWhenRecounted()
         {
             DivisionData div = Started().BTL_Enemy[0];
