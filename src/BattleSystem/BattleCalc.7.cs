@@ -596,11 +596,11 @@ namespace BattleSystem
                     // applied, so reflection does not shrink when the target also has the other
                     // reduction skills.
                     d_add2 = (int)(damageAdd * ((float)tud.work.CalcE007_2[0] / 100d));
-                    // Absorption accumulates on the unit across calls, and the unit's running
-                    // total is added to the division each time. A second hit on the same unit
-                    // therefore adds the earlier absorption to the division again.
-                    tud.work.Absorption += (int)(damageAdd * ((float)tud.work.CalcE008_2[0] / 100d));
-                    tdd.work.Absorption += tud.work.Absorption;
+                    // Absorption accumulates on the unit across calls, and only the amount
+                    // absorbed by this hit is added to the division.
+                    var absorbed = (int)(damageAdd * ((float)tud.work.CalcE008_2[0] / 100d));
+                    tud.work.Absorption += absorbed;
+                    tdd.work.Absorption += absorbed;
                     // The four rates multiply together rather than add. With 20% and 50% the
                     // target takes 0.8 * 0.5 = 40% of the damage, not 30%. The reflected and
                     // absorbed portions are also removed from what the target itself takes.
@@ -614,8 +614,9 @@ namespace BattleSystem
                     // Ongoing damage uses the E001 to E004 rates. The opening branch above uses
                     // E005 to E008 in the same roles.
                     d_add2 = (int)(damageAdd * ((float)tud.work.CalcE003_2[0] / 100d));
-                    tud.work.Absorption += (int)(damageAdd * ((float)tud.work.CalcE004_2[0] / 100d));
-                    tdd.work.Absorption += tud.work.Absorption;
+                    var absorbed = (int)(damageAdd * ((float)tud.work.CalcE004_2[0] / 100d));
+                    tud.work.Absorption += absorbed;
+                    tdd.work.Absorption += absorbed;
                     damageAdd = (int)(damageAdd * (1 - ((float)tud.work.CalcE001_2[0] / 100d))
                         * (1 - ((float)tud.work.CalcE002_2[0] / 100d))
                         * (1 - ((float)tud.work.CalcE003_2[0] / 100d))
