@@ -615,20 +615,20 @@ namespace BattleSystem
         /// <param name="retlst">Retlst.</param>
         public void AutoSale(List<string> retlst)
         {
+            int sale = 0;
             foreach (var s in retlst)
             {
                 if (ItemDataCtrl.DicId.ContainsKey(s) && ItemDataCtrl.DicId[s].equipType.id == 13)
                 {
                     // Only equipType 13 items are sold, each at a quarter of its price. The total
                     // is then halved again.
-                    saleIngot += (int)(ItemDataCtrl.DicId[s].price / 4f); // 4分の一で売却。
+                    sale += (int)(ItemDataCtrl.DicId[s].price / 4f); // 4分の一で売却。
                 }
             }
-            // saleIngot is a field that is never reset here, so the halved total from earlier
-            // calls stays in it and is added again to resource 3. CreateDropItems also calls this
-            // once per enemy group with the growing material list.
-            saleIngot = (int)(saleIngot / 2f); // 2分の１で売却。
-            Force.resource[3].now += saleIngot;
+            // Only this call's total is added to resource 3. saleIngot keeps the running total.
+            sale = (int)(sale / 2f); // 2分の１で売却。
+            saleIngot += sale;
+            Force.resource[3].now += sale;
         }
 
         /// <summary>
@@ -750,6 +750,7 @@ namespace BattleSystem
                 if (BTL_Enemy[i].CheckUnit() != 0)
                 {
                     // アイテムドロップ抽選
+                    int start = material.Count;
                     bool eqpFlg = false;
                     var temp = id.GetDrop(topHunter, BTL_Enemy[i], ref rating, ref rate, ref eqpFlg);
                     if (eqpFlg)
@@ -771,7 +772,7 @@ namespace BattleSystem
                     material.AddRange(CheckFoodStuff2(BTL_Enemy[i]));
                     material.AddRange(CheckFoodStuff1());
 
-                    AutoSale(material);
+                    AutoSale(material.GetRange(start, material.Count - start));
                 }
             }
         }
@@ -1138,6 +1139,10 @@ namespace BattleSystem
                     int lv = (ske.power <= 0 ? 0 : (ske.power >= DataSetDef.LIMIT_FOODSTUFF_RATE ? DataSetDef.LIMIT_FOODSTUFF_RATE : ske.power));
                     // 配列識別用の変更
                     lv--;
+                    if (lv < 0)
+                    {
+                        continue;
+                    }
                     ctr[lv]++;
                 }
             }

@@ -337,6 +337,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DropsSoldInTwoCallsAreEachPaidOnce()
+        {
+            BattleCalc calc = Started();
+            int money = UserDataSet.Save.forceData.resource[3].now;
+            // 薬草 (price 100) sells at a quarter, halved: 12 a call
+            calc.AutoSale(new List<string> { "E13-01" });
+            calc.AutoSale(new List<string> { "E13-01" });
+            Assert.Equal((money + 24, 24), (UserDataSet.Save.forceData.resource[3].now, calc.saleIngot));
+        }
+
+        [Fact]
         public void GuardSkillsCountInTheDivisionsGuardsWhenRecounted()
         {
             DivisionData div = Started().BTL_Enemy[0];
