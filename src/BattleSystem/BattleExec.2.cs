@@ -388,8 +388,8 @@ namespace BattleSystem
 
             // リザルトの実績を格納
             Gamedata.forceData.result[Gamedata.chapter].score += calc.score;
-            // The score is added into the slot indexed by DefeatResult.GOLD.
-            Gamedata.forceData.resultNow[(int)DefeatResult.GOLD] += calc.score;
+            // The gold is added into the slot indexed by DefeatResult.GOLD.
+            Gamedata.forceData.resultNow[(int)DefeatResult.GOLD] += calc.gold;
 
             #region 全体リザルト
 

@@ -15,7 +15,7 @@ namespace DataSet
         }
     }
 
-    /// <summary>Slots of ForceData.resultNow: [0] wins, [1] losses, [2] enemy units killed, [3] own units lost, [GOLD] score.</summary>
+    /// <summary>Slots of ForceData.resultNow: [0] wins, [1] losses, [2] enemy units killed, [3] own units lost, [GOLD] gold won.</summary>
     public enum DefeatResult
     {
         GOLD = 4,
