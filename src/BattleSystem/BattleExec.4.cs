@@ -143,7 +143,7 @@ namespace BattleSystem
         {
             // The bundle is mounted before PlaySound so the clip can be found when it is
             // requested.
-            yield return CoreSystem.AssetLoad.AssetBundleMount("effectaudio / " + fn);
+            yield return CoreSystem.AssetLoad.AssetBundleMount("effectaudio/" + fn);
             CoreSystem.SoundManager.SoundManager5.Instance.PlaySound("", "effectaudio/" + fn, 0f);
             yield break;
         }
