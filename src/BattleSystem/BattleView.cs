@@ -1287,7 +1287,7 @@ namespace BattleSystem
         {
             CDebug.Logx(CDEnum.BTL, "終了消去処理 Delete()");
             //移動終了待機
-            yield return new WaitForSecondsSkipFunc(-1f, () => isAction == 0);
+            yield return new WaitForSecondsSkipFunc(-1f, () => 0 < isAction);
             CDebug.Logx(CDEnum.BTL, "移動終了+++");
             for (int i = 0; i < 8; i++)
             { standby[i].GetComponent<UnitMotionControl>().isMode = 0; }
