@@ -149,7 +149,7 @@ namespace BattleSystem
 			// Close, so this sequence decides when the unit cut-in ends.
 			DOTween.Sequence()
 				.Append(text.GetComponent<RectTransform>().DOAnchorPosX(script.middle.x, 0.5f * view.xWait).SetDelay(1f * view.xWait))
-				.Join(text.GetComponent<RectTransform>().DOAnchorPosX(script.xoffset, 2.0f * view.xWait).SetDelay(0.4f * view.xWait))
+				.Append(text.GetComponent<RectTransform>().DOAnchorPosX(script.xoffset, 2.0f * view.xWait).SetDelay(0.4f * view.xWait))
 				.Append(text.GetComponent<RectTransform>().DOAnchorPosX(script.end.x, 1.0f * view.xWait).SetEase(Ease.InExpo))
 				.AppendInterval(0.5f)
 				.Append(cutinBG.GetComponent<RectTransform>().DOScaleY(0.0f, 0.5f * view.xWait)
