@@ -114,15 +114,16 @@ namespace BattleSystem
             effectText.text = GetDivisionUnitList(fieldNumbers[result]);
 
             Debug.Log("現在時刻：" + (battleStarter.times == 0 ? "昼" : "夜"));
-            // Option indices below 100 count as day fields and from 100 up as night fields; the
-            // time selector is forced to match.
-            if (result < 100 && battleStarter.times == 1)
+            // Field indices below the night offset (100, or 200 with more than 200 fields) count as
+            // day fields and from the offset up as night fields; the time selector is forced to match.
+            int border = FieldData.Count > 200 ? 200 : 100;
+            if (fieldNumbers[result] < border && battleStarter.times == 1)
             {
                 Debug.Log("　時間変更：夜 => 昼");
                 battleStarter.fieldTimeFlag = false;
                 battleStarter.time.value = battleStarter.times = 0;
             }
-            if (result > 99 && battleStarter.times == 0)
+            if (fieldNumbers[result] >= border && battleStarter.times == 0)
             {
                 Debug.Log("　時間変更：昼 => 夜");
                 battleStarter.fieldTimeFlag = false;
@@ -150,7 +151,8 @@ namespace BattleSystem
                 temp = time == 0 ? -100 : 100;
             }
             // Setting value triggers OnValueChanged, which then reconciles the day/night flags.
-            GetComponent<Dropdown>().value = battleStarter.fieldNumber + temp;
+            int index = fieldNumbers.IndexOf(battleStarter.fieldNumber + temp);
+            if (index >= 0) GetComponent<Dropdown>().value = index;
         }
 
         //-----------------------

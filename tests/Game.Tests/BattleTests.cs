@@ -97,6 +97,13 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void NightChosenAfterTheFieldKeepsTheField()
+        {
+            Battle("call BattleSelecter/field:Dropdown.set_value 4", "call BattleSelecter/time:Slider.set_value 1");
+            Assert.Equal((1, 4, "城塞"), (Data.weekTime.time, Data.battleData.battleField, Data.battleData.baseName));
+        }
+
+        [Fact]
         public void RetreatAsksThenEndsTheBattleWithResult3()
         {
             Play play = Battle();
