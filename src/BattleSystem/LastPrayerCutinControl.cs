@@ -25,6 +25,7 @@ namespace BattleSystem
         List<int> yoffset;
 
         Coroutine clickSkip = null;
+        Coroutine playUnit = null;
 
         public void SetPlay()
         {
@@ -39,7 +40,7 @@ namespace BattleSystem
         {
             code = cc;
             InitUnit();
-            StartCoroutine(PlayUnit());
+            playUnit = StartCoroutine(PlayUnit());
 
         }
 
@@ -131,13 +132,13 @@ namespace BattleSystem
 
             for (int i = 0; i < code.members.Count; i++)
             {
-                // Tweens run for every member index, including hidden ones, so a hidden member's
-                // completion also decrements isMove and the count can drop below zero; the wait
-                // only checks isMove > 0.
+                // Tweens run for every member index, including hidden ones, but only a shown
+                // member's completion decrements isMove; the wait only checks isMove > 0.
+                bool shown = code.mode[i] >= 1 && !StringExtensions.IsEmpty(code.images[i]);
                 texts[i].GetComponent<RectTransform>().DOAnchorPosY(-50.0f, 0.5f * (float)view.xWait).SetDelay(0.03f * (float)i).OnComplete(() =>
                 {
                     Debug.Log("<color=red>###演出実行終了###</color>");
-                    isMove--;
+                    if (shown) isMove--;
                 });
             }
 
@@ -222,6 +223,11 @@ namespace BattleSystem
                     // Clearing isPlay here ends this loop, and callers polling isPlay see the
                     // cut-in as finished before Close has run.
                     isPlay = false;
+                    if (playUnit != null)
+                    {
+                        StopCoroutine(playUnit);
+                        playUnit = null;
+                    }
                     Debug.Log("終の奇跡 カットイン スキップ");
                     // CompleteAll finishes every running DOTween in the scene, not just this
                     // cut-in, so the title, banner and HP tweens jump to their end values and fire
