@@ -26,6 +26,7 @@ namespace BattleSystem
                         if (!BTL_Player[i].tactics.IsNull() && !BTL_Player[i].tactics.id.IsEmpty())
                         {
                             DataSet.TacticsDataSet use = UserDataSet.tacticsDataSet.Find(a => a.id == BTL_Player[i].tactics.id);
+                            if (use.IsNull()) continue;
                             List<int> Local = ConvertLocalLocation(Player2EnemyTargetList[i], false);
                             BTL_Player[i].tactics.index = use.index;
                             BTL_Player[i].tactics.name = use.name;

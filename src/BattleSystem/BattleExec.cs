@@ -200,7 +200,7 @@ namespace BattleSystem
 					if (!calc.battleDivision[i].tactics.IsNull() && !calc.battleDivision[i].tactics.id.IsEmpty())
 					{
 						instance.tactical = calc.battleDivision[i].tactics.name;
-						instance.level = UserDataSet.tacticsDataSet.Find((TacticsDataSet a) => a.id == calc.battleDivision[i].tactics.id).USELEVEL;
+						instance.level = UserDataSet.tacticsDataSet.Find((TacticsDataSet a) => a.id == calc.battleDivision[i].tactics.id)?.USELEVEL ?? 0;
 					}
 					else
 					{

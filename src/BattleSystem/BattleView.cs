@@ -956,6 +956,7 @@ namespace BattleSystem
                             if (!tac.id.IsEmpty())
                             {
                                 var tc = UserDataSet.tacticsDataSet.Find(a => a.id == tac.id);
+                                if (tc.IsNull()) continue;
                                 //パーティクル
                                 for (int i = 0; i < tc.display.Count; i++)
                                 {

@@ -259,7 +259,7 @@ namespace BattleSystem
 
                     // Skills above the unit's level are not redrawn here, so their buttons keep
                     // whatever ResetWindow left.
-                    if(d.unit[i].LEVEL >= tds.level)
+                    if(!tds.IsNull() && d.unit[i].LEVEL >= tds.level)
                     {
                         Sprite symbol = (tds.IsNull() ? null : symbolImages[tds.icon]);
 
@@ -335,9 +335,9 @@ namespace BattleSystem
                      calc.battleDivision[i].tactics.id != "")
                 {
                     DataSet.TacticsDataSet dts = UserDataSet.tacticsDataSet.Find(a => a.id == calc.battleDivision[i].tactics.id);
-                    // If the tactic id has no display name, the panel and status are refreshed
-                    // with no skill label.
-                    if (dts.name.IsEmpty())
+                    // If the tactic id is unknown or has no display name, the panel and status
+                    // are refreshed with no skill label.
+                    if (dts.IsNull() || dts.name.IsEmpty())
                     {
                         ctrlMain.UpdataDivisionPanel(i);
                         ctrlMain.UpdateDiviStatus(i);
@@ -579,12 +579,13 @@ namespace BattleSystem
             CoreModalControl.Instance.ActiveModal(gameObject);
 
             changeSelects = DataSetDef.SetInitialize<bool>(3, false);
+            dominion = 0;
 
             ResetWindow();
             CreateWindow(true,n);
             for(int i=0;i< calc.BTL_Player.Count; i++)
             {
-                if (calc.BTL_Player[i].CheckUnit()!=0 || !calc.BTL_Player[i].tactics.IsNull())
+                if (calc.BTL_Player[i].CheckUnit()!=0 && !calc.BTL_Player[i].tactics.IsNull())
                 {
                     checkPermanency[i] = calc.BTL_Player[i].tactics.permanency;
                     checkTiming[i] = (int)calc.BTL_Player[i].tactics.timing;
@@ -656,7 +657,7 @@ namespace BattleSystem
 
             for (int i=0;i< calc.BTL_Player.Count; i++)
             {
-                if (calc.BTL_Player[i].CheckUnit() != 0 || !calc.BTL_Player[i].tactics.IsNull())
+                if (calc.BTL_Player[i].CheckUnit() != 0 && !calc.BTL_Player[i].tactics.IsNull())
                 {
                     calc.BTL_Player[i].tactics.permanency = checkPermanency[i];
                     calc.BTL_Player[i].tactics.timing = checkTiming[i];

@@ -136,7 +136,9 @@ namespace Game.Tests
             Play play = Battle();
             BattleCalc calc = Find<BattleCalc>();
             DivisionData division = calc.BTL_Player[0];
-            play.Run("call BattleUiHandler.OnTactics", "frames 30");
+            // opened again after a look at the enemy side, the panel is back on the player's side
+            play.Run("call BattleUiHandler.OnTactics", "frames 30", "call TacticalInterfaceControl.OnSwitchPush 1",
+                "call TacticalInterfaceControl.Close", "frames 60", "call BattleUiHandler.OnTactics", "frames 30");
             Assert.Equal("[1] 火炎陣", Text("TacticalInterfaceControl/Window/Skill00/levelName"));
             play.Run("call TacticalInterfaceControl/Window/Skill00:Button.OnPointerClick",
                 "call TacticalInterfaceControl/submit:Button.OnPointerClick", "frames 60");
