@@ -501,9 +501,9 @@ namespace BattleSystem
         public void Stop()
         {
             CDebug.Logx(CDEnum.BTL, "停止モーション：" + this.unitdata.unique);
-            // This kills tweens targeting the unit's own transform, not the sprite's; the scale is
-            // still reset directly below.
-            DOTween.Kill(this.transform);
+            // This kills tweens targeting the sprite's transform; the scale is then reset directly
+            // below.
+            DOTween.Kill(this.sprite.transform);
             this.sprite.transform.localScale = Vector3.one;
             this.state = "Stop";
         }
