@@ -335,7 +335,7 @@ namespace CoreSystem.AdvSystem
 					if (UserDataSet.Save.heroineData[42].joinedAdv == true) return 0;
 					break;
 				case "SUZURI_N":
-					if (UserDataSet.Save.heroineData[8].joinedAdv == false && UserDataSet.Save.heroineData[44].joinedAdv == false)
+					if (UserDataSet.Save.heroineData[8].joinedAdv == false && UserDataSet.Save.heroineData[42].joinedAdv == false)
 						return 0;
 					break;
 				case "UTGARDA_L":
@@ -1228,12 +1228,13 @@ namespace CoreSystem.AdvSystem
 				case "r1":
 					if (hd.love >= 6) this.AddSlgUnit(unitAdvId);
 					break;
-			}
+				default:
+					if (hd.love >= 7)
+					{
+						this.AddSlgUnit(unitAdvId);
 
-			if (hd.love >= 7)
-			{
-				this.AddSlgUnit(unitAdvId);
-
+					}
+					break;
 			}
 		}
 
@@ -1700,7 +1701,7 @@ namespace CoreSystem.AdvSystem
 				return (-1);
 			// titleNo is checked against both the prefix and the suffix list. The title is given
 			// only to the first owned variant of the origin, and it also sets valor to 100.
-			if (hds.titleLists.prefix.Count < titleNo || hds.titleLists.suffix.Count < titleNo)
+			if (hds.titleLists.prefix.Count <= titleNo || hds.titleLists.suffix.Count <= titleNo)
 				return (-1);
 
 			List<HeroineDataSet> originList = LDDataSetBase<LDHeroineDataSet, HeroineDataSet>.Instance.FindAll(a => a.origin == hds.origin);
