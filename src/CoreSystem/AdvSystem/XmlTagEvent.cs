@@ -100,7 +100,7 @@ namespace CoreSystem.AdvSystem
 				{
 					// Every key contained in the file name is applied, so if several match, the
 					// last one enumerated wins.
-					if (_viewUserData.audio.voice.file.Contains(key))
+					if (_viewUserData.audio.voice.file != null && _viewUserData.audio.voice.file.Contains(key))
 					{
 						object[] chs = _xdb.voicechannelDB[key];
 						// 制御
@@ -133,7 +133,7 @@ namespace CoreSystem.AdvSystem
 				{
 					ViewImageData _imagedata = _viewUserData.mainimage[i];
 
-					if (_imagedata.tag != "" && _imagedata.tag == Name)
+					if (_imagedata != null && _imagedata.tag != "" && _imagedata.tag == Name)
 					{
 						targetImageData = _viewUserData.mainimage[i];
 						// A positive scale.x on the matched character sets bFlip, and the face x
