@@ -126,10 +126,10 @@ namespace DataSet
 		[IgnoreDataMember]
 		public List<int> CalcM056 {
 			get {
-				// Unlike the other M lists, this getter never sizes or replaces _CalcM056. It
-				// reads entries 0 and 1 directly, so a list of at least two entries must have been
-				// assigned through the setter before the first read. The result is a fresh list,
+				// Like the other M lists, this getter sizes _CalcM056 to at least two entries
+				// before reading entries 0 and 1. The result is a fresh list,
 				// so writing into it does not change the stored values.
+				_CalcM056 = DataSetDef.SetList (_CalcM056, 2);
 				List<int> result = DataSetDef.SetInitialize<int> (2, 0);
 				// The upper bound is MAX_BATTLESKILLWORK_M056, while the lower bound is the shared
 				// MIN_BATTLESKILLWORK_M.
