@@ -545,7 +545,7 @@ namespace DataSet
 		[IgnoreDataMember]
 		public int LEVELAVERAGE
 		{
-			get { return LEVELTOTAL / CheckUnit(); }
+			get { int count = CheckUnit(); return (count > 0) ? LEVELTOTAL / count : 0; }
 		}
 
 		// ※レベル平均：バリア
@@ -561,7 +561,7 @@ namespace DataSet
 		[IgnoreDataMember]
 		public int WININGS
 		{
-			get { int i = MAXCOSTINDEX; return unit[i].MAXHP * unit[i].cost / 20; }
+			get { int i = MAXCOSTINDEX; return (i == DataSetDef.NONINDEX) ? 0 : unit[i].MAXHP * unit[i].cost / 20; }
 		}
 
 		// ※師団ユニットの最大コスト
@@ -1783,7 +1783,7 @@ namespace DataSet
 					}
 					retListBST.Add(new BattleSelectTarget(DataSetDef.ENUM_BATTLE_SIDE_ATTDEF.防御側, tDivNo[0], unitNo, targetStr, null));
 				}
-				if (targetStr == DataSetDef.STR_EFFECT_TARGET[1])
+				if (targetStr == DataSetDef.STR_EFFECT_TARGET[1] && retListBST.Count > 0)
 				{
 					// A row attack hits the other occupied slots of the three-slot row that holds
 					// the main target.
@@ -1800,8 +1800,8 @@ namespace DataSet
 					defdd[tDivNo[0]].work.targetBackUp = DataSetDef.NONINDEX;
 					defdd[tDivNo[0]].work.changeTargetSkill = DataSetDef.NONINDEX;
 				}
-				else if (targetStr == DataSetDef.STR_EFFECT_TARGET[2] ||
-				         targetStr == DataSetDef.STR_EFFECT_TARGET[3])
+				else if ((targetStr == DataSetDef.STR_EFFECT_TARGET[2] ||
+				         targetStr == DataSetDef.STR_EFFECT_TARGET[3]) && retListBST.Count > 0)
 				{
 					for (int i = 0; i < DataSetDef.DIVISIONDATASET_DIVS; i++)
 					{
@@ -1846,7 +1846,7 @@ namespace DataSet
 					}
 					retListBST.Add(new BattleSelectTarget(DataSetDef.ENUM_BATTLE_SIDE_ATTDEF.攻撃側, tDivNo[0], unitNo, targetStr, null));
 				}
-				if (targetStr == DataSetDef.STR_EFFECT_TARGET[5])
+				if (targetStr == DataSetDef.STR_EFFECT_TARGET[5] && retListBST.Count > 0)
 				{
 					int tStart = (unitNo > DataSetDef.MAX_DIVISIONDATASET_FRONT)
 						? DataSetDef.MIN_DIVISIONDATASET_BACK
@@ -1859,8 +1859,8 @@ namespace DataSet
 					attdd[tDivNo[0]].work.targetBackUp = DataSetDef.NONINDEX;
 					attdd[tDivNo[0]].work.changeTargetSkill = DataSetDef.NONINDEX;
 				}
-				else if (targetStr == DataSetDef.STR_EFFECT_TARGET[6] ||
-				         targetStr == DataSetDef.STR_EFFECT_TARGET[7])
+				else if ((targetStr == DataSetDef.STR_EFFECT_TARGET[6] ||
+				         targetStr == DataSetDef.STR_EFFECT_TARGET[7]) && retListBST.Count > 0)
 				{
 					for (int i = 0; i < DataSetDef.DIVISIONDATASET_DIVS; i++)
 					{
@@ -2057,6 +2057,8 @@ namespace DataSet
 			else
 			{
 				tDivNo = CheckTargetDivUnit(defdd, mDiv, targetDiv, targetNo, anotherDiv);
+				if (tDivNo[0] <= DataSetDef.NONINDEX)
+					return retListBST;
 				defSkill = defdd[tDivNo[0]].GetDeffenceSkillAll(myUd);
 				if (defFlgJ007)
 					defSkill[6] += 1;
@@ -3530,7 +3532,8 @@ namespace DataSet
 
 		public void ForcedReject(int i)
 		{
-			unit[i].ForcedReject();
+			if (unit[i] != null)
+				unit[i].ForcedReject();
 		}
 
 		#endregion

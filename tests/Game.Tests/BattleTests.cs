@@ -335,6 +335,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SelectionWithNoUnitLeftToTargetIsEmpty()
+        {
+            BattleCalc calc = Started();
+            DivisionData from = calc.BTL_Player[0];
+            int myno = from.unit.FindIndex(u => u != null && !u.DEATH);
+            calc.BTL_Enemy.SelectMany(d => d.GetUnitData()).ToList().ForEach(u => u.hp.now = 0);
+            Assert.Empty(from.SetSelectTarget(myno, calc.BTL_Player, calc.BTL_Enemy, -1, -1));
+            Assert.Empty(from.SetSelectTarget(calc.BTL_Player, calc.BTL_Enemy, DataSetDef.STR_EFFECT_TARGET[1], 0, myno, -1, -1,
+                SkillBase.SkillTiming.オール));
+        }
+
+        [Fact]
         public void RegressionHealingHealsUnderASkillNameWithNoPassiveRow()
         {
             UnitData u = Started().BTL_Player[0].GetAliveUnitData()[0];
