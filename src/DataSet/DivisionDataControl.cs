@@ -208,8 +208,8 @@ namespace DataSet
         public DivisionData GetPlayer(int n)
         {
             // Relies on index equal to list position. Returns null when n is past the end.
-            if (this._player.Count <= n) return null; ;
-            return this._player[n];
+            if (this.player.Count <= n) return null; ;
+            return this.player[n];
         }
         /// <summary>敵編成の索引を作成</summary>
         public void UpdateEnemyDic()
@@ -220,13 +220,13 @@ namespace DataSet
             {
                 this._enemyDic = new Dictionary<int, DivisionData>();
                 // On duplicate indexes the last division wins.
-                foreach (var i in this._enemy) this._enemyDic[i.index] = i;
+                foreach (var i in this.enemy) this._enemyDic[i.index] = i;
             }
         }
         /// <summary> 敵の師団を取得 </summary>
         public DivisionData GetEnemy(int n)
         {
-            var result = this._enemy.Find(a => a.index == n);
+            var result = this.enemy.Find(a => a.index == n);
             return result;
 		}
         /// <summary>指定した師団IDの編成の配列を返す.</summary>
@@ -235,12 +235,12 @@ namespace DataSet
             var res = new List<DivisionData>();
             CDebug.Logx(CDEnum.DATASET, "**********  _enemy");
             foreach (var item in n) CDebug.Logx(CDEnum.DATASET, "index = " + item);
-            foreach (var item in _enemy) CDebug.Logx(CDEnum.DATASET, "index = " + item.index + "    " + item.unique);
+            foreach (var item in enemy) CDebug.Logx(CDEnum.DATASET, "index = " + item.index + "    " + item.unique);
             // Same as GetDivision for the enemy side: missing indexes are skipped and order
             // follows n.
             foreach (var ix in n)
             {
-                var item = _enemy.Find(a => a.index == ix);
+                var item = enemy.Find(a => a.index == ix);
                 if(item != null) 
                 {
                     res.Add(item);
