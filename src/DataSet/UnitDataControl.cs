@@ -49,13 +49,13 @@ namespace DataSet
         public void Set( UnitDataControl dat )
         {
             _player = new List<UnitData>();
-            foreach ( var data in dat._player )
+            foreach ( var data in dat.player )
             {
                 _player.Add(new UnitData(data));
             }
 
             _enemy = new List<UnitData>();
-            foreach ( var data in dat._enemy )
+            foreach ( var data in dat.enemy )
             {
                 _enemy.Add(new UnitData(data));
             }
@@ -70,7 +70,7 @@ namespace DataSet
         {
             if(unitDS != null)
             {
-                foreach ( var ud in _player )
+                foreach ( var ud in player )
                 {
                     UnitDataSet b = unitDS.Find( a => a.id == ud.id );
                     if ( b != null )
@@ -78,7 +78,7 @@ namespace DataSet
                         ud.UpdateSet( b );
                     }
                 }
-                foreach ( var ud in _enemy )
+                foreach ( var ud in enemy )
                 {
                     UnitDataSet b = unitDS.Find( a => a.id == ud.id );
                     if ( b != null )
@@ -96,7 +96,7 @@ namespace DataSet
             // Keyed by index; if two units share an index, the later one in the list overwrites
             // the earlier.
             var d = new Dictionary<int, UnitData>();
-            foreach ( var dd in _player )
+            foreach ( var dd in player )
             {
                 d[dd.index] = dd;
             }
@@ -106,7 +106,7 @@ namespace DataSet
         public Dictionary<int, UnitData> GetEnemyDic()
         {
             var d = new Dictionary<int, UnitData>();
-            foreach ( var dd in _enemy )
+            foreach ( var dd in enemy )
             {
                 d[dd.index] = dd;
             }
@@ -153,7 +153,7 @@ namespace DataSet
         {
             // Looks up by the unit's index field, not by list position, and returns null when no
             // unit matches. GetEnemy, by contrast, uses list position.
-            return _player.Find( a => a.index == index );
+            return player.Find( a => a.index == index );
         }
 
         public UnitData GetEnemy(int index)
