@@ -271,10 +271,11 @@ namespace EmployScene
         public List<TitleDataSet> GetFilter(int mx, int pos)
         {
             List<TitleDataSet> list = new List<TitleDataSet>();
-            // An mx of -1 means no medal and yields an empty list; pos is ignored here.
+            // An mx of -1 means no medal and yields an empty list; a nonzero pos keeps titles
+            // for that slot or pos 0.
             if (mx != -1)
             {
-                list = LDTitleDataSet.Instance.FindAll((TitleDataSet a) => a.medal[0] == mx);
+                list = LDTitleDataSet.Instance.FindAll((TitleDataSet a) => a.medal[0] == mx && (pos == 0 || a.pos == pos || a.pos == 0));
                 Debug.Log("mx= " + mx + " tb= " + list.Count);
             }
             return GetFilterSort(list);
