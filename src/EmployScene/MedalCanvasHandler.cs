@@ -182,7 +182,7 @@ namespace EmployScene
             List<TitleDataSet> list = new List<TitleDataSet>();
             if (mx != -1)
             {
-                list = LDTitleDataSet.Instance.FindAll((TitleDataSet a) => a.medal[0] == mx);
+                list = ((pos != 0) ? LDTitleDataSet.Instance.FindAll((TitleDataSet a) => a.medal[0] == mx && (a.pos == pos || a.pos == 0)) : LDTitleDataSet.Instance.FindAll((TitleDataSet a) => a.medal[0] == mx));
                 Debug.Log("mx= " + mx + " tb= " + list.Count);
             }
             return GetFilterSort(list);
