@@ -126,7 +126,7 @@ namespace FunctionSets
 		/// </summary>
 		public int[] GetDivisionCost(DataSet.DivisionData dv)
 		{
-			int[] array = new int[3];
+			int[] array = new int[4];
 			int count = dv.unit.Count;
 			for (int i = 0; i < count; i++)
 			{
@@ -538,7 +538,10 @@ namespace FunctionSets
 				if (!st.IsEmpty())
 				{
 					DataSet.UnitData unitData = UserDataSet.Save.unitData.player.Find((DataSet.UnitData a) => a.unitDatas.id == st);
-					UserDataSet.Save.divisions.RepairDuplicate(unitData.index);
+					if (unitData != null)
+					{
+						UserDataSet.Save.divisions.RepairDuplicate(unitData.index);
+					}
 				}
 			}
 		}
