@@ -445,7 +445,7 @@ namespace FunctionSets
 			ItemsList d = new ItemsList();
 			for(int i = 0; i < dat.Count; i++)
 			{
-				ItemsData c = null;
+				ItemsData c = dat[i];
 				if(dat[i].open == true && c != null)
 				{
 					d.Add(c);
