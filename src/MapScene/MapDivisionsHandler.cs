@@ -51,9 +51,9 @@ namespace MapScene
         private ValueControl _buttomCount;
 
         /// <summary>
-        /// The path starts with "paneldivs", unlike the other fields here, which use "paneldiv".
+        /// The path starts with "paneldiv", like the other fields here.
         /// </summary>
-        [SerializeField, SetComponent("paneldivs/buttom/mode{0}/apply", 2)]
+        [SerializeField, SetComponent("paneldiv/buttom/mode{0}/apply", 2)]
         private ButtonExpander[] _buttomModeApply;
 
         /// <summary>
