@@ -189,15 +189,18 @@ namespace MapScene
             // The map scene must be fully loaded before it becomes the active scene, so this waits
             // one frame at a time until isLoaded is true.
             var scene = SceneManager.GetSceneByName(hd.scene[mx]);
-            while (!scene.isLoaded)
+            while (scene.IsValid() && !scene.isLoaded)
             {
                 yield return null;
             }
 
-            SceneManager.SetActiveScene(scene);
+            if (scene.IsValid())
+            {
+                SceneManager.SetActiveScene(scene);
+            }
             sw.Stop();
             CDebug.Sys("Map Loding {0}ms".Red(), sw.ElapsedMilliseconds);
-            var root = scene.GetRootGameObjects();
+            var root = scene.IsValid() ? scene.GetRootGameObjects() : new GameObject[0];
             // Only the first root object that has a MapDayniteHandler is set up; the rest are
             // skipped by the break.
             foreach (var obj in root)

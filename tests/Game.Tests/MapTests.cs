@@ -52,6 +52,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MapStartsWhenTheTimeSlotHasNoScene()
+        {
+            Play play = Open();
+            Save.mapData.headData.scene[Save.gameData.weekTime.time] = "";
+            play.Run("scene MapScene", "frames 90");
+            Assert.Contains("text=\"王国軍第一師団\"", play.Run("tree MapSceneControl"));
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
         public void StationAndCaptureChangeTheTownsInTheSave()
         {
             Play play = Open();

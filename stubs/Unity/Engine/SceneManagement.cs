@@ -14,6 +14,8 @@ namespace UnityEngine.SceneManagement
 
         public bool isLoaded => name != null && Engine.LoadedScenes.Contains(name);
 
+        public bool IsValid() => name != null;
+
         public GameObject[] GetRootGameObjects()
         {
             string own = name;
