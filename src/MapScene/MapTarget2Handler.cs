@@ -40,17 +40,17 @@ namespace MapScene
 		}
 
         /// <summary>
-        /// Deactivating the object when it leaves the camera stops its Update and tweens from
-        /// running off-screen.
+        /// Disabling the component when it leaves the camera stops its Update from running
+        /// off-screen.
         /// </summary>
         void OnBecameInvisible()
 		{
-			this.gameObject.SetActive(false);
+			this.enabled = false;
 		}
 
 		void OnBecameVisible()
 		{
-			this.gameObject.SetActive(true);
+			this.enabled = true;
 		}
 
         public override void SetMap(MapData m) {
