@@ -70,12 +70,12 @@ namespace MapScene
 
 		void OnBecameInvisible()
 		{
-			this.gameObject.SetActive(false);
+			this.enabled = false;
 		}
 
 		void OnBecameVisible()
 		{
-			this.gameObject.SetActive(true);
+			this.enabled = true;
 		}
 
 	    public void SetMap(MapData m)
