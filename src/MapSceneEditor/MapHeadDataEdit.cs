@@ -68,9 +68,9 @@ namespace MapSceneEditor
 				dat.posZ = pos.z;
 				for( int j=0;j<6;j++)
 				{
-					// Each link is looked up by id among the edits; when no node has that id, the
-					// value from Set is left in place.
-					var yy = edits.Find((MapDataEdit a)=>{ return a.id == edits[i].link[j]; });
+					// Each link is looked up among the ids that SetOldIds recorded; when no node has
+					// that id, the value from Set is left in place.
+					var yy = edits.Find((MapDataEdit a)=>{ return a.editid != -1 && a.editid == edits[i].link[j]; });
 					if( yy != null ) {
 						dat.link[j] = yy.id;
 					}

@@ -70,6 +70,15 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void ARenamedTownKeepsItsLinks()
+        {
+            Play.Start("MapEdit", 2);
+            MapHeadDataEdit head = UnityEngine.Object.FindObjectOfType<MapEditControl>().head;
+            head.edits.Find(a => a.id == 3).id = 30;
+            Assert.Equal(new[] { 2, 30, -1, -1, -1, -1 }, head.WriteData().datas.Find(a => a.id == 1).link);
+        }
+
         static string Head(MapHeadData h) =>
             $"{h.mode} {h.winCondition} {h.start} {string.Join(",", h.scene)} {string.Join(",", h.limitpos)} {string.Join(",", h.enemys)}";
 
