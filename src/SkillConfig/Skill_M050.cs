@@ -26,9 +26,9 @@ namespace SkillConfig
 			List<string> defEF = new List<string>();
 			if(execActive == true)
 			{
-				// This holds only while CheckAlive returns less than 5. When a unit comes back and
-				// the count reaches 5, the next pass writes nothing.
-				if(divFrom.CheckAlive() < 5)
+				// This holds only while CheckAlive returns less than 4. When a unit comes back and
+				// the count reaches 4, the next pass writes nothing.
+				if(divFrom.CheckAlive() < 4)
 				{
 					foreach(DataSet.UnitData unitD in divFrom.unit)
 					{

@@ -82,15 +82,15 @@ namespace Game.Tests
             play.Run("call BattleUiHandler.OnAuto");
             Until(() => Find<ResultControl>().IsShow);
 
-            // the units' normal attacks (Y001) wear both sides down until the enemy is wiped out: the win counted in
-            // the save, the result panel showing what the divisions kept
-            Assert.Equal(-1, Data.battleData.result);
-            Assert.Equal(0, calc.BTL_Enemy[0].HP);
+            // the units' normal attacks (Y001) wear both sides down until the rounds run out with the enemy behind:
+            // the win counted in the save, the result panel showing what the divisions kept
+            Assert.Equal(-2, Data.battleData.result);
+            Assert.InRange(calc.BTL_Enemy[0].HP, 1, calc.BTL_Enemy[0].MAXHPBATTLE - 1);
             int playerHp = calc.BTL_Player[0].HP;
             Assert.InRange(playerHp, 1, playerMax - 1);
             Assert.Equal(1, Data.forceData.resultNow[0]);
             Assert.Single(Data.finalViewList);
-            Assert.Equal("完勝", Text("ResultControl/Window/Result"));
+            Assert.Equal("優勢", Text("ResultControl/Window/Result"));
             Assert.StartsWith($"自軍1 HP {playerHp}/{playerMax} ", Text("ResultControl/Window/Divisions"));
             Close(play);
             Assert.Empty(Engine.Errors);
