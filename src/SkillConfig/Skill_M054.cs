@@ -31,9 +31,6 @@ namespace SkillConfig
 				btlCalc.SkillExecM1(divFrom , unitFrom , DataSetDef.NULL , power , value);
 				
 				btlCalc.SkillExecL1(divFrom , unitFrom , DataSetDef.NULL , power , value);
-				// SkillExecL1 is called twice with the same arguments, so its effect applies
-				// twice.
-				btlCalc.SkillExecL1(divFrom , unitFrom , DataSetDef.NULL , power , value);
 				int temp = btlCalc.GetDivisionLocation(unitFrom.DIVISION);
 				if(temp > DataSetDef.NONINDEX)
 				{
