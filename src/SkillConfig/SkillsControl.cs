@@ -173,11 +173,11 @@ namespace SkillConfig
                 bool bl = true;
                 if (sblist != null && sblist.Count > 0)
                 {
-                    // args[0] is read as the new power and args[5] as the new count. A skill with
-                    // the same id already present therefore needs at least six args. A value of -1
+                    // args[0] is read as the new power and args[4] as the new count, as in
+                    // AddSkill. A missing arg or a value of -1
                     // or less falls back to the incoming skill's own value.
-                    int pow = ((args[0] <= -1) ? dat.power : args[0]);
-                    int count = ((args[5] <= -1) ? dat.count : args[5]);
+                    int pow = ((args == null || args.Length < 1 || args[0] <= -1) ? dat.power : args[0]);
+                    int count = ((args == null || args.Length < 5 || args[4] <= -1) ? dat.count : args[4]);
                     for (int z = 0; z < sblist.Count; z++)
                     {
                         // The incoming skill is rejected if any held copy is stronger, or has
@@ -505,11 +505,11 @@ namespace SkillConfig
 
                     if (divIdx > -1)
                     {
-                        skill.RemoveAll(a => a.index == unitIdx && a.divFrom != null && a.divFrom.index == divIdx);
+                        skill.RemoveAll(a => a.index == unitIdx && a.divFrom != null && a.divFrom.index == divIdx && a.id != "J022" && a.id != "J021");
                     }
                     else
                     {
-                        skill.RemoveAll(a => a.index == unitIdx);
+                        skill.RemoveAll(a => a.index == unitIdx && a.id != "J022" && a.id != "J021");
                     }
                     ret = true;
                 }
