@@ -224,9 +224,10 @@ public class UnitBlockHandler : CoreSystem.CoreMonoBehaviour
                 // Job id indexes the sprite table directly, so an id outside its range throws.
                 _job.sprite = _jobs.sprites[unit.unitDatas.job];
 
-                // Checks unitDatas.divine but indexes with unit.divine; the second icon is hidden
+                // Checks and indexes unit.divine; the second icon is hidden
                 // whenever unit.divine[1] is -1.
-                if (unit.unitDatas.divine[0] != -1)
+                _divine[0].gameObject.SetActive(unit.divine[0] != -1);
+                if (unit.divine[0] != -1)
                 {
                     _divine[0].sprite = _divines.sprites[unit.divine[0]];
                     if(unit.divine[1] != -1)
@@ -234,6 +235,10 @@ public class UnitBlockHandler : CoreSystem.CoreMonoBehaviour
                         _divine[1].sprite = _divines.sprites[unit.divine[1]];
                     }
                     _divine[1].gameObject.SetActive(unit.divine[1] != -1);
+                }
+                else
+                {
+                    _divine[1].gameObject.SetActive(false);
                 }
 
                 // Exactly three equipment slots are read, matching the three _equips images.
