@@ -129,7 +129,7 @@ public class UnitListFilterHandler : CoreMonoBehaviour
     /// </summary>
     public string IsSetEnabledName(bool[] bs)
     {
-        if (!IsSetEnabled(bs)) return "解除";
+        if (IsSetEnabled(bs)) return "解除";
         return "一括";
     }
 

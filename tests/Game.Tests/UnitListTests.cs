@@ -35,7 +35,7 @@ namespace Game.Tests
 
             play.Run("call UnitListFilterHandler.OnSetJobOpt buttonIndex=2");
             Assert.Equal(new[] { "U004", "U009", "U015" }, Shown().Select(u => u.id));
-            Assert.Contains("text=\"解除\"", play.Run("tree EmpolyControl/UnitListCanvas/filterset/panel/jobs/reset"));
+            Assert.Contains("text=\"一括\"", play.Run("tree EmpolyControl/UnitListCanvas/filterset/panel/jobs/reset"));
 
             play.Run("call UnitListFilterHandler.OnSetJobReset");
             Assert.Equal(16, Shown().Count);
@@ -115,9 +115,9 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("111", true, -1, "一括")]   // all on: nothing filtered
-        [InlineData("010", false, 1, "解除")]   // only one on: that one
-        [InlineData("110", false, -1, "解除")]
+        [InlineData("111", true, -1, "解除")]   // all on: nothing filtered
+        [InlineData("010", false, 1, "一括")]   // only one on: that one
+        [InlineData("110", false, -1, "一括")]
         public void IsSetEnabledTellsAllOnFromASingleChoice(string flags, bool all, int single, string label)
         {
             bool[] bs = flags.Select(c => c == '1').ToArray();
