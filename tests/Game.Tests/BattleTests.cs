@@ -82,18 +82,25 @@ namespace Game.Tests
             play.Run("call BattleUiHandler.OnAuto");
             Until(() => Find<ResultControl>().IsShow);
 
-            // the units' normal attacks (Y001) wear both sides down until the enemy is wiped out: the win counted in
-            // the save, the result panel showing what the divisions kept
-            Assert.Equal(-1, Data.battleData.result);
-            Assert.Equal(0, calc.BTL_Enemy[0].HP);
+            // the units' normal attacks (Y001) wear both sides down until the rounds run out with the enemy behind:
+            // the win counted in the save, the result panel showing what the divisions kept
+            Assert.Equal(-2, Data.battleData.result);
+            Assert.InRange(calc.BTL_Enemy[0].HP, 1, calc.BTL_Enemy[0].MAXHPBATTLE - 1);
             int playerHp = calc.BTL_Player[0].HP;
             Assert.InRange(playerHp, 1, playerMax - 1);
             Assert.Equal(1, Data.forceData.resultNow[0]);
             Assert.Single(Data.finalViewList);
-            Assert.Equal("完勝", Text("ResultControl/Window/Result"));
+            Assert.Equal("優勢", Text("ResultControl/Window/Result"));
             Assert.StartsWith($"自軍1 HP {playerHp}/{playerMax} ", Text("ResultControl/Window/Divisions"));
             Close(play);
             Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void NightChosenAfterTheFieldKeepsTheField()
+        {
+            Battle("call BattleSelecter/field:Dropdown.set_value 4", "call BattleSelecter/time:Slider.set_value 1");
+            Assert.Equal((1, 4, "城塞"), (Data.weekTime.time, Data.battleData.battleField, Data.battleData.baseName));
         }
 
         [Fact]
@@ -129,7 +136,9 @@ namespace Game.Tests
             Play play = Battle();
             BattleCalc calc = Find<BattleCalc>();
             DivisionData division = calc.BTL_Player[0];
-            play.Run("call BattleUiHandler.OnTactics", "frames 30");
+            // opened again after a look at the enemy side, the panel is back on the player's side
+            play.Run("call BattleUiHandler.OnTactics", "frames 30", "call TacticalInterfaceControl.OnSwitchPush 1",
+                "call TacticalInterfaceControl.Close", "frames 60", "call BattleUiHandler.OnTactics", "frames 30");
             Assert.Equal("[1] 火炎陣", Text("TacticalInterfaceControl/Window/Skill00/levelName"));
             play.Run("call TacticalInterfaceControl/Window/Skill00:Button.OnPointerClick",
                 "call TacticalInterfaceControl/submit:Button.OnPointerClick", "frames 60");
@@ -323,6 +332,40 @@ namespace Game.Tests
             Assert.Equal(1, def.skills.skills.GetSkillIdActiveCount(ailment));
             Assert.Equal(slot, ((List<int>)typeof(BattleSkillWork).GetProperty("Calc" + ailment).GetValue(def.work))[0]);
             Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void SelectionWithNoUnitLeftToTargetIsEmpty()
+        {
+            BattleCalc calc = Started();
+            DivisionData from = calc.BTL_Player[0];
+            int myno = from.unit.FindIndex(u => u != null && !u.DEATH);
+            calc.BTL_Enemy.SelectMany(d => d.GetUnitData()).ToList().ForEach(u => u.hp.now = 0);
+            Assert.Empty(from.SetSelectTarget(myno, calc.BTL_Player, calc.BTL_Enemy, -1, -1));
+            Assert.Empty(from.SetSelectTarget(calc.BTL_Player, calc.BTL_Enemy, DataSetDef.STR_EFFECT_TARGET[1], 0, myno, -1, -1,
+                SkillBase.SkillTiming.オール));
+        }
+
+        [Fact]
+        public void RegressionHealingHealsUnderASkillNameWithNoPassiveRow()
+        {
+            UnitData u = Started().BTL_Player[0].GetAliveUnitData()[0];
+            u.hp.now = u.MAXHPBATTLE / 10;
+            int damages = u.work.BattleDamages;
+            // 夜間再生 (F009) passes its own name, which LDPassiveDataSet has no row for
+            Find<BattleCalc>().RegressionHealing(u, u, 50, "夜間再生");
+            Assert.Equal(damages - (int)(u.MAXHPBATTLE * 50 / 100d - u.HP), u.work.BattleDamages);
+        }
+
+        [Fact]
+        public void DropsSoldInTwoCallsAreEachPaidOnce()
+        {
+            BattleCalc calc = Started();
+            int money = UserDataSet.Save.forceData.resource[3].now;
+            // 薬草 (price 100) sells at a quarter, halved: 12 a call
+            calc.AutoSale(new List<string> { "E13-01" });
+            calc.AutoSale(new List<string> { "E13-01" });
+            Assert.Equal((money + 24, 24), (UserDataSet.Save.forceData.resource[3].now, calc.saleIngot));
         }
 
         [Fact]
