@@ -751,10 +751,10 @@ namespace DataSet
         /// <summary>Slot of a turn-order table (ENUM_TURNORDER).</summary>
         public enum TIMING { JUST, NEXT }
 
-        /// <summary>Named only by a using alias in BattleCalc.4.</summary>
+        /// <summary>Named only by a using alias in BattleCalc.Tactics.</summary>
         public enum ENUM_EFFECT_ID { }
 
-        /// <summary>Named only by a using alias in BattleCalc.4.</summary>
+        /// <summary>Named only by a using alias in BattleCalc.Tactics.</summary>
         public enum ENUM_TARGETRANGE { }
 
         /// <summary>The turn orders: every timing table of BattleSkillWork holds one slot per entry.</summary>
