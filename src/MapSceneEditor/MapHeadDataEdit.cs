@@ -70,9 +70,9 @@ namespace MapSceneEditor
 				{
 					// Each link is looked up among the ids that SetOldIds recorded; when no node has
 					// that id, the value from Set is left in place.
-					var yy = edits.Find((MapDataEdit a)=>{ return a.editid != -1 && a.editid == edits[i].link[j]; });
-					if( yy != null ) {
-						dat.link[j] = yy.id;
+					var linked = edits.Find((MapDataEdit a)=>{ return a.editid != -1 && a.editid == edits[i].link[j]; });
+					if( linked != null ) {
+						dat.link[j] = linked.id;
 					}
 				}
 				ret.datas.Add(dat);
