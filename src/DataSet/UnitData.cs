@@ -1647,10 +1647,10 @@ namespace DataSet
         /// <returns></returns>
         public bool BTL_CheckBlock(int i027 = 0, int i029 = 0)
         {
-            int rlack = UnityEngine.Random.Range(0, 100);
+            int rand = UnityEngine.Random.Range(0, 100);
             // A block can succeed only when i027 is 0; any nonzero value rules it out before the
             // roll matters.
-            return i027 == 0 && rlack < (work.CalcJ012[0] - i029);
+            return i027 == 0 && rand < (work.CalcJ012[0] - i029);
         }
 
         /// <summary>
@@ -1769,12 +1769,12 @@ namespace DataSet
             if (tribe.NTCompareStr("竜","器", "夜"))
                 return false;
             //４．アンチスキル（純愛　純粋な恋心　勇者　英雄　評定　機械　災厄　決戦領域　天の才　天翔け　天照）
-            var ytr = skills.skills.GetSkillIdActiveCount("M048");        //狂戦士化
-            var jhs = skills.skills.GetSkillIdActiveCount("R006");        //勇猛果敢！
-            var eyh = skills.skills.GetSkillIdActiveCount("M054");        //英雄覇気
-            var kse = skills.skills.GetSkillIdActiveCount("J024");        //決戦領域
-            CDebug.Logx(CDEnum.SKILL, "　【恐怖の瞳】アンチチェック：狂戦士化[" + ytr + "]・勇猛果敢[" + jhs + "]・英雄覇気[" + eyh + "]・決戦領域[" + kse + "]  ＋ 種族「夜」：" + tribe.NTCompareStr("夜"));
-            if (ytr + jhs + eyh + kse > 0)
+            var m048 = skills.skills.GetSkillIdActiveCount("M048");        //狂戦士化
+            var r006 = skills.skills.GetSkillIdActiveCount("R006");        //勇猛果敢！
+            var m054 = skills.skills.GetSkillIdActiveCount("M054");        //英雄覇気
+            var j024 = skills.skills.GetSkillIdActiveCount("J024");        //決戦領域
+            CDebug.Logx(CDEnum.SKILL, "　【恐怖の瞳】アンチチェック：狂戦士化[" + m048 + "]・勇猛果敢[" + r006 + "]・英雄覇気[" + m054 + "]・決戦領域[" + j024 + "]  ＋ 種族「夜」：" + tribe.NTCompareStr("夜"));
+            if (m048 + r006 + m054 + j024 > 0)
                 return false;
 
             //５．確率計算
@@ -1826,15 +1826,15 @@ namespace DataSet
             DOUBLE bMax = defdd.dominion == 0 ? divisionF[0].wall : divisionF[1].wall;
             DOUBLE bNow = defud.DEF;
             //全力攻撃：
-            var zZikk = work.CalcI020[0];
+            var i020 = work.CalcI020[0];
             //受け流し：
             var u037 = defud.work.CalcJ037[0];
 
             //最終的な全力値を計算
-            var zryok = zZikk - defud.work.CalcJ037[0];
+            var zryok = i020 - defud.work.CalcJ037[0];
             //計算値に合わせて上限下限をセット
             var zryoku2 = Math.Min(MAX_LIMITBATTLESKILL_I020, Math.Max(MIN_BATTLESKILLWORK_I020, zryok));
-            CDebug.Logx(CDEnum.DATASET, $"最終全力値：{zryoku2}　（ [{zryok}] ＝ 全力攻撃[{zZikk}　-　受け流し[{u037}]）");
+            CDebug.Logx(CDEnum.DATASET, $"最終全力値：{zryoku2}　（ [{zryok}] ＝ 全力攻撃[{i020}　-　受け流し[{u037}]）");
             // Damage = (2*POW + 5) * sqrt(effective HP) / (coefficient + defender DEF +
             // sqrt(wall)). Effective HP adds back zryoku2 percent of the HP already lost. At
             // zryoku2 = 100 the full max HP counts; at 0 only the current HP counts.
@@ -1847,12 +1847,12 @@ namespace DataSet
         public DOUBLE BTL_GetDamageCounter(DivisionData attdd, UnitData attud)
         {
             DOUBLE hpnow = HP;
-            DOUBLE bel = attdd.dominion == 0 ? divisionF[0].wall : divisionF[1].wall;
+            DOUBLE bMax = attdd.dominion == 0 ? divisionF[0].wall : divisionF[1].wall;
 
             // A counter uses only current HP and its own coefficient, and it is divided by 3. It
             // is therefore always a third of what the same formula would give without the
             // division.
-            DOUBLE atk = ((2 * POW + 5) * Math.Sqrt(hpnow) / (ExtraConstants.VAL_COUNTERDAMAGE_COEFF + attud.DEF + Math.Sqrt(bel)) / 3d);
+            DOUBLE atk = ((2 * POW + 5) * Math.Sqrt(hpnow) / (ExtraConstants.VAL_COUNTERDAMAGE_COEFF + attud.DEF + Math.Sqrt(bMax)) / 3d);
 
             return atk;
         }
@@ -1887,15 +1887,15 @@ namespace DataSet
             List<int> _ret = SetInitialize(STR_TRIBE.Count, 0);
             // Slot 42 of the tactics list applies to every tribe. A value of exactly 100 is
             // treated as "none" (0), the same as the per-tribe slots below.
-            int wiswid = tactics[42] == 100 ? 0 : tactics[42];
+            int allTac = tactics[42] == 100 ? 0 : tactics[42];
             for (int i = 0; i < STR_TRIBE.Count; i++)
             {
                 // Skills and tactics use every second slot (i*2), so both lists must hold at least
                 // 2 * STR_TRIBE.Count entries. _sp also needs index 21.
-                int tis = tactics[i * 2] == 100 ? 0 : tactics[i * 2];
+                int tac = tactics[i * 2] == 100 ? 0 : tactics[i * 2];
                 // Each tribe's bonus is multiplied by _tr[i], so only tribes the target has,
                 // counted by multiplicity, contribute. _sp[21] is added for every matching tribe.
-                _ret[i] = (_sp[i] + skills[i * 2] + tis + wiswid + _sp[21]) * _tr[i];
+                _ret[i] = (_sp[i] + skills[i * 2] + tac + allTac + _sp[21]) * _tr[i];
             }
             return _ret.Sum();
         }
@@ -2033,7 +2033,7 @@ namespace DataSet
             }
 
             //矮小体躯　０％回避で１０％ダメージ増加
-            var aksret = 0;
+            var bodyRate = 0;
             var aks = work.CalcJ019[0];
             CDebug.Logx(CDEnum.DATASET, $"[体躯演算] 矮小体躯：{work.CalcJ019[0]}");
             var akf = aks > 0;
@@ -2042,7 +2042,7 @@ namespace DataSet
             DOUBLE retd = 0f;
             var akhf = false;
             if (ret > 0)
-                aksret = ret;
+                bodyRate = ret;
 
             /* もし矮小回避が有効なら */
             if (akf)
@@ -2079,17 +2079,17 @@ namespace DataSet
                 if (akenableFlag)
                 {
                     var retdOld = retd;
-                    retd = retd * (100 - aksret) / 100d;
-                    CDebug.Logx(CDEnum.DATASET, $"[体躯演算] ダメージ減算  補正処理済ダメージ値[{retd}] = ダメージ値[{retdOld}] × ダメージ減算率[{100 - aksret}]) ÷ 100");
+                    retd = retd * (100 - bodyRate) / 100d;
+                    CDebug.Logx(CDEnum.DATASET, $"[体躯演算] ダメージ減算  補正処理済ダメージ値[{retd}] = ダメージ値[{retdOld}] × ダメージ減算率[{100 - bodyRate}]) ÷ 100");
                 }
                 else
                 {
-                    retd = dmg * (100 - aksret) / 100d;
-                    CDebug.Logx(CDEnum.DATASET, $"[体躯演算] ダメージ減算  補正処理済ダメージ値[{retd}] = ダメージ値[{dmg}] × ダメージ減算率[{100 - aksret}]) ÷ 100");
+                    retd = dmg * (100 - bodyRate) / 100d;
+                    CDebug.Logx(CDEnum.DATASET, $"[体躯演算] ダメージ減算  補正処理済ダメージ値[{retd}] = ダメージ値[{dmg}] × ダメージ減算率[{100 - bodyRate}]) ÷ 100");
                 }
             }
 
-            CDebug.Logx(CDEnum.DATASET, $"[体躯演算] 補正済体躯系ダメージ：{retd} 補正前ダメージ：{dmg}  体躯減算割合：{((100 - aksret) / 100d).ToString("00.00")}");
+            CDebug.Logx(CDEnum.DATASET, $"[体躯演算] 補正済体躯系ダメージ：{retd} 補正前ダメージ：{dmg}  体躯減算割合：{((100 - bodyRate) / 100d).ToString("00.00")}");
             return retd;
         }
 
@@ -2308,16 +2308,16 @@ namespace DataSet
             var attackSkill = skills.AddSkillsId("Y001");
             if (attackSkill != null)
             {
-                DivisionData divsion = null;
+                DivisionData dd = null;
                 if (division > NONINDEX && dominion > -1)
                 {
                     if (PLAYER)
-                        divsion = divisionD.player.Find(a => a.index == division);
+                        dd = divisionD.player.Find(a => a.index == division);
                     else
-                        divsion = divisionD.enemy.Find(a => a.index == division);
+                        dd = divisionD.enemy.Find(a => a.index == division);
                 }
                 //通常攻撃無しでは発動しないｗスキル用
-                attackSkill.setBase(divsion, new List<DivisionData> { divsion }, this, new List<UnitData> { this }, SkillBase.MAXCOUNT);
+                attackSkill.setBase(dd, new List<DivisionData> { dd }, this, new List<UnitData> { this }, SkillBase.MAXCOUNT);
                 if (dominion > -1)
                     attackSkill.SetDominion(dominion);
                 attackSkill.SetMode(SkillBase.SkillMode.Skill);
@@ -2335,15 +2335,15 @@ namespace DataSet
                 skill = skills.AddSkillsName(sd.name);
             if (skill != null)
             {
-                DivisionData divsion = null;
+                DivisionData dd = null;
                 if (division > NONINDEX && dominion > -1)
                 {
                     if (PLAYER)
-                        divsion = divisionD.player.Find(a => a.index == division);
+                        dd = divisionD.player.Find(a => a.index == division);
                     else
-                        divsion = divisionD.enemy.Find(a => a.index == division);
+                        dd = divisionD.enemy.Find(a => a.index == division);
                 }
-                skill.setBase(divsion, new List<DivisionData> { divsion }, this, new List<UnitData> { this }, SkillBase.MAXCOUNT, sd.power);
+                skill.setBase(dd, new List<DivisionData> { dd }, this, new List<UnitData> { this }, SkillBase.MAXCOUNT, sd.power);
                 if (dominion > -1)
                     skill.SetDominion(dominion);
                 if (md > -1)
