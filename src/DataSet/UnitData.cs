@@ -2135,27 +2135,27 @@ namespace DataSet
             switch ((ENUM_JOB)job)
             {
                 case ENUM_JOB.ブレイダー:
-                    if (defud.job == 5)
+                    if (defud.job == (int)ENUM_JOB.デストロイヤー)
                         atkj = MAX_JOB_CORRECT;
                     break;
                 case ENUM_JOB.ランサー:
-                    if (defud.job == 0)
+                    if (defud.job == (int)ENUM_JOB.ブレイダー)
                         atkj = MAX_JOB_CORRECT;
                     break;
                 case ENUM_JOB.シューター:
-                    if (defud.job == 1)
+                    if (defud.job == (int)ENUM_JOB.ランサー)
                         atkj = MAX_JOB_CORRECT;
                     break;
                 case ENUM_JOB.キャスター:
-                    if (defud.job == 2)
+                    if (defud.job == (int)ENUM_JOB.シューター)
                         atkj = MAX_JOB_CORRECT;
                     break;
                 case ENUM_JOB.ガーダー:
-                    if (defud.job == 3)
+                    if (defud.job == (int)ENUM_JOB.キャスター)
                         atkj = MAX_JOB_CORRECT;
                     break;
                 case ENUM_JOB.デストロイヤー:
-                    if (defud.job == 4)
+                    if (defud.job == (int)ENUM_JOB.ガーダー)
                         atkj = MAX_JOB_CORRECT;
                     break;
                 default:
