@@ -1429,14 +1429,14 @@ namespace DataSet
 		{
 			int retVal = targetNo;
 			// The covering unit is the next slot, wrapping from the last slot to 0.
-			int chanTarget = (targetNo + 1 < divs.Count) ? targetNo + 1 : 0;
+			int nextTarget = (targetNo + 1 < divs.Count) ? targetNo + 1 : 0;
 
 			switch (mod)
 			{
 				case DataSetDef.ENUM_CHECKTARGET_DEF.標的後逸:
-					if (CheckAlive(chanTarget))
+					if (CheckAlive(nextTarget))
 					{
-						retVal = chanTarget;
+						retVal = nextTarget;
 						// The original target and the kind of cover are recorded in work;
 						// SetSelectTarget resets both to NONINDEX for area attacks.
 						work.targetBackUp = targetNo;
@@ -1444,9 +1444,9 @@ namespace DataSet
 					}
 					break;
 				case DataSetDef.ENUM_CHECKTARGET_DEF.前進防御:
-					if (CheckAlive(chanTarget) && !CheckAbnormal(chanTarget))
+					if (CheckAlive(nextTarget) && !CheckAbnormal(nextTarget))
 					{
-						retVal = chanTarget;
+						retVal = nextTarget;
 						work.targetBackUp = targetNo;
 						work.changeTargetSkill = 1;
 					}
@@ -2505,9 +2505,9 @@ namespace DataSet
 				assistUnitPosition[0] = divsIndex0;
 
 			// 師団データを交換する
-			int divArraya = divs[divsIndex0];
+			int tmp = divs[divsIndex0];
 			divs[divsIndex0] = divs[divsIndex1];
-			divs[divsIndex1] = divArraya;
+			divs[divsIndex1] = tmp;
 
 			// リーダー
 			if (leader == divsIndex0)
@@ -2770,7 +2770,7 @@ namespace DataSet
 			outUnitExp = DataSetDef.SetInitialize(DataSetDef.DIVISIONDATASET_DIVS, 0);
 			List<int> tlvList = DataSetDef.SetInitialize(2, 0);
 			List<int> tlvCntList = DataSetDef.SetInitialize(2, 0);
-			List<int> stoNum = DataSetDef.SetInitialize(6, -1);
+			List<int> unitLvList = DataSetDef.SetInitialize(6, -1);
 
 			for (int i = 0; i < defdd.divs.Count; i++)
 			{
@@ -2789,7 +2789,7 @@ namespace DataSet
 				if (CheckUnit(i))
 				{
 					tlvList[0] += unit[i].LEVEL;
-					stoNum[i] = unit[i].LEVEL;
+					unitLvList[i] = unit[i].LEVEL;
 					tlvCntList[0]++;
 					int exp1 = unit[i].skills.skills.GetSkillIdActiveCount("R001");
 					int exp2 = unit[i].skills.skills.GetSkillIdActiveCount("R002");
@@ -2807,7 +2807,7 @@ namespace DataSet
 			{
 				if (CheckUnit(i))
 				{
-					outUnitExp[i] = GetLevelDiff(stoNum[i], tlvList[1], (int) (retexp * chkexp[i]), 1, 1);
+					outUnitExp[i] = GetLevelDiff(unitLvList[i], tlvList[1], (int) (retexp * chkexp[i]), 1, 1);
 					unit[i].levelData.exp += outUnitExp[i];
 				}
 			}
