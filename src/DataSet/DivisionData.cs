@@ -1125,7 +1125,7 @@ namespace DataSet
 			if (CheckUnit(leader))
 			{
 				// 基礎知識設定
-				if (leader > -1)
+				if (leader > DataSetDef.NONINDEX)
 					unit[leader].SetBaseSkill(unit[leader].unitDatas, dominion);
 				// リーダースキル設定
 				unit[leader].SetLeaderSkill(dominion);
@@ -2770,7 +2770,7 @@ namespace DataSet
 			outUnitExp = DataSetDef.SetInitialize(DataSetDef.DIVISIONDATASET_DIVS, 0);
 			List<int> tlvList = DataSetDef.SetInitialize(2, 0);
 			List<int> tlvCntList = DataSetDef.SetInitialize(2, 0);
-			List<int> unitLvList = DataSetDef.SetInitialize(6, -1);
+			List<int> unitLvList = DataSetDef.SetInitialize(DataSetDef.DIVISIONDATASET_DIVS, -1);
 
 			for (int i = 0; i < defdd.divs.Count; i++)
 			{
