@@ -323,19 +323,19 @@ namespace DataSet
         }
         private int LeaderChecker(DivisionDataSet dds)
         {
-            int lider = dds.leader;
-            // When the leader slot has no unit id, the loop keeps overwriting lider, so the last
+            int leader = dds.leader;
+            // When the leader slot has no unit id, the loop keeps overwriting leader, so the last
             // filled slot becomes leader. If every slot is empty, the original value stays.
-            if (dds.divs[lider].id.IsEmpty())
+            if (dds.divs[leader].id.IsEmpty())
             {
                 CDebug.Logx(CDEnum.DATASET, "★リーダーチェッカー★");
                 for (var j = 0; j < dds.divs.Count; j++)
                 {
-                    if (!dds.divs[j].id.IsEmpty()) lider = j;
+                    if (!dds.divs[j].id.IsEmpty()) leader = j;
                 }
-                CDebug.Logx(CDEnum.DATASET, $"  => リーダー変更：  {dds.leader} -> {lider}");
+                CDebug.Logx(CDEnum.DATASET, $"  => リーダー変更：  {dds.leader} -> {leader}");
             }
-            return lider;
+            return leader;
         }
         private void CreateCash()
         {
