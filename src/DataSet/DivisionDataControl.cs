@@ -226,8 +226,7 @@ namespace DataSet
         /// <summary> 敵の師団を取得 </summary>
         public DivisionData GetEnemy(int n)
         {
-            var result = this.enemy.Find(a => a.index == n);
-            return result;
+            return this.enemy.Find(a => a.index == n);
 		}
         /// <summary>指定した師団IDの編成の配列を返す.</summary>
         public List<DivisionData> GetEnemys(int[] n)
