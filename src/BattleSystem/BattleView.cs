@@ -801,7 +801,7 @@ namespace BattleSystem
                 judge[dpc[s].dominion] = dpc[s].legion + 1;
             }
             var bchecker = new List<int>() { 5, 11, 17, 23, 29, 35 };
-            var usl0 = new List<UnitSpriteCode>();
+            var leg0 = new List<UnitSpriteCode>();
             var leg1 = new List<UnitSpriteCode>();
             var leg2 = new List<UnitSpriteCode>();
             var leg3 = new List<UnitSpriteCode>();
@@ -810,7 +810,7 @@ namespace BattleSystem
             for (int s = 0; s < usc.Count; s++)
             {
                 //レギオン分け
-                if (usc[s].num < 6) { usl0.Add(usc[s]); }
+                if (usc[s].num < 6) { leg0.Add(usc[s]); }
                 else if (usc[s].num < 12) { leg1.Add(usc[s]); }
                 else if (usc[s].num < 18) { leg2.Add(usc[s]); }
                 else if (usc[s].num < 24) { leg3.Add(usc[s]); }
@@ -821,7 +821,7 @@ namespace BattleSystem
             {
                 divi[dpc[s].legion] = dpc[s];
             }
-            CDebug.Logx(CDEnum.BTL, "leg0(" + usl0.Count.ToString() + ")=" + (usl0.Count == 0 ? "N/A" : string.Join("/", usl0.ConvertAll<string>(a => a.num.ToString()).ToArray())));
+            CDebug.Logx(CDEnum.BTL, "leg0(" + leg0.Count.ToString() + ")=" + (leg0.Count == 0 ? "N/A" : string.Join("/", leg0.ConvertAll<string>(a => a.num.ToString()).ToArray())));
             CDebug.Logx(CDEnum.BTL, "leg1(" + leg1.Count.ToString() + ")=" + (leg1.Count == 0 ? "N/A" : string.Join("/", leg1.ConvertAll<string>(a => a.num.ToString()).ToArray())));
             CDebug.Logx(CDEnum.BTL, "leg2(" + leg2.Count.ToString() + ")=" + (leg2.Count == 0 ? "N/A" : string.Join("/", leg2.ConvertAll<string>(a => a.num.ToString()).ToArray())));
             CDebug.Logx(CDEnum.BTL, "leg3(" + leg3.Count.ToString() + ")=" + (leg3.Count == 0 ? "N/A" : string.Join("/", leg3.ConvertAll<string>(a => a.num.ToString()).ToArray())));
@@ -829,7 +829,7 @@ namespace BattleSystem
             CDebug.Logx(CDEnum.BTL, "leg5(" + leg5.Count.ToString() + ")=" + (leg5.Count == 0 ? "N/A" : string.Join("/", leg5.ConvertAll<string>(a => a.num.ToString()).ToArray())));
 
             //戦闘準備
-            yield return StartCoroutine(ctrlMain.CreateDiviStatus(usl0, divi[0], calc.battleDivision[0]));
+            yield return StartCoroutine(ctrlMain.CreateDiviStatus(leg0, divi[0], calc.battleDivision[0]));
             // Built in the order player, enemy, player, enemy, so both sides fill in together.
             yield return StartCoroutine(ctrlMain.CreateDiviStatus(leg3, divi[3], calc.battleDivision[3]));
             if (leg1.Count > 0) { yield return StartCoroutine(ctrlMain.CreateDiviStatus(leg1, divi[1], calc.battleDivision[1])); } else { ctrlMain.CreateDiviStatus(0, 1); }
@@ -1147,7 +1147,7 @@ namespace BattleSystem
 
         /// <summary>
         /// Each entry is a slot 0..5. Slots 0-2 use prefab 1 on the left, and 3-5 use prefab 0 on
-        /// the right. Each banner slides to ±creyo, pauses, then slides back to ±750.
+        /// the right. Each banner slides to ±stop_x, pauses, then slides back to ±750.
         /// </summary>
         private IEnumerator ShowSurprisePlate(List<int> divi)
         {
@@ -1157,7 +1157,7 @@ namespace BattleSystem
             //表示座標
             int pos_x = 750;
             //表示カウンター
-            var creyo = new List<int>() { 294, 392, 392, 294, 392, 392 };
+            var stop_x = new List<int>() { 294, 392, 392, 294, 392, 392 };
             var pos = new List<Vector3>()//待機位置
             {
                 //左３
@@ -1183,7 +1183,7 @@ namespace BattleSystem
                 //偏差的な間
                 yield return new WaitForSecondsRealtime(0.1f * xWait);
                 DOTween.Sequence()
-                    .Append(obj.GetComponent<RectTransform>().DOAnchorPosX(divi[i] < 3 ? -creyo[divi[i]] : creyo[divi[i]], 1f * xWait).SetEase(Ease.OutExpo))
+                    .Append(obj.GetComponent<RectTransform>().DOAnchorPosX(divi[i] < 3 ? -stop_x[divi[i]] : stop_x[divi[i]], 1f * xWait).SetEase(Ease.OutExpo))
                     .AppendInterval(0.25f * xWait)
                     .Append(obj.GetComponent<RectTransform>().DOAnchorPosX(divi[i] < 3 ? -pos_x : pos_x, 1f * xWait).SetEase(Ease.InExpo))
                     .AppendCallback(() =>
@@ -1776,7 +1776,7 @@ namespace BattleSystem
         /// <summary>
         /// Plays only when particles are enabled; otherwise the sound is skipped too.
         /// </summary>
-        private void encuntExplosion()
+        private void PlayEncountExplosion()
         {
             if (particle)
             {
@@ -2048,7 +2048,7 @@ namespace BattleSystem
 
                 case "explosion":
                     //Encountタグ担当処理遭遇戦終了
-                    encuntExplosion();
+                    PlayEncountExplosion();
                     break;
 
                 // Only turns the monochrome effect on. UnitMove turns it off again.
