@@ -323,34 +323,34 @@ namespace BattleSystem
                         {
                             CDebug.Logx(CDEnum.SKILL, "「竜の吐息」 効果半減検索【" + divSelAtk.unit[i].unique + "】");
 
-                            bool audcyp = false;
+                            bool halveFlg = false;
 
                             // Any one of the four conditions sets the flag. Several matching still
                             // halve only once.
                             if (divSelAtk.unit[i].work.CalcM055[0] > 0)
                             {
-                                audcyp     = true;
+                                halveFlg     = true;
                                 CDebug.Logx(CDEnum.SKILL, "　「血の起源」による効果半減");
                             }
                             if (divSelAtk.unit[i].work.CalcJ020[0] > 0)
                             {
-                                audcyp     = true;
+                                halveFlg     = true;
                                 CDebug.Logx(CDEnum.SKILL, "　「竜鱗守護」による効果半減");
                             }
                             if (divSelAtk.unit[i].tribe.NTCompareStr("竜"))
                             {
-                                audcyp     = true;
+                                halveFlg     = true;
                                 CDebug.Logx(CDEnum.SKILL, "　種族「竜」による効果半減");
                             }
 
                             if (divSelAtk.GetActiveSkills("J039") > 0)
                             {
-                                audcyp = true;
+                                halveFlg = true;
                                 CDebug.Logx(CDEnum.SKILL,"　「竜王守護」による効果半減");
                             }
 
                             // 半減実行
-                            if (audcyp)
+                            if (halveFlg)
                             {
                                 // Example: 600 becomes 300. It stays a double here, so an odd
                                 // value keeps its .5.

@@ -312,7 +312,7 @@ namespace BattleSystem
 			result = true;
 		} else if (num > 0 && ailmentPower > 0) {
 			// Only a positive speed lead helps; a slower attacker counts as 0.
-			DOUBLE dOUBLE = (DOUBLE)(float)(unitFrom.SPD - unitTo.SPD < 0 ? 0 : unitFrom.SPD - unitTo.SPD);
+			DOUBLE spdDiff = (DOUBLE)(float)(unitFrom.SPD - unitTo.SPD < 0 ? 0 : unitFrom.SPD - unitTo.SPD);
 			float ailmentDivine = GetAilmentDivine(unitFrom.divine, unitTo.divine);
 			// Resistance is 10 per active G006 skill, 15 per 超 tag and 10 per active G005 division
 			// skill.
@@ -324,7 +324,7 @@ namespace BattleSystem
 			// divinity. That gives (30 + 4 - 10 - 5) × 1 = 19, so the ailment lands when Rand100
 			// is below 19. A matching-pair divinity would double it to 38. The cast truncates
 			// toward zero.
-			int num4 = (int)(((float)num + dOUBLE.Sqrt - (float)num2 - (float)num3) * ailmentDivine);
+			int num4 = (int)(((float)num + spdDiff.Sqrt - (float)num2 - (float)num3) * ailmentDivine);
 			int num5 = DataSetDef.Rand100(0);
 			if (num4 > num5) {
 				result = true;
