@@ -36,7 +36,7 @@ namespace BattleSystem
                     continue;
 
                 // 自軍・敵軍分けリソース
-                divs = (i < 3) ? BTL_Player : BTL_Enemy;
+                divs = (i < DataSetDef.BATTLECALC_BATTLEDIVISION_COUNT_ONESIDE) ? BTL_Player : BTL_Enemy;
 
                 // その師団に設定されているユニット分繰り返し
                 for (int j = 0; j < battleDivision[i].divs.Count; j++)
@@ -61,7 +61,7 @@ namespace BattleSystem
                     continue;
 
                 // 自軍・敵軍分けリソース
-                divs = (i < 3) ? BTL_Player : BTL_Enemy;
+                divs = (i < DataSetDef.BATTLECALC_BATTLEDIVISION_COUNT_ONESIDE) ? BTL_Player : BTL_Enemy;
 
                 // その師団に設定されているユニット分繰り返し
                 for (int j = 0; j < battleDivision[i].divs.Count; j++)
@@ -124,7 +124,7 @@ namespace BattleSystem
                     continue;
 
                 // 自軍・敵軍分けリソース
-                divs = (i < 3) ? BTL_Player : BTL_Enemy;
+                divs = (i < DataSetDef.BATTLECALC_BATTLEDIVISION_COUNT_ONESIDE) ? BTL_Player : BTL_Enemy;
 
                 // その師団に設定されているユニット分繰り返し
                 for (int j = 0; j < battleDivision[i].divs.Count; j++)
@@ -570,12 +570,12 @@ namespace BattleSystem
             }
             // A frozen unit (H114) skips its action on a 0–99 roll below 35, which is a 35%
             // chance. A stopped unit (H115) skips on a roll below 50.
-            if (inidat.unit.work.CalcH114[0] > 0 && DataSetDef.Rand100(0) < 35)
+            if (inidat.unit.work.CalcH114[0] > 0 && DataSetDef.Rand100(0) < DataSetDef.RAND_BATTLESKILLWORK_H114)
             {
                 CDebug.Logx(CDEnum.BTL, $"<color=#dc143c><b>{inidat.unit.unique}凍結効果による攻撃停止</b></color>");
                 return returns;
             }
-            if (inidat.unit.work.CalcH115[0] > 0 && DataSetDef.Rand100(0) < 50)
+            if (inidat.unit.work.CalcH115[0] > 0 && DataSetDef.Rand100(0) < DataSetDef.RAND_BATTLESKILLWORK_H115)
             {
                 CDebug.Logx(CDEnum.BTL, $"<color=#dc143c><b>{inidat.unit.unique}停止効果による攻撃停止</b></color>");
                 return returns;
