@@ -282,9 +282,7 @@ namespace BattleSystem
         /// <summary>挑発処理 Initiative用に引数を簡潔にみやすく。</summary>
         public bool CheckP010(InitiativeData data)
         {
-            var cp010 = CheckP010(data.unit, data.side, false);
-
-            return cp010;
+            return CheckP010(data.unit, data.side, false);
         }
 
         /// <summary>

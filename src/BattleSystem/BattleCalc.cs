@@ -734,9 +734,7 @@ namespace BattleSystem
         private DOUBLE SkillFreeze(UnitData unitFrom, string id, string name)
         {
             //自滅量 : (ユニット体力) × (10%)
-            DOUBLE myFreeze = (DOUBLE)(float)(unitFrom.HP * 10) / (DOUBLE)100f;
-           
-            return myFreeze;
+            return (DOUBLE)(float)(unitFrom.HP * 10) / (DOUBLE)100f;
         }
      
       
