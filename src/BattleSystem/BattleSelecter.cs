@@ -175,8 +175,7 @@ namespace BattleSystem {
 			}
 
 			// A Vector2.zero pivot puts the sprite origin at its bottom-left corner.
-			var sprite = Sprite.Create( texture2d, new Rect( 0, 0, texture2d.width, texture2d.height ), Vector2.zero );
-			return sprite;
+			return Sprite.Create( texture2d, new Rect( 0, 0, texture2d.width, texture2d.height ), Vector2.zero );
 		}
 
 

@@ -312,8 +312,7 @@ namespace DataSet
     {
         public override object OnProcess(object obj, char spliter)
         {
-            var dat = obj as UnitDataSet;
-            return dat;
+            return obj as UnitDataSet;
         }
     }
 }
