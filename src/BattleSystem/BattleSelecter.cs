@@ -352,7 +352,7 @@ namespace BattleSystem {
 			// match the stored indexes.
 			LDDivision = AssetLoad.ReadDataSet<DataSet.LDDivisionDataSet>( "dataset/" + "LDDivisionDataSet_" + D1.ToString( "0" ) );
 			List<int> div;
-			List<int> aselist = new List<int>();
+			List<int> assistList = new List<int>();
 			List<bool> use = new List<bool>();
 			List<Text>  text;
 			DivisionSelecter ds;
@@ -360,7 +360,7 @@ namespace BattleSystem {
 			if ( side == 0 ) {
 				div = playerNumber;
 				text = playerData;
-				aselist = player.GetComponent<DivisionSelecter>().assistNumber;
+				assistList = player.GetComponent<DivisionSelecter>().assistNumber;
 				ds = player.GetComponent<DivisionSelecter>();
 				addPlayerLevel.transform.Find( "Placeholder" ).GetComponent<Text>().text = playerAddLevel.ToString( "0" );
 				addPlayerLevel.text = "";
@@ -389,7 +389,7 @@ namespace BattleSystem {
 			for ( int i = 0; i < div.Count; i++ ) {
 				text[i].text = divisionSelector[side].GetDivisionUnitList( div[i] );
 				if ( side == 0 ) {
-					ds.AssistSelecter( i, LDDivision[div[i]], aselist[i] );
+					ds.AssistSelecter( i, LDDivision[div[i]], assistList[i] );
 				} else {
 					ds.AssistUserLicense( i, LDDivision[div[i]] );
 				}
@@ -407,29 +407,29 @@ namespace BattleSystem {
 			// removed slot, or -1 when the side already has three.
 			DataSet.LDDivisionDataSet division = AssetLoad.ReadDataSet<DataSet.LDDivisionDataSet>( "dataset/" + "LDDivisionDataSet_" + D1.ToString( "0" ) );
 			int returnresult;
-			List<int> dse;
+			List<int> numbers;
 
 			if ( side == 0 ) {
-				dse = playerNumber;
+				numbers = playerNumber;
 			} else {
-				dse = enemyNumber;
+				numbers = enemyNumber;
 			}
 
-			CDebug.Logx(CDEnum.BTL, "Side：" + side.ToString("0") + " num:" + num.ToString( "0" ) + " [number:" + dse.Count.ToString("0") + "]");
+			CDebug.Logx(CDEnum.BTL, "Side：" + side.ToString("0") + " num:" + num.ToString( "0" ) + " [number:" + numbers.Count.ToString("0") + "]");
 
 			// Full sides refuse even a removal, because this check comes before the duplicate
 			// test.
-			if ( dse.Count == 3 ) {
+			if ( numbers.Count == 3 ) {
 				return -1;
 			}
 
 			// Stores division[num].index, not num, so these lists hold dataset index values.
-			if ( dse.Count == 0 || dse.FindIndex( a => a == division[num].index ) == -1 ) {
-				dse.Add( division[num].index );
-				returnresult = dse.Count - 1;
+			if ( numbers.Count == 0 || numbers.FindIndex( a => a == division[num].index ) == -1 ) {
+				numbers.Add( division[num].index );
+				returnresult = numbers.Count - 1;
 			} else {
-				returnresult = dse.FindIndex( a => a == division[num].index );
-				dse.Remove( division[num].index );
+				returnresult = numbers.FindIndex( a => a == division[num].index );
+				numbers.Remove( division[num].index );
 				ResetTextData( side );
 				diviDelete = true;
 			}
@@ -644,16 +644,16 @@ namespace BattleSystem {
 
 		/// <summary>
 		/// Renumbers player divisions 0.. in order and applies the level bonus to each member unit;
-		/// legon must run parallel to div.
+		/// legion must run parallel to div.
 		/// </summary>
-		void SetUnit(List<DivisionData> div, List<int> legon, int lv )
+		void SetUnit(List<DivisionData> div, List<int> legion, int lv )
 		{
 			for ( int i = 0; i < div.Count; i++ ) {
 				div[i].index = i;
                 CDebug.Logx( CDEnum.BTL, "div[" + i.ToString() + "].dominion=" + div[i].dominion.ToString() );
                 for ( int k = 0; k < div[i].divs.Count; k++ ) {
 					// Units missing from the player roster keep the value already in divs.
-					UnitData ud = unitdata.player.Find( a => a.id == LDDivision[legon[i]].divs[k].id );
+					UnitData ud = unitdata.player.Find( a => a.id == LDDivision[legion[i]].divs[k].id );
 					if ( !ud.IsNull() ) {
 						// Applies 1 + lv to SetExp; with a level bonus of 0 this is 1.
 						ud.levelData.SetExp( 1+ lv );
