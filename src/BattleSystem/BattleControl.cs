@@ -1051,14 +1051,14 @@ namespace BattleSystem
 				if (legion[d] >= 0)
 				{
 					DataSet.DivisionData div = new DataSet.DivisionData();
-					DataSet.DivisionDataSet sett = UserDataSet.enemyDivisions[legion[d]];
-					CDebug.Logx(CDEnum.DATASET, "アシスト使用:" + sett.useAssist);
-					div.force = sett.force;
-					div.leader = sett.leader;
-					div.dominion = dominion = sett.dominion;
-					div.index = sett.index;
-					div.unique = sett.unique;
-					if (sett.dominion == 0)
+					DataSet.DivisionDataSet dds = UserDataSet.enemyDivisions[legion[d]];
+					CDebug.Logx(CDEnum.DATASET, "アシスト使用:" + dds.useAssist);
+					div.force = dds.force;
+					div.leader = dds.leader;
+					div.dominion = dominion = dds.dominion;
+					div.index = dds.index;
+					div.unique = dds.unique;
+					if (dds.dominion == 0)
 					{
 						divisions.player.Add(div);
 					}
@@ -1079,7 +1079,7 @@ namespace BattleSystem
 			}
 		}
 
-		private void SetUnit(List<DataSet.DivisionData> div, List<int> legon)
+		private void SetUnit(List<DataSet.DivisionData> div, List<int> legion)
 		{
 			for (int i = 0; i < div.Count; i++)
 			{
@@ -1088,9 +1088,9 @@ namespace BattleSystem
 				for (int j = 0; j < div[i].divs.Count; j++)
 				{
 					// Unit ids from the data set are turned into indices into unitdata.player.
-					if (!StringExtensions.IsEmpty(UserDataSet.enemyDivisions[legon[i]].divs[j].id))
+					if (!StringExtensions.IsEmpty(UserDataSet.enemyDivisions[legion[i]].divs[j].id))
 					{
-						UnitData ud = unitdata.player.Find(a => a.id == UserDataSet.enemyDivisions[legon[i]].divs[j].id);
+						UnitData ud = unitdata.player.Find(a => a.id == UserDataSet.enemyDivisions[legion[i]].divs[j].id);
 						div[i].divs[j] = unitdata.player.FindIndex(a => a.id == ud.id);
 					}
 				}
