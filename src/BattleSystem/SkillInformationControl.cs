@@ -337,16 +337,16 @@ namespace BattleSystem
                 ass = true;
             }
 
-            int data =skills.FindIndex(a => a.name == sk.name);
-            Debug.Log("idx:" + data.ToString() + " [" + sk.id + "] " + sk.name + ":" + sk.power.ToString() + " type=" + po.type.ToString());
+            int idx =skills.FindIndex(a => a.name == sk.name);
+            Debug.Log("idx:" + idx.ToString() + " [" + sk.id + "] " + sk.name + ":" + sk.power.ToString() + " type=" + po.type.ToString());
             //無い場合は追加
-            if (data == -1 || ass)
+            if (idx == -1 || ass)
             {
                 skills.Add(new SkillList(po.type, sk.name, sk.id, sk.power, ass));
             }
             else
             {
-                skills[data].AddValue(sk.power);
+                skills[idx].AddValue(sk.power);
             }
         }
         /// <summary>
