@@ -125,17 +125,17 @@ namespace BattleSystem
             Debug.Log("カットイン(Unit[" + code.members.Count + "])開始");
             cutinBG.GetComponent<UVScroll>().Play((code.division > 2) ? 3 : 0);
             float angle = (code.division > 2) ? -25.0f : -25.0f;
-            cutinBG.GetComponent<RectTransform>().DOLocalRotate(new Vector3(0, angle, 0), 0.25f * (float)view.xWait);
+            cutinBG.GetComponent<RectTransform>().DOLocalRotate(new Vector3(0, angle, 0), 0.25f * view.xWait);
 
 
-            cutinBG.GetComponent<RectTransform>().DOScaleY(1.0f, 0.5f * (float)view.xWait);
+            cutinBG.GetComponent<RectTransform>().DOScaleY(1.0f, 0.5f * view.xWait);
 
             for (int i = 0; i < code.members.Count; i++)
             {
                 // Tweens run for every member index, including hidden ones, but only a shown
                 // member's completion decrements isMove; the wait only checks isMove > 0.
                 bool shown = code.mode[i] >= 1 && !StringExtensions.IsEmpty(code.images[i]);
-                texts[i].GetComponent<RectTransform>().DOAnchorPosY(-50.0f, 0.5f * (float)view.xWait).SetDelay(0.03f * (float)i).OnComplete(() =>
+                texts[i].GetComponent<RectTransform>().DOAnchorPosY(-50.0f, 0.5f * view.xWait).SetDelay(0.03f * (float)i).OnComplete(() =>
                 {
                     Debug.Log("<color=red>###演出実行終了###</color>");
                     if (shown) isMove--;
@@ -159,7 +159,7 @@ namespace BattleSystem
             // Waits with no time limit until every HP text tween has decremented isMove; if a
             // shown member never started a tween, this never ends unless the click skip closes it.
             yield return new WaitForSecondsSkipFunc(-1f, () => isMove > 0);
-            yield return new WaitForSecondsRealtime(1.5f * (float)view.zWait);
+            yield return new WaitForSecondsRealtime(1.5f * view.zWait);
 
 
             StartCoroutine(Close());
@@ -178,7 +178,7 @@ namespace BattleSystem
             {
                 title[i].GetComponent<Text>().DOColor(new Color(255.0f / 255.0f, 255.0f / 255.0f, 255.0f / 255.0f, 0.0f / 255.0f), 0.5f).SetEase(Ease.OutExpo).SetDelay(0.2f * (float)(i));
             }
-            cutinBG.GetComponent<RectTransform>().DOScaleY(0.0f, 0.5f * (float)view.xWait).OnComplete(() =>
+            cutinBG.GetComponent<RectTransform>().DOScaleY(0.0f, 0.5f * view.xWait).OnComplete(() =>
             {
                 allComplete = true;
             });

@@ -21,8 +21,8 @@ namespace DataSet
 				// stored value. Math.Max applies the lower bound first and Math.Min then the upper
 				// bound, so if MIN were above MAX the result would be MAX. With MIN 0 and MAX 100,
 				// 150 becomes 100 and -5 becomes 0.
-				this._CalcI024[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I024, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I024, this._CalcI024[(int)0]));
-				this._CalcI024[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I024, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I024, this._CalcI024[(int)1]));
+				this._CalcI024[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I024, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I024, this._CalcI024[0]));
+				this._CalcI024[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I024, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I024, this._CalcI024[1]));
 				return (this._CalcI024);
 			}
 			set { this._CalcI024 = value; }
@@ -39,8 +39,8 @@ namespace DataSet
 				List<int> varRetValue = this.AddC002003(this._CalcI025);
 				// These clamps act on the list AddC002003 returns, not on _CalcI025 itself, so the
 				// stored base stays unclamped here.
-				varRetValue[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I025, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I025, varRetValue[(int)0]));
-				varRetValue[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I025, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I025, varRetValue[(int)1]));
+				varRetValue[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I025, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I025, varRetValue[0]));
+				varRetValue[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I025, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I025, varRetValue[1]));
 				return (varRetValue);
 			}
 			set { this._CalcI025 = value; }
@@ -69,8 +69,8 @@ namespace DataSet
 			get
 			{
 				this._CalcI026 = DataSetDef.SetList<int>(this._CalcI026, 2);
-				this._CalcI026[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I026, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I026, this._CalcI026[(int)0]));
-				this._CalcI026[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I026, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I026, this._CalcI026[(int)1]));
+				this._CalcI026[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I026, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I026, this._CalcI026[0]));
+				this._CalcI026[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I026, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I026, this._CalcI026[1]));
 				return (this._CalcI026);
 			}
 			set { this._CalcI026 = value; }
@@ -81,8 +81,8 @@ namespace DataSet
 			get
 			{
 				this._CalcI027 = DataSetDef.SetList<int>(this._CalcI027, 2);
-				this._CalcI027[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I027, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I027, this._CalcI027[(int)0]));
-				this._CalcI027[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I027, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I027, this._CalcI027[(int)1]));
+				this._CalcI027[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I027, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I027, this._CalcI027[0]));
+				this._CalcI027[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I027, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I027, this._CalcI027[1]));
 				return (this._CalcI027);
 			}
 			set { this._CalcI027 = value; }
@@ -93,8 +93,8 @@ namespace DataSet
 			get
 			{
 				this._CalcI028 = DataSetDef.SetList<int>(this._CalcI028, 2);
-				this._CalcI028[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I028, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I028, this._CalcI028[(int)0]));
-				this._CalcI028[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I028, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I028, this._CalcI028[(int)1]));
+				this._CalcI028[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I028, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I028, this._CalcI028[0]));
+				this._CalcI028[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I028, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I028, this._CalcI028[1]));
 				return (this._CalcI028);
 			}
 			set { this._CalcI028 = value; }
@@ -108,8 +108,8 @@ namespace DataSet
 				// As in CalcI025, the AddC002003 bonus is added first and the result is then
 				// clamped to the I029 limits.
 				List<int> varRetValue = this.AddC002003(this._CalcI029);
-				varRetValue[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I029, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I029, varRetValue[(int)0]));
-				varRetValue[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I029, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I029, varRetValue[(int)1]));
+				varRetValue[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I029, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I029, varRetValue[0]));
+				varRetValue[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I029, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I029, varRetValue[1]));
 				return (varRetValue);
 			}
 			set { this._CalcI029 = value; }
@@ -151,8 +151,8 @@ namespace DataSet
 				// CalcI032 clamps with the MIN/MAX_BATTLESKILLWORK_I029 limits, so changing those
 				// constants moves this range too.
 				this._CalcI032 = DataSetDef.SetList<int>(this._CalcI032, 2);
-				this._CalcI032[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I029, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I029, this._CalcI032[(int)0]));
-				this._CalcI032[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I029, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I029, this._CalcI032[(int)1]));
+				this._CalcI032[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I029, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I029, this._CalcI032[0]));
+				this._CalcI032[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_I029, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_I029, this._CalcI032[1]));
 				return (this._CalcI032);
 			}
 			set { this._CalcI032 = value; }
@@ -201,8 +201,8 @@ namespace DataSet
 				this._CalcJ001 = DataSetDef.SetList<int>(this._CalcJ001, 2);
 				// The plain J pairs from J001 to J007 all share the single
 				// MIN/MAX_BATTLESKILLWORK_J range.
-				this._CalcJ001[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ001[(int)0]));
-				this._CalcJ001[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ001[(int)1]));
+				this._CalcJ001[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ001[0]));
+				this._CalcJ001[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ001[1]));
 				return (this._CalcJ001);
 			}
 			set { this._CalcJ001 = value; }
@@ -233,8 +233,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ002 = DataSetDef.SetList<int>(this._CalcJ002, 2);
-				this._CalcJ002[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ002[(int)0]));
-				this._CalcJ002[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ002[(int)1]));
+				this._CalcJ002[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ002[0]));
+				this._CalcJ002[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ002[1]));
 				return (this._CalcJ002);
 			}
 			set { this._CalcJ002 = value; }
@@ -260,8 +260,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ003 = DataSetDef.SetList<int>(this._CalcJ003, 2);
-				this._CalcJ003[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ003[(int)0]));
-				this._CalcJ003[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ003[(int)1]));
+				this._CalcJ003[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ003[0]));
+				this._CalcJ003[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ003[1]));
 				return (this._CalcJ003);
 			}
 			set { this._CalcJ003 = value; }
@@ -286,8 +286,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ004 = DataSetDef.SetList<int>(this._CalcJ004, 2);
-				this._CalcJ004[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ004[(int)0]));
-				this._CalcJ004[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ004[(int)1]));
+				this._CalcJ004[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ004[0]));
+				this._CalcJ004[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ004[1]));
 				return (this._CalcJ004);
 			}
 			set { this._CalcJ004 = value; }
@@ -312,8 +312,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ005 = DataSetDef.SetList<int>(this._CalcJ005, 2);
-				this._CalcJ005[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ005[(int)0]));
-				this._CalcJ005[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ005[(int)1]));
+				this._CalcJ005[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ005[0]));
+				this._CalcJ005[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ005[1]));
 				return (this._CalcJ005);
 			}
 			set { this._CalcJ005 = value; }
@@ -338,8 +338,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ006 = DataSetDef.SetList<int>(this._CalcJ006, 2);
-				this._CalcJ006[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ006[(int)0]));
-				this._CalcJ006[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ006[(int)1]));
+				this._CalcJ006[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ006[0]));
+				this._CalcJ006[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ006[1]));
 				return (this._CalcJ006);
 			}
 			set { this._CalcJ006 = value; }
@@ -364,8 +364,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ007 = DataSetDef.SetList<int>(this._CalcJ007, 2);
-				this._CalcJ007[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ007[(int)0]));
-				this._CalcJ007[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ007[(int)1]));
+				this._CalcJ007[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ007[0]));
+				this._CalcJ007[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J, this._CalcJ007[1]));
 				return (this._CalcJ007);
 			}
 			set { this._CalcJ007 = value; }
@@ -391,8 +391,8 @@ namespace DataSet
 				// From J010 on, each pair has its own MIN/MAX constants instead of the shared J
 				// range.
 				this._CalcJ010 = DataSetDef.SetList<int>(this._CalcJ010, 2);
-				this._CalcJ010[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J010, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J010, this._CalcJ010[(int)0]));
-				this._CalcJ010[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J010, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J010, this._CalcJ010[(int)1]));
+				this._CalcJ010[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J010, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J010, this._CalcJ010[0]));
+				this._CalcJ010[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J010, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J010, this._CalcJ010[1]));
 				return (this._CalcJ010);
 			}
 			set { this._CalcJ010 = value; }
@@ -406,8 +406,8 @@ namespace DataSet
 				// The AddC002003 bonus is added before clamping to the J011 limits; CalcJ011_
 				// gives the raw base.
 				List<int> varRetValue = this.AddC002003(this._CalcJ011);
-				varRetValue[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J011, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J011, varRetValue[(int)0]));
-				varRetValue[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J011, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J011, varRetValue[(int)1]));
+				varRetValue[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J011, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J011, varRetValue[0]));
+				varRetValue[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J011, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J011, varRetValue[1]));
 				return (varRetValue);
 			}
 			set { this._CalcJ011 = value; }
@@ -433,8 +433,8 @@ namespace DataSet
 				// The bonus is added and then the result is clamped to the J012 limits; CalcJ012_
 				// is the raw view.
 				List<int> varRetValue = this.AddC002003(this._CalcJ012);
-				varRetValue[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J012, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J012, varRetValue[(int)0]));
-				varRetValue[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J012, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J012, varRetValue[(int)1]));
+				varRetValue[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J012, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J012, varRetValue[0]));
+				varRetValue[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J012, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J012, varRetValue[1]));
 				return (varRetValue);
 			}
 			set { this._CalcJ012 = value; }
@@ -459,8 +459,8 @@ namespace DataSet
 				// The bonus is added and then the result is clamped to the J013 limits; CalcJ013_
 				// is the raw view.
 				List<int> varRetValue = this.AddC002003(this._CalcJ013);
-				varRetValue[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J013, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J013, varRetValue[(int)0]));
-				varRetValue[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J013, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J013, varRetValue[(int)1]));
+				varRetValue[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J013, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J013, varRetValue[0]));
+				varRetValue[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J013, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J013, varRetValue[1]));
 				return (varRetValue);
 			}
 			set { this._CalcJ013 = value; }
@@ -482,8 +482,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ014 = DataSetDef.SetList<int>(this._CalcJ014, 2);
-				this._CalcJ014[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J014, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J014, this._CalcJ014[(int)0]));
-				this._CalcJ014[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J014, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J014, this._CalcJ014[(int)1]));
+				this._CalcJ014[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J014, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J014, this._CalcJ014[0]));
+				this._CalcJ014[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J014, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J014, this._CalcJ014[1]));
 				return (this._CalcJ014);
 			}
 			set { this._CalcJ014 = value; }
@@ -494,8 +494,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ015 = DataSetDef.SetList<int>(this._CalcJ015, 2);
-				this._CalcJ015[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J015, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J015, this._CalcJ015[(int)0]));
-				this._CalcJ015[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J015, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J015, this._CalcJ015[(int)1]));
+				this._CalcJ015[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J015, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J015, this._CalcJ015[0]));
+				this._CalcJ015[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J015, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J015, this._CalcJ015[1]));
 				return (this._CalcJ015);
 			}
 			set { this._CalcJ015 = value; }
@@ -506,8 +506,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ016 = DataSetDef.SetList<int>(this._CalcJ016, 2);
-				this._CalcJ016[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J016, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J016, this._CalcJ016[(int)0]));
-				this._CalcJ016[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J016, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J016, this._CalcJ016[(int)1]));
+				this._CalcJ016[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J016, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J016, this._CalcJ016[0]));
+				this._CalcJ016[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J016, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J016, this._CalcJ016[1]));
 				return (this._CalcJ016);
 			}
 			set { this._CalcJ016 = value; }
@@ -518,8 +518,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ017 = DataSetDef.SetList<int>(this._CalcJ017, 2);
-				this._CalcJ017[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J017, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J017, this._CalcJ017[(int)0]));
-				this._CalcJ017[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J017, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J017, this._CalcJ017[(int)1]));
+				this._CalcJ017[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J017, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J017, this._CalcJ017[0]));
+				this._CalcJ017[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J017, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J017, this._CalcJ017[1]));
 				return (this._CalcJ017);
 			}
 			set { this._CalcJ017 = value; }
@@ -533,8 +533,8 @@ namespace DataSet
 				// The bonus is added and then the result is clamped to the J019 limits; CalcJ019_
 				// is the raw view.
 				List<int> varRetValue = this.AddC002003(this._CalcJ019);
-				varRetValue[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J019, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J019, varRetValue[(int)0]));
-				varRetValue[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J019, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J019, varRetValue[(int)1]));
+				varRetValue[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J019, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J019, varRetValue[0]));
+				varRetValue[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J019, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J019, varRetValue[1]));
 				return (varRetValue);
 			}
 			set { this._CalcJ019 = value; }
@@ -556,8 +556,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ020 = DataSetDef.SetList<int>(this._CalcJ020, 2);
-				this._CalcJ020[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J020, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J020, this._CalcJ020[(int)0]));
-				this._CalcJ020[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J020, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J020, this._CalcJ020[(int)1]));
+				this._CalcJ020[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J020, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J020, this._CalcJ020[0]));
+				this._CalcJ020[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J020, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J020, this._CalcJ020[1]));
 				return (this._CalcJ020);
 			}
 			set { this._CalcJ020 = value; }
@@ -568,8 +568,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ021 = DataSetDef.SetList<int>(this._CalcJ021, 2);
-				this._CalcJ021[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J021, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J021, this._CalcJ021[(int)0]));
-				this._CalcJ021[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J021, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J021, this._CalcJ021[(int)1]));
+				this._CalcJ021[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J021, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J021, this._CalcJ021[0]));
+				this._CalcJ021[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J021, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J021, this._CalcJ021[1]));
 				return (this._CalcJ021);
 			}
 			set { this._CalcJ021 = value; }
@@ -580,8 +580,8 @@ namespace DataSet
 			get
 			{
 				this._CalcJ022 = DataSetDef.SetList<int>(this._CalcJ022, 2);
-				this._CalcJ022[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J022, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J022, this._CalcJ022[(int)0]));
-				this._CalcJ022[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J022, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J022, this._CalcJ022[(int)1]));
+				this._CalcJ022[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J022, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J022, this._CalcJ022[0]));
+				this._CalcJ022[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J022, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J022, this._CalcJ022[1]));
 				return (this._CalcJ022);
 			}
 			set { this._CalcJ022 = value; }
@@ -605,8 +605,8 @@ namespace DataSet
 				this._CalcJ023 = DataSetDef.SetList<int>(this._CalcJ023, 2);
 				// CalcJ023 is clamped to the J023 limits, but CalcJ023Unit below uses the shared J
 				// range.
-				this._CalcJ023[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J023, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J023, this._CalcJ023[(int)0]));
-				this._CalcJ023[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J023, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J023, this._CalcJ023[(int)1]));
+				this._CalcJ023[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J023, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J023, this._CalcJ023[0]));
+				this._CalcJ023[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J023, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J023, this._CalcJ023[1]));
 				return (this._CalcJ023);
 			}
 			set { this._CalcJ023 = value; }
@@ -633,8 +633,8 @@ namespace DataSet
 			{
 				this._CalcJ024 = DataSetDef.SetList<int>(this._CalcJ024, 2);
 				// CalcJ024 uses the J024 limits, while its Unit list uses the shared J range.
-				this._CalcJ024[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J024, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J024, this._CalcJ024[(int)0]));
-				this._CalcJ024[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J024, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J024, this._CalcJ024[(int)1]));
+				this._CalcJ024[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J024, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J024, this._CalcJ024[0]));
+				this._CalcJ024[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J024, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J024, this._CalcJ024[1]));
 				return (this._CalcJ024);
 			}
 			set { this._CalcJ024 = value; }
@@ -662,8 +662,8 @@ namespace DataSet
 				// The bonus is added and then the result is clamped to the J025 limits; CalcJ025_
 				// is the raw view.
 				List<int> varRetValue = this.AddC002003(this._CalcJ025);
-				varRetValue[(int)0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J025, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J025, varRetValue[(int)0]));
-				varRetValue[(int)1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J025, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J025, varRetValue[(int)1]));
+				varRetValue[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J025, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J025, varRetValue[0]));
+				varRetValue[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_J025, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_J025, varRetValue[1]));
 				return (varRetValue);
 			}
 			set { this._CalcJ025 = value; }
