@@ -54,9 +54,9 @@ namespace BattleSystem
 
                     for (int ij = 0; ij < targets_ailment.Count; ij++)
                     {
-                        List<UnitData> enemy_units = targets_ailment[ij].GetTargetUnitData(ary_div, ary_enemy, out DivisionData supports);
+                        List<UnitData> enemy_units = targets_ailment[ij].GetTargetUnitData(ary_div, ary_enemy, out DivisionData enemyDivision);
 
-                        int antiAilment = GetAntiAilment(name, supports.work);
+                        int antiAilment = GetAntiAilment(name, enemyDivision.work);
 
                         for (int ik = 0; ik < enemy_units.Count; ik++)
                         {
@@ -70,7 +70,7 @@ namespace BattleSystem
                             // G005, or the division's anti-ailment is active, or when the tribe is
                             // excluded. 解除攻撃 also skips units with 狂戦士化 active.
                             if (enemy_units[ik].work.CalcG006[(int)DataSetDef.TIMING.JUST] + enemy_units[ik].work.CalcJ034[(int)DataSetDef.TIMING.JUST] == 0 &&
-                                supports.work.CalcG005[(int)DataSetDef.TIMING.JUST] == 0 && antiAilment == 0 &&
+                                enemyDivision.work.CalcG005[(int)DataSetDef.TIMING.JUST] == 0 && antiAilment == 0 &&
                                 !isBerserk &&
                                 !enemy_units[ik].tribe.NTCompareStr(tribes))
                             {
@@ -93,7 +93,7 @@ namespace BattleSystem
 
                     for (int ik = 0; ik < targets_ailment2.Count; ik++)
                     {
-                        List<UnitData> enemy_units = targets_ailment2[ik].GetTargetUnitData(ary_div, ary_enemy, out DivisionData supports);
+                        List<UnitData> enemy_units = targets_ailment2[ik].GetTargetUnitData(ary_div, ary_enemy, out DivisionData enemyDivision);
 
                         for (int ij = 0; ij < enemy_units.Count; ij++)
                         {
@@ -101,7 +101,7 @@ namespace BattleSystem
                             // G006/J034 and tribe.
                             if (!(name == "封印攻撃" && enemy_units[ij].skills.skills.GetSkillNameActiveCount("勇猛果敢") > 0))
                             {
-                                CDebug.Logx(CDEnum.SKILL, $" ターゲット師団 : {supports.unique}  ターゲットユニット : [{enemy_units[ij]}] {enemy_units[ij].unique}");
+                                CDebug.Logx(CDEnum.SKILL, $" ターゲット師団 : {enemyDivision.unique}  ターゲットユニット : [{enemy_units[ij]}] {enemy_units[ij].unique}");
                                 if (enemy_units[ij].work.CalcG006[(int)DataSetDef.TIMING.JUST] + enemy_units[ij].work.CalcJ034[(int)DataSetDef.TIMING.JUST] == 0 &&
                                     !enemy_units[ij].tribe.NTCompareStr(tribes))
                                 {
@@ -124,11 +124,11 @@ namespace BattleSystem
 
                     for (int ij = 0; ij < targets_ailment3.Count; ij++)
                     {
-                        List<UnitData> enemy_units = targets_ailment3[ij].GetTargetUnitData(ary_div, ary_enemy, out DivisionData supports);
+                        List<UnitData> enemy_units = targets_ailment3[ij].GetTargetUnitData(ary_div, ary_enemy, out DivisionData enemyDivision);
 
                         for (int ik = 0; ik < enemy_units.Count; ik++)
                         {
-                            CDebug.Logx(CDEnum.SKILL, $"ターゲット師団 : {supports.unique} ターゲットユニット : [{enemy_units[ik]}] {enemy_units[ik].unique}");
+                            CDebug.Logx(CDEnum.SKILL, $"ターゲット師団 : {enemyDivision.unique} ターゲットユニット : [{enemy_units[ik]}] {enemy_units[ik].unique}");
                             if (enemy_units[ik].work.CalcG006[(int)DataSetDef.TIMING.JUST] + enemy_units[ik].work.CalcJ034[(int)DataSetDef.TIMING.JUST] == 0 &&
                                    enemy_units[ik].skills.skills.GetSkillNameActiveCount("思考停止") == 0 &&
                                    enemy_units[ik].skills.skills.GetSkillNameActiveCount("狂戦士化") == 0 &&
