@@ -2356,10 +2356,10 @@ namespace SkillConfig
                     else
                     {
                         ret[0] = ret[1] = 0;
-                        for (int sblst = 0; sblst < sbLst.Count; sblst++)
+                        for (int i = 0; i < sbLst.Count; i++)
                         {
-                            ret[0] = (sbLst[sblst].power > -1) ? ret[0] + sbLst[sblst].power : ret[0];
-                            ret[1] = (sbLst[sblst].value > -1) ? ret[1] + sbLst[sblst].value : ret[1];
+                            ret[0] = (sbLst[i].power > -1) ? ret[0] + sbLst[i].power : ret[0];
+                            ret[1] = (sbLst[i].value > -1) ? ret[1] + sbLst[i].value : ret[1];
                         }
                     }
                 }
