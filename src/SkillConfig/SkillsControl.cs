@@ -720,8 +720,8 @@ namespace SkillConfig
             }
 
             // The bonus is truncated toward zero before it is added.
-            ad.pow = ad.pow + (int)(double)(double)bonus;
-            ad.def = ad.def + (int)(double)(double)bonus;
+            ad.pow = ad.pow + (int)(double)bonus;
+            ad.def = ad.def + (int)(double)bonus;
 
             if (CoreSystem.GameDatas.debugLevel > 1)
             {
@@ -777,7 +777,7 @@ namespace SkillConfig
             {
                 CDebug.Logx(CDEnum.DATASET, "加算前　ad.pow = " + ad.pow.ToString() + "    ad.def = " + ad.def.ToString());
             }
-            ad.Add((int)(double)(double)bonus_pow, (int)(double)(double)bonus_def, 0, 0);
+            ad.Add((int)(double)bonus_pow, (int)(double)bonus_def, 0, 0);
 
             if (CoreSystem.GameDatas.debugLevel > 1)
             {
@@ -839,7 +839,7 @@ namespace SkillConfig
                 CDebug.Logx(CDEnum.DATASET, "加算前　ad(" + ad.pow.ToString() + ", " + ad.def.ToString() + ", " + ad.spd.ToString() + ", " + ad.wis.ToString() + ")");
             }
             // The √exp/50 term is truncated to int and added equally to every stat.
-            ad.Add((int)(double)(double)(sqrtExp / 50d));
+            ad.Add((int)(sqrtExp / 50d));
 
             if (CoreSystem.GameDatas.debugLevel > 1)
             {
