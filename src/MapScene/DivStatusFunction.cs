@@ -42,17 +42,17 @@ namespace MapScene
 		}
 		
 		/// <summary>
-		/// dvTmp is the selection, capped at three by AddDivision. lstTmmp is the full candidate
+		/// dvTmp is the selection, capped at three by AddDivision. lstAll is the full candidate
 		/// pool, and lstTmp is that pool minus the selection.
 		/// </summary>
 		List<DivisionData> dvTmp = new List<DivisionData>();				// 作戦テンプ.
 		List<DivisionData> lstTmp = new List<DivisionData>();				// 元データ.
-		List<DivisionData> lstTmmp = new List<DivisionData>();				// シャッフルデータ.
-		List<TempMapHeadData> lstTmpp = new List<TempMapHeadData>();     // モードデータ.
+		List<DivisionData> lstAll = new List<DivisionData>();				// シャッフルデータ.
+		List<TempMapHeadData> lstHeads = new List<TempMapHeadData>();     // モードデータ.
 
 		List<DivisionData> _dvTmpEn = new List<DivisionData>();             // 作戦テンプ... 敵.
 		List<DivisionData> _lstTmpEn = new List<DivisionData>();            // 元データ... 敵.
-		List<TempMapHeadData> _lstTmppEn = new List<TempMapHeadData>();     // モードデータ... 敵.
+		List<TempMapHeadData> _lstHeadsEn = new List<TempMapHeadData>();     // モードデータ... 敵.
 
 		[SerializeField] MapSceneControl _mapCtr;
 		[SerializeField] MapMotionCueControl _cue;
@@ -129,8 +129,8 @@ namespace MapScene
 		{
 			dvTmp.Clear();
 			lstTmp.Clear();
-			lstTmmp.Clear();
-			lstTmpp.Clear();
+			lstAll.Clear();
+			lstHeads.Clear();
 		}
 
 		public void SetButtomMode(int n)
@@ -193,12 +193,12 @@ namespace MapScene
 				// After a capture the working lists are rebuilt from the saved state. Otherwise
 				// the stale pool would still show divisions that have just been stationed.
 				dvTmp = UserDataSet.Save.mapData.UIDatas.selectTown.GetCorps2Div().dest;
-				lstTmmp = GetDivs(UserDataSet.Save.divisions.player).dest;
-				lstTmp = lstTmmp.Copy();
-				lstTmpp = GetTempMapHead2(UserDataSet.Save.mapData.UIDatas.selectTown, true, true);
+				lstAll = GetDivs(UserDataSet.Save.divisions.player).dest;
+				lstTmp = lstAll.Copy();
+				lstHeads = GetTempMapHead2(UserDataSet.Save.mapData.UIDatas.selectTown, true, true);
 			}
 			_mapCtr.OnPlayerTownUpdate(m);			// 拠点の状態を変更.
-			_playerList.UpdateShow(dvTmp, lstTmp, lstTmpp);
+			_playerList.UpdateShow(dvTmp, lstTmp, lstHeads);
 			// The cue is cleared first so that the motions queued below play alone and in this
 			// order: drop, audio, position, town, lines, flags, then wait for input.
 			_cue.Clear();
@@ -247,7 +247,7 @@ namespace MapScene
 			bd.battleField = x.selectTown.geograph[tm];
 			bd.baseName = x.selectTown.name;
 			bd.mode = true;
-			bd.attacker = 0;
+			bd.attacker = (int)DataSetDef.ENUM_DIVISIONDATACONTROL_SIDE.自軍;
 
 			var cp = new List<int>();
 			for (int i = 0; i < dvTmp.Count; i++)
@@ -280,9 +280,9 @@ namespace MapScene
 			// Division selection is seeded from the town's current corps. The pool is built from
 			// the header rows after the town's own row.
 			dvTmp = UserDataSet.Save.mapData.UIDatas.selectTown.GetCorps2Div(UserDataSet.Save.divisions.player).dest;
-			lstTmpp = GetTempMapHead3(mp, true);
-			lstTmmp = GetDivsMulti3a(UserDataSet.Save.divisions.player, lstTmpp).dest;
-			lstTmp = lstTmmp.Copy();
+			lstHeads = GetTempMapHead3(mp, true);
+			lstAll = GetDivsMulti3a(UserDataSet.Save.divisions.player, lstHeads).dest;
+			lstTmp = lstAll.Copy();
 			_playerList.SetMapData(mp);
 			_enemyList.SetMapData(mp);
 		}
@@ -292,9 +292,9 @@ namespace MapScene
 			// The battle variant starts with an empty selection and omits the unstationed row, so
 			// divisions not stationed at a town are never offered.
 			dvTmp = new List<DivisionData>();
-			lstTmpp = GetTempMapHead3(mp,false);
-			lstTmmp = GetDivsMulti3a(UserDataSet.Save.divisions.player, lstTmpp).dest;
-			lstTmp = lstTmmp.Copy();
+			lstHeads = GetTempMapHead3(mp,false);
+			lstAll = GetDivsMulti3a(UserDataSet.Save.divisions.player, lstHeads).dest;
+			lstTmp = lstAll.Copy();
 			_playerList.SetMapData(mp);
 			_enemyList.SetMapData(mp);
 		}
@@ -302,9 +302,9 @@ namespace MapScene
 		public void SetTempList()
 		{
 			dvTmp = new List<DivisionData>();
-			lstTmpp = new List<TempMapHeadData>();
-			lstTmmp = _mapCtr.GetDivsEnable(UserDataSet.Save.divisions.player).dest;
-			lstTmp = lstTmmp.Copy();
+			lstHeads = new List<TempMapHeadData>();
+			lstAll = _mapCtr.GetDivsEnable(UserDataSet.Save.divisions.player).dest;
+			lstTmp = lstAll.Copy();
 		}
 
 		public List<int> GetTempMapHead(MapData mp, bool pl, bool ep = true)
@@ -400,7 +400,7 @@ namespace MapScene
 
 		public void SwitchDivision()
 		{
-			_playerList.OnShow(dvTmp, lstTmp, lstTmpp, 0.0f);
+			_playerList.OnShow(dvTmp, lstTmp, lstHeads, 0.0f);
 		}
 
 		public void SwitchDivisionStatus()
@@ -419,7 +419,7 @@ namespace MapScene
 		{
 			_dvTmpEn = UserDataSet.Save.mapData.UIDatas.selectTown.GetCorps2Div(UserDataSet.Save.divisions.enemy).dest;
 			_lstTmpEn = new List<DivisionData>();
-			_lstTmppEn = new List<TempMapHeadData>();
+			_lstHeadsEn = new List<TempMapHeadData>();
 		}
 
 		public int GetEnemyCount()
@@ -432,13 +432,13 @@ namespace MapScene
 		{
 			Debug.Log("UserDataSet.Save.mapData.UIDatas.selectTown".Field(mp));
 			_dvTmpEn = UserDataSet.Save.mapData.UIDatas.selectTown.GetCorps2Div(UserDataSet.Save.divisions.enemy).dest;
-			_lstTmppEn = GetTempMapHead2(mp, false, false);
-			_lstTmpEn = GetDivsMulti2(UserDataSet.Save.divisions.enemy, _lstTmppEn).dest;
+			_lstHeadsEn = GetTempMapHead2(mp, false, false);
+			_lstTmpEn = GetDivsMulti2(UserDataSet.Save.divisions.enemy, _lstHeadsEn).dest;
 		}
 
 		public void SwitchEnemyDivision()
 		{
-			_enemyList.OnShow(_dvTmpEn, _lstTmpEn, _lstTmppEn, 0.0f);
+			_enemyList.OnShow(_dvTmpEn, _lstTmpEn, _lstHeadsEn, 0.0f);
 		}
 
 		public void SwitchEnemyDivisionStatus()
@@ -457,8 +457,8 @@ namespace MapScene
 			if (dvTmp.Count < 3 && lstTmp[ix].enable)
 			{
 				dvTmp.Add(lstTmp[ix]);
-				lstTmp = GetTempDivision(dvTmp, lstTmmp);
-				_playerList.UpdateShow(dvTmp, lstTmp, lstTmpp);
+				lstTmp = GetTempDivision(dvTmp, lstAll);
+				_playerList.UpdateShow(dvTmp, lstTmp, lstHeads);
 			}
 			SetButtomMode(ButtomModeCheck());
 		}
@@ -521,18 +521,18 @@ namespace MapScene
 				{
 					// Only stationed divisions are put back into the pool, since unstationed ones
 					// are already in it. The Contains check prevents duplicates.
-					if (!lstTmmp.Contains(dvTmp[ix]))
+					if (!lstAll.Contains(dvTmp[ix]))
 					{
-						lstTmmp.Add(dvTmp[ix]);
+						lstAll.Add(dvTmp[ix]);
 					}
 				}
 				
 				// The pool is kept in index order so the list does not reorder after removal.
-				lstTmmp.Sort(delegate (DivisionData a, DivisionData b) { return a.index - b.index; });
+				lstAll.Sort(delegate (DivisionData a, DivisionData b) { return a.index - b.index; });
 				dvTmp.RemoveAt(ix);
-				lstTmp = GetTempDivision(dvTmp, lstTmmp);
-				Debug.Log("dvTmp= " + dvTmp.Count.ToString() + " lstTmp= " + lstTmp.Count.ToString() + "lstTmmp= " + lstTmmp.Count.ToString());
-				_playerList.UpdateShow(dvTmp, lstTmp, lstTmpp);
+				lstTmp = GetTempDivision(dvTmp, lstAll);
+				Debug.Log("dvTmp= " + dvTmp.Count.ToString() + " lstTmp= " + lstTmp.Count.ToString() + "lstTmmp= " + lstAll.Count.ToString());
+				_playerList.UpdateShow(dvTmp, lstTmp, lstHeads);
 			}
 			SetButtomMode(ButtomModeCheck());
 		}
@@ -629,10 +629,10 @@ namespace MapScene
 			bool b = true;
 			for (int i = 1; i < mp.Count; i++)
 			{
-				TempMapHeadData mmp = mp[i];
+				TempMapHeadData head = mp[i];
 				// The -1 row collects unstationed leader divisions. Other rows take the divisions
 				// named in that town's corps, in corps order.
-				if (mmp.id == -1)
+				if (head.id == -1)
 				{
 					for (int j = 0; j < dl.Count; j++)
 					{
@@ -641,7 +641,7 @@ namespace MapScene
 						{
 							b = dl[j].enable;
 						}
-						if (dl[j].IsLeader && (dl[j].position == -1) && b)
+						if (dl[j].IsLeader && (dl[j].position == DataSetDef.NONINDEX) && b)
 						{
 							dtmp.Add(dl[j]);
 						}
@@ -649,9 +649,9 @@ namespace MapScene
 				}
 				else
 				{
-					for (int k = 0; k < mmp.crops.Count; k++)
+					for (int k = 0; k < head.crops.Count; k++)
 					{
-						DivisionData dx = dl.Find(delegate (DivisionData a) { return a.id == mmp.crops[k]; });
+						DivisionData dx = dl.Find(delegate (DivisionData a) { return a.id == head.crops[k]; });
 						if (dx != null)
 						{
 							b = true;
