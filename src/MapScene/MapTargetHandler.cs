@@ -167,9 +167,9 @@ namespace MapScene
             // The previous _mirror value is passed in, so the call can keep it when it has nothing
             // new to decide.
             _mirror = UserDataSet.Save.mapData.GetEnablePlayerEnemyLinksSide2(mapData, _mirror);
-            var isa = SetUnits();
+            var changed = SetUnits();
             for (var n = 0; n < 3; n++) {
-                if (isa[n] || bu) {
+                if (changed[n] || bu) {
 					targets[n].OnIdol();
 	                if (n < divisionData.Count) {
 		                targets[n].targetinfo.SetData(divisionData[n]);
@@ -195,7 +195,7 @@ namespace MapScene
 					}
 	            }
 	        }
-	        if ((isa[3] || bu) && wt) {
+	        if ((changed[3] || bu) && wt) {
 	            yield return new WaitForSeconds(0.5f);
 	        }
 	    }
@@ -259,9 +259,9 @@ namespace MapScene
 		public IEnumerator SetUnitInside()
 	    {
 	        _mirror = UserDataSet.Save.mapData.GetEnablePlayerEnemyLinksSide2(mapData, _mirror);
-	        var isa = SetUnits();
+	        var changed = SetUnits();
 	        for (var n = 0; n < 3; n++) {
-	            if (isa[n]) {
+	            if (changed[n]) {
 					targets[n].OnIdol();
 	                if (n < divisionData.Count) {
 			            UnityEngine.Debug.Log($"divisionData({n}) = {divisionData[n].dominion}/{divisionData[n].index}");
@@ -285,7 +285,7 @@ namespace MapScene
 					}
 	            }
 	        }
-	        if (isa[3]) {
+	        if (changed[3]) {
 	            yield return new WaitForSeconds(0.5f);
 	        }
 	    }
@@ -299,15 +299,15 @@ namespace MapScene
 	    public bool[] SetUnits()
 	    {
             CDebug.Logx(CDEnum.MAP, "SetUnits {0}:{1}:{2}", mapData.corps[0], mapData.corps[1], mapData.corps[2]);
-	        bool [] isa = new bool [4];
-	        List<DivisionData> iss = new List<DivisionData>();
+	        bool [] changed = new bool [4];
+	        List<DivisionData> divs = new List<DivisionData>();
 	        for (int n = 0; n < 3; n++) {
                 _mirrors[n] = false;
                 if (mapData.corps[n] != "") {
 	                var da = UserDataSet.Save.divisions.FindDivision(mapData.corps[n]);
                     CDebug.Logx(CDEnum.MAP, "mapData.corps[{0}:{1}]= {2}", n, mapData.corps[n], (da != null ? da.ToString() : "null"));
 	                if (da != null) {
-	                    iss.Add(da);
+	                    divs.Add(da);
 	                    if (!mapData.corps[n].Contains("p")) {
                             _mirrors[n] = true;
                         }
@@ -315,19 +315,19 @@ namespace MapScene
 	            }
 	        }
 
-	        isa[3] = false;
+	        changed[3] = false;
 	        for (int n = 0; n < 3; n++) {
-	            if (n < divisionData.Count && n < iss.Count) {
+	            if (n < divisionData.Count && n < divs.Count) {
 	                // This compares references, so it relies on FindDivision handing back the same
 	                // object for the same key.
-	                isa[n] = (iss[n] != divisionData[n]);
+	                changed[n] = (divs[n] != divisionData[n]);
 	            } else {
-	                isa[n] = true;
+	                changed[n] = true;
 	            }
-	            isa[3] |= isa[n];
+	            changed[3] |= changed[n];
 	        }
-	        divisionData = iss;
-	        return isa;
+	        divisionData = divs;
+	        return changed;
 	    }
 
 	    public void SetPsission(float x, float y)
@@ -430,14 +430,14 @@ namespace MapScene
 	    /// </summary>
 	    public void OnFlagUpdate2(List<MapData> ml)
 	    {
-	        var cyu = false;
+	        var notOwn = false;
 	        var num = ml.FindIndex( a => {return a.id == mapData.id;} );
 	        if (num != -1) {
                 ml.Contains(mapData);
-	                cyu |= (mapData.dominion != 0);
+	                notOwn |= (mapData.dominion != 0);
 	        }
 	        if (num != -1) {
-	            if (cyu) {
+	            if (notOwn) {
 	                SetParti(2);
 	            } else {
 	                SetParti(1);
