@@ -252,13 +252,13 @@ namespace FunctionSets
 		{
 			ItemsData d = new ItemsData();
 
-			// Indices are grouped in blocks of 30. For ix = 45, w53 = 2 and w10 = 16, giving id
+			// Indices are grouped in blocks of 30. For ix = 45, group = 2 and no = 16, giving id
 			// "E02-16" and image "itemresource@E02:E02-16".
-			int w53 = ix / 30 + 1;
-			int w10 = ix % 30 + 1;
+			int group = ix / 30 + 1;
+			int no = ix % 30 + 1;
 			d.listidx = ix;
-			d.id = string.Format("E{0:00}-{1:00}", w53, w10);
-			d.image = string.Format("itemresource@E{0:00}:E{0:00}-{1:00}", w53, w10);
+			d.id = string.Format("E{0:00}-{1:00}", group, no);
+			d.image = string.Format("itemresource@E{0:00}:E{0:00}-{1:00}", group, no);
 			d.name = "Name" + ix.ToString();
 			// The int overload of Random.Range excludes its upper bound, so rare is 0..9, count is
 			// 0..998 and each add is -999..998.
@@ -474,9 +474,8 @@ namespace FunctionSets
 		/// </summary>
 		public override ItemsData GetItemDataFind(string id)
 		{
-            // If no entry matches, id2 is null, and GetData then returns null.
-            DataSet.ItemData id2 = _user.itemData.Find(it => it.id == id); // UserData	
-			return GetData(id2, 0);
+            // If no entry matches, Find returns null, and GetData then returns null.
+			return GetData(_user.itemData.Find(it => it.id == id), 0); // UserData
 		}
 
 		/// <summary>
