@@ -105,37 +105,37 @@ namespace FunctionSets
                         }
                     }
                 }
-                int num = 0;
+                int addcost = 0;
                 // Slot 0 is skipped because it is the overflow total, not a medal to be checked
                 // against stock.
                 for (int k = 1; k < array.Length; k++)
                 {
-                    string fni = $"E17-{k + 1:00}";
+                    string medalItemId = $"E17-{k + 1:00}";
                     // Every medal item from E17-02 to E17-41 must exist in the save; a missing one
-                    // leaves id null and the next line throws.
-                    ItemData id = UserDataSet.Save.itemData.Find((ItemData a) => a.id == fni);
+                    // leaves medal null and the next line throws.
+                    ItemData medal = UserDataSet.Save.itemData.Find((ItemData a) => a.id == medalItemId);
                     // The part of a requirement above what the player holds spills into E17-01
                     // medals and also adds price per missing medal to addcost. Example: need 5,
-                    // hold 3, price 100 gives array[0] += 2 and num += 200.
-                    if (array[k] > id.max)
+                    // hold 3, price 100 gives array[0] += 2 and addcost += 200.
+                    if (array[k] > medal.max)
                     {
-                        int num2 = array[k] - id.max;
-                        array[0] += num2;
-                        num += num2 * id.price;
+                        int shortage = array[k] - medal.max;
+                        array[0] += shortage;
+                        addcost += shortage * medal.price;
                     }
                     if (array[k] > 0)
                     {
-                        employCost.AddMedalCost(id.id, array[k], id.max);
+                        employCost.AddMedalCost(medal.id, array[k], medal.max);
                         // Each required medal that is still locked counts toward submedal, which
                         // ErrorCheck rejects with error003.
-                        if (!id.open)
+                        if (!medal.open)
                         {
                             employCost.submedal++;
                         }
                     }
                 }
                 employCost.addmedal = array[0]; // 大英雄の徽章の追加
-                employCost.addcost = num; // 徽章の追加負債
+                employCost.addcost = addcost; // 徽章の追加負債
                 // ud.pay == -1 marks a unit with no hire payment; otherwise the fee comes from the
                 // titles and the selected unit, not from ud.
                 employCost.addpay = ((ud.pay != -1) ? EmployCost() : 0);
@@ -239,23 +239,23 @@ namespace FunctionSets
         {
             // Fee = (10 + sum of title ranks + 5) * (selectUnit.cost + 2)^2. Example: two titles
             // of rank 3, cost 4 gives 21 * 36 = 756.
-            int num1 = 10; // 基準値
+            int rank = 10; // 基準値
             for (int i = 0; i < employData.titles.Length; i++)
             {
                 if (employData.titles[i] != null)
                 {
-                    num1 += employData.titles[i].rank;
+                    rank += employData.titles[i].rank;
                 }
             }
             // The rank saved here before the +5 is what CreatePayed and SetEmployStatus later give
             // the hired unit, so EmployCost must run before they read it.
-            employData.rank = num1;
+            employData.rank = rank;
             Debug.Log("産卵ユニットの等級値：" + employData.rank);
 
-            num1 += 5;
-            int num2 = employData.selectUnit.cost + 2;
-            Debug.Log("雇用コスト：" + num1 * num2 * num2);
-            return num1 * num2 * num2;
+            rank += 5;
+            int costBase = employData.selectUnit.cost + 2;
+            Debug.Log("雇用コスト：" + rank * costBase * costBase);
+            return rank * costBase * costBase;
         }
 
         public void CalcStatus(UnitData ud)
@@ -348,9 +348,7 @@ namespace FunctionSets
             }
             ud.SetValor();
             SetTitle(ud);
-            UnitData unitData = ud;
-            int employ = unitData.employ;
-            unitData.employ = employ + 1;
+            ud.employ++;
             ud.hp.SetNow1();
             CalcStatus(ud);
             CDebug.Logx(CDEnum.UNIT, "standby= {0} release= {1}", new object[]
@@ -414,37 +412,37 @@ namespace FunctionSets
             // removes the unit from its division.
             int location = ud.location;
             int division = ud.division;
-            int num = -1;
+            int leader = -1;
             if (division != -1 && location == UserDataSet.Save.divisions.player[division].leader)
             {
-                num = location;
+                leader = location;
             }
             // Equipment is looked up before the retire step, since OnRejectUnitEquip runs during
             // it; the items are then put back into the same three slots.
-            var array = new ItemData[3];
-            for (int i = 0; i < 3; i++)
+            var equips = new ItemData[DataSetDef.UNITDATA_EQUIPS];
+            for (int i = 0; i < DataSetDef.UNITDATA_EQUIPS; i++)
             {
                 // The lambda captures the loop variable i, but Find runs inside the iteration, so
                 // each slot reads its own index.
-                array[i] = UserDataSet.Save.itemData.Find((ItemData a) => a.index == ud.equips[i].index);
+                equips[i] = UserDataSet.Save.itemData.Find((ItemData a) => a.index == ud.equips[i].index);
             }
             OnRejectUnitProc(ud);
             OnCreateUnitProc(ud);
-            for (int j = 0; j < 3; j++)
+            for (int j = 0; j < DataSetDef.UNITDATA_EQUIPS; j++)
             {
-                if (array[j] != null)
+                if (equips[j] != null)
                 {
-                    FunctionSet.Instance.equip.OnDropEquip(j, ud, array[j]);
+                    FunctionSet.Instance.equip.OnDropEquip(j, ud, equips[j]);
                 }
             }
             if (location != -1 && division != -1)
             {
                 FunctionSet.Instance.division.SetUnitDivision(ud.index, division, location);
-                if (num != -1)
+                if (leader != -1)
                 {
                     // Leadership is restored after the unit is put back into the division, since
                     // SetUnitDivision runs first.
-                    _user.divisions.player[division].leader = num;
+                    _user.divisions.player[division].leader = leader;
                 }
             }
             ud.GetStatusRefresh(ud.dominion);
@@ -594,10 +592,10 @@ namespace FunctionSets
             int i;
             for (i = 0; i < employData.cost.medals.Count; i++)
             {
-                ItemData id = UserDataSet.Save.itemData.Find((ItemData a) => a.id == employData.cost.medals[i].id);
+                ItemData medal = UserDataSet.Save.itemData.Find((ItemData a) => a.id == employData.cost.medals[i].id);
                 // Medal stock is clamped at zero instead of going negative; the overflow has
                 // already been priced into addmedal.
-                id.max = ((id.max < employData.cost.medals[i].pay) ? 0 : (id.max - employData.cost.medals[i].pay));
+                medal.max = ((medal.max < employData.cost.medals[i].pay) ? 0 : (medal.max - employData.cost.medals[i].pay));
             }
             // E17-01 is reduced without a clamp; ErrorCheck must have passed first to keep it from
             // going negative.
