@@ -154,7 +154,7 @@ namespace FunctionSets
 			for (int i = 0; i < count; i++)
 			{
 				DataSet.DivisionData divisionData = _user.divisions.player[i];
-				for (int j = 0; j < 6; j++)
+				for (int j = 0; j < DataSetDef.DIVISIONDATASET_DIVS; j++)
 				{
 					if (divisionData.divs[j] == fn)
 					{
@@ -194,7 +194,7 @@ namespace FunctionSets
 		{
 			DataSet.DivisionData divisionData = _user.divisions.player[d];
 			_user.divisions.playerStor[n].leader = divisionData.leader;
-			for (int i = 0; i < 6; i++)
+			for (int i = 0; i < DataSetDef.DIVISIONDATASET_DIVS; i++)
 			{
 				_user.divisions.playerStor[n].divs[i] = divisionData.divs[i];
 			}
@@ -230,17 +230,17 @@ namespace FunctionSets
 					-1,
 					-1
 				};
-				for (int i = 0; i < 6; i++)
+				for (int i = 0; i < DataSetDef.DIVISIONDATASET_DIVS; i++)
 				{
-					int definDiv = _user.divisions.playerStor[n].divs[i];
-					DataSet.UnitData unitData = _user.unitData.player.Find((DataSet.UnitData a) => a.index == definDiv);
+					int unitIdx = _user.divisions.playerStor[n].divs[i];
+					DataSet.UnitData unitData = _user.unitData.player.Find((DataSet.UnitData a) => a.index == unitIdx);
 					if (unitData != null && unitData.IsStandbyEnable)
 					{
-						this.RejectUnitDivision(definDiv);
-						array[i] = definDiv;
+						this.RejectUnitDivision(unitIdx);
+						array[i] = unitIdx;
 					}
 				}
-				for (int j = 0; j < 6; j++)
+				for (int j = 0; j < DataSetDef.DIVISIONDATASET_DIVS; j++)
 				{
 					if (array[j] != -1)
 					{
@@ -263,7 +263,7 @@ namespace FunctionSets
 		{
 			global::UnityEngine.Debug.Log(StringExtensions.Field("ResetTempDivs", n));
 			_user.divisions.playerStor[n].leader = -1;
-			for (int i = 0; i < 6; i++)
+			for (int i = 0; i < DataSetDef.DIVISIONDATASET_DIVS; i++)
 			{
 				_user.divisions.playerStor[n].divs[i] = -1;
 			}
@@ -310,7 +310,7 @@ namespace FunctionSets
 		public int LeaderFindSet(int[] d)
 		{
 			int result = -1;
-			for (int i = 0; i < 6; i++)
+			for (int i = 0; i < DataSetDef.DIVISIONDATASET_DIVS; i++)
 			{
 				if (d[i] != -1)
 				{
@@ -359,8 +359,8 @@ namespace FunctionSets
 			DataSet.DivisionData divisionData2 = _user.divisions.player[td];
 			// Both slot values are read before RemovePlayerUnit clears them; an empty slot (-1)
 			// moves across as empty.
-			int definDiv = divisionData.divs[fn];
-			int definDiv2 = divisionData2.divs[tn];
+			int fromUnit = divisionData.divs[fn];
+			int toUnit = divisionData2.divs[tn];
 			if (fd == td)
 			{
 				divisionData2.ExchangeUnit(fn, tn);
@@ -368,8 +368,8 @@ namespace FunctionSets
 			}
 			divisionData.RemovePlayerUnit(fn);
 			divisionData2.RemovePlayerUnit(tn);
-			divisionData2.SetUnit(tn, definDiv);
-			divisionData.SetUnit(fn, definDiv2);
+			divisionData2.SetUnit(tn, fromUnit);
+			divisionData.SetUnit(fn, toUnit);
 		}
 
 		/// <summary>
@@ -457,37 +457,35 @@ namespace FunctionSets
 		/// </summary>
 		public void OnMapCheckProc()
 		{
-			var enable = _user.mapData.GetEnable();
+			var towns = _user.mapData.GetEnable();
 			var count = _user.divisions.player.Count;
 			for (int num = 0; num < count; num++)
 			{
-				var dataSet = _user.divisions.player[num];
-				if (dataSet.CheckAlive() == 0)
+				var div = _user.divisions.player[num];
+				if (div.CheckAlive() == 0)
 				{
-					var count2 = enable.Count;
-					for (var i = 0; i < count2; i++)
+					for (var i = 0; i < towns.Count; i++)
 					{
-						enable[i].CorpsRemove(dataSet);
+						towns[i].CorpsRemove(div);
 					}
 
-					dataSet.HP1All();
+					div.HP1All();
 				}
 			}
 
 			var count3 = _user.divisions.enemy.Count;
 			for (var j = 0; j < count3; j++)
 			{
-				var dataSet2 = _user.divisions.enemy[j];
-				if (dataSet2.CheckAlive() == 0)
+				var enemyDiv = _user.divisions.enemy[j];
+				if (enemyDiv.CheckAlive() == 0)
 				{
-					var count4 = enable.Count;
-					for (var k = 0; k < count4; k++)
+					for (var k = 0; k < towns.Count; k++)
 					{
-						enable[k].CorpsRemove(dataSet2);
+						towns[k].CorpsRemove(enemyDiv);
 					}
 
-					dataSet2.FullAll();
-					dataSet2.reinforcements = dataSet2.enemyDivision.reinforcements;
+					enemyDiv.FullAll();
+					enemyDiv.reinforcements = enemyDiv.enemyDivision.reinforcements;
 				}
 			}
 		}
