@@ -200,13 +200,13 @@ public class MapMove2EditHandler : MonoBehaviour
 
     Rect GetSizeDeltaRect()
     {
-        Rect _rectoty = new Rect();
+        Rect _sizeRect = new Rect();
         RectTransform _rectTra = GetComponent<RectTransform>();
         if (_rectTra != null)
         {
-            _rectoty = new Rect(_rectTra.anchoredPosition, _rectTra.sizeDelta);
+            _sizeRect = new Rect(_rectTra.anchoredPosition, _rectTra.sizeDelta);
         }
-        return _rectoty;
+        return _sizeRect;
     }
 
     Vector2 GetScreen2Ref()
@@ -229,14 +229,10 @@ public class MapMove2EditHandler : MonoBehaviour
     /// </summary>
     bool CheckRectPosition(Vector2 v)
     {
-        bool _test = false;
-
         v.x = v.x * _refpar.x;
         v.y = v.y * _refpar.y;
 
-        _test = _rect.Contains(v);
-
-        return _test;
+        return _rect.Contains(v);
     }
 
     void DrugScrollBegin(Vector3 pos)
@@ -252,14 +248,14 @@ public class MapMove2EditHandler : MonoBehaviour
     void DrugScroll(Vector3 pos)
     {
         // Start minus current, so the map follows the pointer instead of moving against it.
-        Vector3 _posend = _startPos - pos;
-        Vector3 _posStart = _startPosCam;
-        _posStart.x += (_posend.x / _moves) * _camera.HightScale();
-        _posStart.z += (_posend.y / _moves) * _camera.HightScale();
-        _posStart = _camera.GetScrollPosition(_posStart);
-        _posStart = PosCorrectionBase(_posStart);
-        _posStart = PosCorrection(_posStart);
-        _camera.transform.position = _posStart;
+        Vector3 _delta = _startPos - pos;
+        Vector3 _camPos = _startPosCam;
+        _camPos.x += (_delta.x / _moves) * _camera.HightScale();
+        _camPos.z += (_delta.y / _moves) * _camera.HightScale();
+        _camPos = _camera.GetScrollPosition(_camPos);
+        _camPos = PosCorrectionBase(_camPos);
+        _camPos = PosCorrection(_camPos);
+        _camera.transform.position = _camPos;
     }
 
     /// <summary>
@@ -269,15 +265,15 @@ public class MapMove2EditHandler : MonoBehaviour
     /// </summary>
     void DrugScroll2(Vector3 pos)
     {
-        Vector3 _posend = _startPos - pos;
-        Vector3 _posStart = _startPosCam;
+        Vector3 _delta = _startPos - pos;
+        Vector3 _camPos = _startPosCam;
         float _len = _camera.GetUnderLength();
 
-        _posStart.x += (_posend.x / Screen.width) * _len * _moves;
-        _posStart.z += (_posend.y / Screen.height) * _len * _moves;
-        _posStart = PosCorrectionC(_posStart);
-        _posStart = _camera.GetScrollPosition(_posStart);
-        _camera.SetPosition(_posStart, false);
+        _camPos.x += (_delta.x / Screen.width) * _len * _moves;
+        _camPos.z += (_delta.y / Screen.height) * _len * _moves;
+        _camPos = PosCorrectionC(_camPos);
+        _camPos = _camera.GetScrollPosition(_camPos);
+        _camera.SetPosition(_camPos, false);
     }
 
     void OnDrugScroll(Vector2 pos)
