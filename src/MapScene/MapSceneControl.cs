@@ -140,9 +140,9 @@ namespace MapScene
                 // mx + 2, so the list must hold enemy tracks two slots past the player tracks.
                 if (!string.IsNullOrEmpty(hd.bgm[mx]))
                 {
-                    var rec = "musicaudio/" + hd.bgm[mx];
-                    yield return AssetLoad.AssetBundleMount(rec);
-                    var ac = AssetLoad.LoadToUnMount<AudioClip>(rec);
+                    var path = "musicaudio/" + hd.bgm[mx];
+                    yield return AssetLoad.AssetBundleMount(path);
+                    var ac = AssetLoad.LoadToUnMount<AudioClip>(path);
                     if (ac != null)
                     {
                         // The track name is kept across scene loads in a static field; a new name
@@ -582,9 +582,9 @@ namespace MapScene
                 var voice = FunctionSet.Instance.mapvoice.GetWinVoice(leader.id, leader.loyalty);
                 if (!voice.IsEmpty())
                 {
-                    var rec = "voiceaudio/" + voice;
-                    yield return AssetLoad.AssetBundleMount(rec);
-                    audioClip = AssetLoad.LoadToUnMount<AudioClip>(rec);
+                    var path = "voiceaudio/" + voice;
+                    yield return AssetLoad.AssetBundleMount(path);
+                    audioClip = AssetLoad.LoadToUnMount<AudioClip>(path);
                 }
             }
 
@@ -635,9 +635,9 @@ namespace MapScene
                 var voice = FunctionSet.Instance.mapvoice.GetLoseVoice(leader.id);
                 if (!voice.IsEmpty())
                 {
-                    var rec = "voiceaudio/" + voice;
-                    yield return AssetLoad.AssetBundleMount(rec);
-                    audioClip = AssetLoad.LoadToUnMount<AudioClip>(rec);
+                    var path = "voiceaudio/" + voice;
+                    yield return AssetLoad.AssetBundleMount(path);
+                    audioClip = AssetLoad.LoadToUnMount<AudioClip>(path);
                 }
             }
 
@@ -1153,9 +1153,9 @@ namespace MapScene
                 var voice = FunctionSet.Instance.mapvoice.GetWinVoice(leader.id, leader.loyalty);
                 if (!voice.IsEmpty())
                 {
-                    var rec = "voiceaudio/" + voice;
-                    yield return AssetLoad.AssetBundleMount(rec);
-                    audioClip = AssetLoad.LoadToUnMount<AudioClip>(rec);
+                    var path = "voiceaudio/" + voice;
+                    yield return AssetLoad.AssetBundleMount(path);
+                    audioClip = AssetLoad.LoadToUnMount<AudioClip>(path);
                 }
             }
 
@@ -1461,9 +1461,9 @@ namespace MapScene
                     var voice = FunctionSet.Instance.mapvoice.GetLoseVoice(leader.id);
                     if (!voice.IsEmpty())
                     {
-                        var rec = "voiceaudio/" + voice;
-                        yield return AssetLoad.AssetBundleMount(rec);
-                        audioClip = AssetLoad.LoadToUnMount<AudioClip>(rec);
+                        var path = "voiceaudio/" + voice;
+                        yield return AssetLoad.AssetBundleMount(path);
+                        audioClip = AssetLoad.LoadToUnMount<AudioClip>(path);
                     }
                 }
 
@@ -1520,9 +1520,9 @@ namespace MapScene
                 var mx = UserDataSet.Save.gameData.weekTime.time;
                 // Enemy music sits two entries after the player music for the same time slot, so
                 // bgm must have at least mx + 3 entries.
-                var rec = "musicaudio/{0}".Params(hd.bgm[mx + 2]);
-                yield return AssetLoad.AssetBundleMount(rec);
-                var ac = AssetLoad.LoadToUnMount<AudioClip>(rec);
+                var path = "musicaudio/{0}".Params(hd.bgm[mx + 2]);
+                yield return AssetLoad.AssetBundleMount(path);
+                var ac = AssetLoad.LoadToUnMount<AudioClip>(path);
 
 
                 // At most 99 queue items are handled per call; after that the turn end below is

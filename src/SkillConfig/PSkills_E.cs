@@ -864,7 +864,7 @@ namespace SkillConfig
 				//相手の師団情報
 				List<DivisionData> divsTarget = this.dominion == (int)DataSetDef.ENUM_DOMINION.味方 ? btlCalc.BTL_Enemy : btlCalc.BTL_Player;
 				//等速以上でなければ回復する
-				bool tr = true;
+				bool canHeal = true;
 				// Heals only if no enemy division passes all three checks below; one enemy
 				// division that is placed, enabled and has CheckM053() above zero cancels the
 				// heal.
@@ -876,11 +876,11 @@ namespace SkillConfig
 						continue;
 					}
 					//等速以上
-					tr = false;
+					canHeal = false;
 					break;
 				}
 				//使用者が存在し続ける場合なら回復できる
-				if (tr == true && !this.unitFrom.DEATH)
+				if (canHeal == true && !this.unitFrom.DEATH)
 				{
 					//敵が加速進化が存在しない場合なら有効
 					btlCalc.RegressionHealing(this.unitFrom, this.unitFrom, this.power, this.name);

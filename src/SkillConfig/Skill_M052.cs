@@ -27,24 +27,24 @@ namespace SkillConfig
 				GetBattleCalcObj(null);
 				if(unitFrom.work.CHECK_H108 == false)
 				{
-					int temp = 0;
+					int deaths = 0;
 					// A holder with dominion 0 counts deaths on the enemy list; any other dominion
 					// counts the player list. Null divisions are skipped.
-					List<DataSet.DivisionData> temp1 = unitFrom.dominion == 0 ?  btlCalc.BTL_Enemy : btlCalc.BTL_Player;
-					for (int i = 0; i < temp1.Count; i++)
+					List<DataSet.DivisionData> targetDivs = unitFrom.dominion == 0 ?  btlCalc.BTL_Enemy : btlCalc.BTL_Player;
+					for (int i = 0; i < targetDivs.Count; i++)
 					{
-						if(temp1[i] != null)
+						if(targetDivs[i] != null)
 						{
-							temp += temp1[i].CheckDeath();
+							deaths += targetDivs[i].CheckDeath();
 						}
 					}
 					// The death count is capped before scaling. With power 4 and 9 deaths under a
 					// cap of 6, the result is 24, not 36.
-					if(temp > DataSetDef.MAX_BATTLESKILLWORK_M052)
+					if(deaths > DataSetDef.MAX_BATTLESKILLWORK_M052)
 					{
-						temp = DataSetDef.MAX_BATTLESKILLWORK_M052;
+						deaths = DataSetDef.MAX_BATTLESKILLWORK_M052;
 					}
-					DataSetDef.SetList2Val(		unitFrom.work.CalcM052 , 2  , 0 , DataSetDef.ENUM_SETPOWVAL.加算, new int[] { power*temp, value });
+					DataSetDef.SetList2Val(		unitFrom.work.CalcM052 , 2  , 0 , DataSetDef.ENUM_SETPOWVAL.加算, new int[] { power*deaths, value });
 				}
 			}
 			return null;

@@ -63,19 +63,19 @@ namespace CoreSystem.Conditions
             // The flag value must be a string, or this cast throws. Main-story preScenario values
             // are compared with it exactly, using case and spaces as stored.
             string s = (string)_Flg["lastMainScenario"];
-            string text2 = missionDataSet.display[0].ToString();
+            string prefix = missionDataSet.display[0].ToString();
             // An "s", "u" or "t" entry that is already in the scene log is hidden here, so each
             // one plays once. Most cases below repeat this rule with their own
             // !checkSceneLog(self) term. This check uses the untrimmed display, while the "s"
             // switch uses the trimmed one.
-            if (text2 == "s" || text2 == "u" || text2 == "t")
+            if (prefix == "s" || prefix == "u" || prefix == "t")
             {
                 if (checkSceneLog(missionDataSet.display))
                 {
                     return false;
                 }
             }
-            if (text2 == "s")
+            if (prefix == "s")
             {
                 // A non-empty preScenario must equal the last main scenario exactly. A null
                 // preScenario throws here instead of counting as empty.
@@ -185,9 +185,9 @@ namespace CoreSystem.Conditions
             {
                 // Among other prefixes, only "osystem" can be shown, and only until "sendroot" is
                 // logged. Any other "o" id, or any other first letter, returns false.
-                if (text2 != "u" && text2 != "t")
+                if (prefix != "u" && prefix != "t")
                 {
-                    return text2 == "o" && missionDataSet.display == "osystem" && !checkSceneLog("sendroot");
+                    return prefix == "o" && missionDataSet.display == "osystem" && !checkSceneLog("sendroot");
                 }
                 // The second display character chooses the heroine by advId. A display of exactly
                 // one character throws IndexOutOfRangeException here.
@@ -308,7 +308,7 @@ namespace CoreSystem.Conditions
                     DataSet.HeroineData heroineData13 = new DataSet.HeroineData();
                     // Always true here, since the "u"/"t" filter above already returned for every
                     // other prefix.
-                    if (text2 == "u" || text2 == "t")
+                    if (prefix == "u" || prefix == "t")
                     {
                         // Same heroine-level preScenario rule as in the closed branch: it is
                         // compared with heroineData.lastScenario.
