@@ -470,7 +470,7 @@ namespace FunctionSets
 				{
 					if (d.corps[i].Contains(s))
 					{
-						UserDataSet.Save.divisions.FindDivision(d.corps[i]).position = -1;
+						UserDataSet.Save.divisions.FindDivision(d.corps[i]).position = DataSetDef.NONINDEX;
 						ls.Add("");
 					}
 					else

@@ -592,7 +592,7 @@ namespace MapScene
             for (int i = 0; i < dvTmp.Count; i++)
             {
                 // Units with position -1 are not in any town, so nothing is removed for them.
-                if (dvTmp[i] != null && dvTmp[i].position != -1)
+                if (dvTmp[i] != null && dvTmp[i].position != DataSetDef.NONINDEX)
                 {
                     UserDataSet.Save.mapData.GetID(dvTmp[i].position).CorpsRemove(dvTmp[i]);
                 }
