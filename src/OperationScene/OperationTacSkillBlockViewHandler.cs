@@ -104,7 +104,7 @@ namespace OperationScene
 				//LAND
 				if (_land!=null) {
 					_land.enabled=true;
-					_land.sprite=_landImage.sprites[((int)home.GetLandType())];
+					_land.sprite=_landImage.sprites[home.GetLandType()];
 				}
 
 
