@@ -44,8 +44,8 @@ namespace FunctionSets
         /// <returns></returns>
         public int[] GetNextCost()
         {
-            int[] RET = new int[6];
-            for (int i = 0; i < 6; i++)
+            int[] RET = new int[DataSetDef.DOMESTICDATA_CITY];
+            for (int i = 0; i < DataSetDef.DOMESTICDATA_CITY; i++)
             {
                 BaseInfo binfo = _user.forceData.domestic.city[i];
                 RET[i] = binfo.next;
@@ -59,8 +59,8 @@ namespace FunctionSets
         /// <returns></returns>
         public int[] GetAllRank()
         {
-            int[] RET = new int[6];
-            for (int i = 0; i < 6; i++)
+            int[] RET = new int[DataSetDef.DOMESTICDATA_CITY];
+            for (int i = 0; i < DataSetDef.DOMESTICDATA_CITY; i++)
             {
                 BaseInfo binfo = _user.forceData.domestic.city[i];
                 RET[i] = binfo.rank;
@@ -101,12 +101,12 @@ namespace FunctionSets
                     // City indices 0 to 3 are paid from resource 0 and 4 to 5 from resource 1; any
                     // other index does nothing. Callers should pass CostCheck first, since now is
                     // not guarded against going negative.
-                    _user.forceData.resource[0].now -= _user.forceData.domestic.city[ix].next;
+                    _user.forceData.resource[DataSetDef.ENUM_BASEINFO_CATEGORY.農業].now -= _user.forceData.domestic.city[ix].next;
                     _user.forceData.domestic.city[ix].rank += 1;
                     break;
                 case 4:
                 case 5:
-                    _user.forceData.resource[1].now -= _user.forceData.domestic.city[ix].next;
+                    _user.forceData.resource[DataSetDef.ENUM_BASEINFO_CATEGORY.魔術].now -= _user.forceData.domestic.city[ix].next;
                     _user.forceData.domestic.city[ix].rank += 1;
                     break;
             }
@@ -144,11 +144,11 @@ namespace FunctionSets
                 case 1:
                 case 2:
                 case 3:
-                    value = _user.forceData.resource[0].now;
+                    value = _user.forceData.resource[DataSetDef.ENUM_BASEINFO_CATEGORY.農業].now;
                     break;
                 case 4:
                 case 5:
-                    value = _user.forceData.resource[1].now;
+                    value = _user.forceData.resource[DataSetDef.ENUM_BASEINFO_CATEGORY.魔術].now;
                     break;
             }
             // True means the player cannot afford the next rank; an index outside 0 to 5 compares
@@ -222,7 +222,7 @@ namespace FunctionSets
                     {
                         RET[2]++;
                     }
-                    else if (_user.mapData[i].dominion == 0)
+                    else if (_user.mapData[i].dominion == DataSetDef.PLYER_DOMINION)
                     {
                         RET[0]++;
                     }
@@ -247,7 +247,7 @@ namespace FunctionSets
             for (int i = 0; i < _user.mapData.Count; i++)
             {
                 // Counts player-owned tiles with this admin index, whether enabled or not.
-                if (_user.mapData[i].dominion == 0 && _user.mapData[i].admin == admin)
+                if (_user.mapData[i].dominion == DataSetDef.PLYER_DOMINION && _user.mapData[i].admin == admin)
                 {
                     rate += 1;
                 }
@@ -265,7 +265,7 @@ namespace FunctionSets
             List<int> RET = DataSetDef.SetInitialize(DataSetDef.DOMESTICDATA_CITY, 0);
             for (int i = 0; i < _user.mapData.Count; i++)
             {
-                if (_user.mapData[i].enabled && _user.mapData[i].dominion == 0)
+                if (_user.mapData[i].enabled && _user.mapData[i].dominion == DataSetDef.PLYER_DOMINION)
                 {
                     UnityEngine.Debug.Log(_user.mapData[i].name + "    " + _user.mapData[i].id.ToString() + "    食料 = " + _user.mapData[i].material[DataSetDef.ENUM_BASEINFO_CATEGORY.農業].ToString() + "    魔力 = " + _user.mapData[i].material[DataSetDef.ENUM_BASEINFO_CATEGORY.魔術].ToString() + "    資材 = " + _user.mapData[i].material[DataSetDef.ENUM_BASEINFO_CATEGORY.工業].ToString() + "    資金 = " + _user.mapData[i].material[DataSetDef.ENUM_BASEINFO_CATEGORY.商業].ToString());
                     //食料
@@ -577,8 +577,8 @@ namespace FunctionSets
         {
             // Reads the add values TurnEndProc stored this turn; calling this alone reuses
             // whatever add held before.
-            int ADDExp = (int)_user.forceData.resource[DataSetDef.ENUM_BASEINFO_CATEGORY.軍事].add;
-            int ADDHP = (int)_user.forceData.resource[DataSetDef.ENUM_BASEINFO_CATEGORY.医療].add;
+            int ADDExp = _user.forceData.resource[DataSetDef.ENUM_BASEINFO_CATEGORY.軍事].add;
+            int ADDHP = _user.forceData.resource[DataSetDef.ENUM_BASEINFO_CATEGORY.医療].add;
 
             RecoveryFunction rf = FunctionSet.Instance.recovery;
             rf.HealExp(ADDHP, ADDExp);
