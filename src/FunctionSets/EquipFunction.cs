@@ -184,12 +184,12 @@ namespace FunctionSets
 			if (num2 > 0)
 			{
 				num = ((num <= num2) ? num : num2);
-				int num3 = num * im.price;
+				int price = num * im.price;
 				im.max += num;
 				// Type 17 items are paid from resource 2; everything else is paid from resource 3.
 				// Sale uses the same rule.
-				int num4 = (im.equipType.id != 17) ? 3 : 2;
-				this._user.forceData.resource[num4].now -= num3;
+				int res = (im.equipType.id != 17) ? DataSetDef.ENUM_BASEINFO_CATEGORY.商業 : DataSetDef.ENUM_BASEINFO_CATEGORY.工業;
+				this._user.forceData.resource[res].now -= price;
 				if (!im.material.IsEmpty())
 				{
 					// The material is charged cost per unit bought, so with cost 2 and 5 bought,
@@ -210,8 +210,8 @@ namespace FunctionSets
 			{
 				num = ((num <= num2) ? num : num2);
 				im.max -= num;
-				int num3 = (im.equipType.id != 17) ? 3 : 2;
-				this._user.forceData.resource[num3].now += num * im.saleprice;
+				int res = (im.equipType.id != 17) ? DataSetDef.ENUM_BASEINFO_CATEGORY.商業 : DataSetDef.ENUM_BASEINFO_CATEGORY.工業;
+				this._user.forceData.resource[res].now += num * im.saleprice;
 			}
 		}
 
@@ -409,9 +409,9 @@ namespace FunctionSets
 			int num = this.parVal[this.parIndex];
 			int num2 = im.limit - im.max;
 			num = ((num <= num2) ? num : num2);
-			int num3 = num * im.price;
-			int num4 = (im.equipType.id != 17) ? 3 : 2;
-			return this._user.forceData.resource[num4].now < num3;
+			int price = num * im.price;
+			int res = (im.equipType.id != 17) ? DataSetDef.ENUM_BASEINFO_CATEGORY.商業 : DataSetDef.ENUM_BASEINFO_CATEGORY.工業;
+			return this._user.forceData.resource[res].now < price;
 		}
 
 		public bool MaterialCheck(ItemData im)
@@ -506,9 +506,9 @@ namespace FunctionSets
 			// Picks the highest-rarity item with free stock for slot n. Ties keep list order,
 			// since OrderByDescending is stable.
 			List<ItemData> list = this._user.itemData.FindAll((ItemData a) => a.equipType.id == ud.unitDatas.equipID[n] && a.max - a.equips > 0);
-			list = ((IEnumerable<ItemData>)(from a in list
+			list = (from a in list
 			orderby a.rare descending
-			select a)).ToList<ItemData>();
+			select a).ToList<ItemData>();
 			if (list.Count > 0)
 			{
 				return list[0];
@@ -520,9 +520,9 @@ namespace FunctionSets
 		{
 			// Same as above, but only items whose advantage is at least z are considered.
 			List<ItemData> list = this._user.itemData.FindAll((ItemData a) => a.equipType.id == ud.unitDatas.equipID[n] && a.max - a.equips > 0 && a.dataset.advantage >= z);
-			list = ((IEnumerable<ItemData>)(from a in list
+			list = (from a in list
 			orderby a.rare descending
-			select a)).ToList<ItemData>();
+			select a).ToList<ItemData>();
 			if (list.Count > 0)
 			{
 				return list[0];
@@ -542,9 +542,9 @@ namespace FunctionSets
 				List<ItemData> list = this._user.itemData.FindAll((ItemData a) => a.equipType.id == ud.unitDatas.equipID[n] && a.max - a.equips > 0 && a.dataset.advantage == lut);
 				if (list.Count > 0)
 				{
-					list = ((IEnumerable<ItemData>)(from a in list
+					list = (from a in list
 					orderby a.rare descending
-					select a)).ToList<ItemData>();
+					select a).ToList<ItemData>();
 					CDebug.Logx(CDEnum.DATASET, "GetEquipRare2 lut={0} {1}={2}", new object[] { lut, list[0].name, list[0].dataset.advantage });
 					return list[0];
 				}
