@@ -95,9 +95,7 @@ namespace EmployScene
             titles = _medalCanvas.GetFilterAll2(employData.selectUnit, employData.tmedal[sel], target, _skillsh.text);
             // Slider max is the number of rows beyond the 14 visible, e.g. 20 titles gives 6 and
             // 10 gives 0.
-            int val = titles.Count - 14;
-            int num = Mathf.Max(val, 0);
-            _slider.SetMax(num);
+            _slider.SetMax(Mathf.Max(titles.Count - 14, 0));
             int page = _slider.page;
             for (int j = 0; j < 14; j++)
             {

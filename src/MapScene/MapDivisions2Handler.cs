@@ -121,8 +121,7 @@ namespace MapScene
 
         public void SetData(MapData obj)
         {
-            var _data1 = obj;
-            _data = GetBaseDivs(_data1.corps);
+            _data = GetBaseDivs(obj.corps);
             DataUpdate();
         }
 

@@ -135,8 +135,7 @@ namespace MapScene
 
         public void SetData(MapData obj)
         {
-            var _data1 = obj;
-            _data = GetBaseDivs(_data1.corps);
+            _data = GetBaseDivs(obj.corps);
             DataUpdate();
         }
 

@@ -86,8 +86,7 @@ namespace MapScene
 
         public void SetData(DivisionData obj)
         {
-            var _data1 = obj;
-            _data = _data1;
+            _data = obj;
             DataUpdate();
         }
 
