@@ -426,7 +426,7 @@ namespace MapScene
 
 	    /// <summary>
 	    /// 0 hides the markers when the location is not in the list; otherwise 2 marks a listed
-	    /// location that has an owner and 1 one that does not.
+	    /// location that is not the player's and 1 one that is.
 	    /// </summary>
 	    public void OnFlagUpdate2(List<MapData> ml)
 	    {
@@ -434,7 +434,7 @@ namespace MapScene
 	        var num = ml.FindIndex( a => {return a.id == mapData.id;} );
 	        if (num != -1) {
                 ml.Contains(mapData);
-	                notOwn |= (mapData.dominion != 0);
+	                notOwn |= (mapData.dominion != DataSetDef.PLYER_DOMINION);
 	        }
 	        if (num != -1) {
 	            if (notOwn) {
