@@ -253,8 +253,9 @@ namespace BattleSystem
                                                 , divSelAtk.unit[i].work.CalcE007_2[0]));
 
                             //吸収値は吸収量（%）× 当該ダメージ
-                            divSelAtk.unit[i].work.Absorption += (int)(damage * (divSelAtk.unit[i].work.CalcE008_2[0] / 100d));
-                            divSelAtk.work.Absorption         += (int)(damage * (divSelAtk.unit[i].work.CalcE008_2[0] / 100d));
+                            var absorbed = (int)(damage * (divSelAtk.unit[i].work.CalcE008_2[0] / 100d));
+                            divSelAtk.unit[i].work.Absorption += absorbed;
+                            divSelAtk.work.Absorption         += absorbed;
 
                             CDebug.Logx(CDEnum.SKILL, string.Format("　・吸収効果　(累計吸収量：{0})吸収量：{1} 吸収値:{2}"
                                                 , divSelAtk.work.Absorption
@@ -290,8 +291,9 @@ namespace BattleSystem
                                                 , divSelAtk.unit[i].work.CalcE003_2[0]));
 
                             //吸収値は吸収量（%）× 当該ダメージ
-                            divSelAtk.unit[i].work.Absorption += (int)(damage * (divSelAtk.unit[i].work.CalcE004_2[0] / 100d));
-                            divSelAtk.work.Absorption         += (int)(damage * (divSelAtk.unit[i].work.CalcE004_2[0] / 100d));
+                            var absorbed = (int)(damage * (divSelAtk.unit[i].work.CalcE004_2[0] / 100d));
+                            divSelAtk.unit[i].work.Absorption += absorbed;
+                            divSelAtk.work.Absorption         += absorbed;
 
                             CDebug.Logx(CDEnum.SKILL, string.Format("　・吸収効果　(累計吸収量：{0}) 吸収量：{1} 吸収値：{2}"
                                                 , divSelAtk.work.Absorption

@@ -501,9 +501,10 @@ namespace BattleSystem
                                 refDam = (int)(dam * (ary_enemy[i].unit[j].work.CalcE007_2[(int)DataSetDef.TIMING.JUST] / 100.0));
                                 CDebug.Logx(CDEnum.SKILL, $"　・反射効果　ダメージ：{refDam} 反射値:{ary_enemy[i].unit[j].work.CalcE007_2[(int)DataSetDef.TIMING.JUST]}");
 
-                                ary_enemy[i].unit[j].work.Absorption = ary_enemy[i].unit[j].work.Absorption + (int)(dam * (ary_enemy[i].unit[j].work.CalcE008_2[(int)DataSetDef.TIMING.JUST] / 100.0));
+                                var absorbed = (int)(dam * (ary_enemy[i].unit[j].work.CalcE008_2[(int)DataSetDef.TIMING.JUST] / 100.0));
+                                ary_enemy[i].unit[j].work.Absorption = ary_enemy[i].unit[j].work.Absorption + absorbed;
                                 // This adds only this hit's absorbed share to the division.
-                                ary_enemy[i].work.Absorption += (int)(dam * (ary_enemy[i].unit[j].work.CalcE008_2[(int)DataSetDef.TIMING.JUST] / 100.0));
+                                ary_enemy[i].work.Absorption += absorbed;
                                 CDebug.Logx(CDEnum.SKILL, $"　・吸収効果　(累計吸収量：{ary_enemy[i].work.Absorption})吸収量：{ary_enemy[i].unit[j].work.Absorption} 吸収値:{ary_enemy[i].unit[j].work.CalcE008_2[(int)DataSetDef.TIMING.JUST]}");
 
                                 // Multiplicative, not additive: each factor takes its percentage
@@ -525,10 +526,11 @@ namespace BattleSystem
                                 refDam = (int)(dam * (ary_enemy[i].unit[j].work.CalcE003_2[(int)DataSetDef.TIMING.JUST] / 100.0));
                                 CDebug.Logx(CDEnum.BTL, $"　・反射効果　ダメージ：{refDam} 反射値:{ary_enemy[i].unit[j].work.CalcE003_2[(int)DataSetDef.TIMING.JUST]}");
 
-                                ary_enemy[i].unit[j].work.Absorption = ary_enemy[i].unit[j].work.Absorption + (int)(dam * (ary_enemy[i].unit[j].work.CalcE004_2[(int)DataSetDef.TIMING.JUST] / 100.0));
+                                var absorbed = (int)(dam * (ary_enemy[i].unit[j].work.CalcE004_2[(int)DataSetDef.TIMING.JUST] / 100.0));
+                                ary_enemy[i].unit[j].work.Absorption = ary_enemy[i].unit[j].work.Absorption + absorbed;
                                 // As in the opening branch, only this hit's absorbed share is
                                 // added to the division.
-                                ary_enemy[i].work.Absorption += (int)(dam * (ary_enemy[i].unit[j].work.CalcE004_2[(int)DataSetDef.TIMING.JUST] / 100.0));
+                                ary_enemy[i].work.Absorption += absorbed;
                                 CDebug.Logx(CDEnum.SKILL, $"　・吸収効果　(累計吸収量：{ary_enemy[i].work.Absorption}) 吸収量：{ary_enemy[i].unit[j].work.Absorption} 吸収値：{ary_enemy[i].unit[j].work.CalcE008_2[(int)DataSetDef.TIMING.JUST]}");
 
                                 // Same multiplicative chain as the opening branch, but it uses the
