@@ -67,8 +67,8 @@ namespace BattleSystem
         }
         public void CreateDivisionData(int dom, int unitIndex, int lvl, int hpPer)
         {
-            // Only the allied unit is adjusted here; enemy units are built by CreateEnemyUnits
-            // below.
+            // Only the allied unit is adjusted here; the enemy unit is built by CreateEnemyUnits
+            // below and gets its HP percentage after it.
             if (dom == 0)
             {
                 SetUnitData(dom, unitIndex, lvl, hpPer);
@@ -104,6 +104,7 @@ namespace BattleSystem
                 UserDataSet.Save.divisions.enemy.Clear();
                 UserDataSet.Save.divisions.enemy.Add(dd);
                 UserDataSet.Save.divisions.CreateEnemyUnits(dd, 0);
+                UserDataSet.Save.unitData.enemy[dd.divs[0]].hp.SetMaxPer(hpPer);
             }
         }
 

@@ -369,6 +369,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DamageCheckStartsEachSideAtItsHpPercentage()
+        {
+            Play.Start("BattleSelecter", 60);
+            new GameObject("check").AddComponent<BattleCheckDamage>().CreateDivisionData(0, 1, 50, 0, 1, 40);
+            UnitData player = UserDataSet.Save.unitData.player[0];
+            UnitData enemy = UserDataSet.Save.unitData.enemy[UserDataSet.Save.divisions.enemy[0].divs[0]];
+            Assert.Equal((player.MAXHP / 2, enemy.MAXHP * 40 / 100), (player.HP, enemy.HP));
+        }
+
+        [Fact]
         public void GuardSkillsCountInTheDivisionsGuardsWhenRecounted()
         {
             DivisionData div = Started().BTL_Enemy[0];
