@@ -104,6 +104,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ClearingTheLawRouteLeavesTheTrueRouteUncleared()
+        {
+            Play.Start("AdvScene", 0);
+            UserDataSet.Save.gameData.route = 1;
+            new AdvEventUser().SetClearData("");
+
+            DataFlagSet flags = GameDataSaveSet.Instance.userControlDataSet.Flg;
+            Assert.Equal((true, false), (flags.GetValue("clearLaw", false), flags.GetValue("clearTrue", false)));
+            Assert.Equal((true, false), (SystemDataSet.Save.Flg.GetValue("sysClearLaw", false), SystemDataSet.Save.Flg.GetValue("sysClearTrue", false)));
+        }
+
+        [Fact]
         public void CharShorthandBecomesASpriteWhoseSpeakerGetsItsFaceAndVoiceChannel()
         {
             ViewControlData cut = Cut("<Char リーンフォルテ L cx_a0 f01/><voice file=\"v_a0001\"/><window name=\"リーンフォルテ\">…</window>");

@@ -1262,8 +1262,6 @@ namespace CoreSystem.AdvSystem
 				case 1:
 					this._Flg["clearLaw"] = true;
 					this._sFlg["sysClearLaw"] = true;
-					this._Flg["clearTrue"] = true;
-					this._sFlg["sysClearTrue"] = true;
 					break;
 				case 2:
 					this._Flg["clearChaos"] = true;
